@@ -1,0 +1,12 @@
+namespace ESSMobile.Enums
+{
+    /// <summary>
+    /// Positional values from Small at 0.
+    /// </summary>
+    public enum FontSizes
+    {
+        Small,
+        Medium,
+        Large
+    }
+}

@@ -1,0 +1,14 @@
+namespace Fenbero.services.Classes
+{
+    /// <summary>
+    /// Ordered by increasing severity.
+    /// </summary>
+    public enum MessageType
+    {
+        Success,
+        Info,
+        Warning,
+        Error
+    }
+
+}
