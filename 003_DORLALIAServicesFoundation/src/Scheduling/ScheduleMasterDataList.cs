@@ -4,7 +4,6 @@ using DORLALIA.Services.Foundation.Base.Fiscal;
 using DORLALIA.Services.Foundation.Base.Targets;
 using DORLALIA.Services.Foundation.Base.Options;
 using DORLALIA.Services.Foundation.Common;
-using DORLALIA.Services.Foundation.Base.WorkingPatterns;
 
 namespace DORLALIA.Services.Foundation.Scheduling
 {

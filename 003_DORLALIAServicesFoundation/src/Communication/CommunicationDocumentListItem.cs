@@ -1,0 +1,13 @@
+using System;
+
+namespace DORLALIA.Services.Foundation.Communication
+{
+    /// <summary>
+    /// One communication document in a list.
+    /// </summary>
+    [T4TS.TypeScriptInterface]
+    public class CommunicationDocumentListItem
+    {
+        public int CommunicationID { get; set; }
+    }
+}
