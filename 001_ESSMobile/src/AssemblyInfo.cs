@@ -1,6 +1,7 @@
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 [assembly: AssemblyTitle("ESSMobile")]

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 
 using Xamarin.Forms;
 
-using ESSMobile.Data;
 using Xamarin.Forms.Xaml;
 
 namespace ESSMobile.Controls

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using ESS.services.Classes;
 using ESSMobile.Components.Communication.Classes;
 using DORLALIA.Services.Foundation.Communication;
 using Fenbero.services.Classes;

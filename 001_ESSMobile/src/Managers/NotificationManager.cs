@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
-using DORLALIA.Foundation.Service.Client;
 
 using DORLALIA.Services.Foundation.Base.Estate;
 using DORLALIA.Services.Foundation.Base.Currency;
@@ -11,8 +10,6 @@ using DORLALIA.Services.Foundation.Base.KPIs;
 using DORLALIA.Services.Foundation.Base.Options;
 using DORLALIA.Services.Foundation.EmployeeManagement;
 
-using Fenbero.Services.Client;
-using ESS.Service.Client;
 
 using SF = Fenbero.services.Classes;
 

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using DORLALIA.Services.Foundation.EmployeeManagement;
-using DORLALIA.Services.Foundation.Menu;
 using Fenbero.services.Classes;
-using Fenbero.services.Enums;
-using Fenbero.services.Service;
 using ESS.services.Classes;
 
 namespace ESSMobile.Managers

@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using DORLALIA.Services.Foundation.EmployeeManagement;
-using DORLALIA.Services.Foundation.Menu;
 using Fenbero.services.Classes;
-using Fenbero.services.Enums;
-using Fenbero.services.Service;
 using ESS.services.Classes;
 using DORLALIA.Services.Foundation.Common;
+using ExchangeShiftRequestResult = DORLALIA.Services.Foundation.EmployeeManagement.ExchangeShiftRequestResult;
 
 namespace ESSMobile.Managers
 {

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using System.Collections.Generic;
 
 using ESS.services.Classes;
-using ESS.services.DTOs;
 using DORLALIA.Services.Foundation.Common;
 
 

@@ -3,11 +3,9 @@ using System.Globalization;
 using System.Threading.Tasks;
 using System.Collections.Generic;
 
-using DORLALIA.Services.Foundation.RecordManagement;
 using DORLALIA.Services.Foundation.EmployeeManagement;
 
 using ESS.services.Classes;
-using ESS.services.DTOs;
 
 namespace ESSMobile.Managers
 {

@@ -50,6 +50,9 @@ namespace DORLALIA.Services.Foundation.Common
         CannotAccept = 3,
         ScheduleLocked = 4,
         DoesNotExist = 255,
+        NoLongerAvailable = 5,
+        Error = 6,
+        AlreadyTaken = AlreadyTakenBySomeoneElse,
     }
 
     public enum ActivityWorkTypes
@@ -170,6 +173,10 @@ namespace DORLALIA.Services.Foundation.Common
         AlreadyCancelled = 3, // if multiple people cancel, continue showing error
         RejectedByRecipient = 4,
         DoesNotExist = 255,
+        Success = Cancelled,
+        AlreadyRejectedByManager = RejectedByManager,
+        AlreadyApprovedByManager = ApprovedByManager,
+        AlreadyRejectedByRecipient = RejectedByRecipient,
     }
 
     [TypeScriptEnum]
@@ -315,6 +322,11 @@ namespace DORLALIA.Services.Foundation.Common
         AlreadyExchanged = 7,
         TooManyExchanges = 8,
         DoesNotExist = 255,
+        OK = CanBeExchanged,
+        Success = CanBeExchanged,
+        ShiftHasBeenChanged = ShiftChanged,
+        TooCloseToShiftStart = TooLate,
+        MaxExchangesPerWeekPerStoreReached = TooManyExchanges,
     }
 
     /// <summary>
@@ -328,12 +340,18 @@ namespace DORLALIA.Services.Foundation.Common
         /// with Exchanged taking the 0 slot.
         /// </summary>
         Exchanged = 0,
+        ExchangingDisabled = 1,
         ShiftChanged = 2,
         AlreadyPosted = 4,
         TooLate = 5,
         AlreadyExchanged = 7,
         TooManyExchanges = 8,
         DoesNotExist = 255,
+        OK = Exchanged,
+        Requested = Exchanged,
+        ShiftHasBeenChanged = ShiftChanged,
+        TooCloseToShiftStart = TooLate,
+        MaxExchangesPerWeekPerStoreReached = TooManyExchanges,
     }
 
     public enum ExecutiveVisualizationTypes : byte
@@ -538,6 +556,41 @@ namespace DORLALIA.Services.Foundation.Common
         DefaultAvailabilityDenied = 23,
 
         NewForm=24,
+
+        // Names the app uses for the types above.
+        Schedule = PostedSchedule,
+        NewSchedule = PostedSchedule,
+        AvailableShift = ShiftAvailable,
+        TAReconciliation = TimeCard,
+        TimeReconciliationNew = TimeCard,
+        TimeOffRequestETO = PTORequest,
+        TimeOffRequest = TimeoffRequest,
+        TimeOffRequestReceived = TimeoffRequest,
+        ShiftExchangeRequest = ShiftExchangeAvailable,
+        ShiftSwapRequestReceived = ShiftExchangeAvailable,
+        AutomatedMessage = Message,
+        AvailableShiftReply = PostedShiftApproved,
+        AvailableShiftRejection = PostedShiftDenied,
+        ShiftExchangeReply = ShiftExchangeApproved,
+        ShiftSwapRequestAccepted = ShiftExchangeApproved,
+        ShiftExchangeRejection = ShiftExchangeDenied,
+        ShiftExchangeSuggestion = ShiftExchangeRejected,
+        AvailableShiftReplyAccepted = PostedShiftApprovedForAcceptor,
+        AvailableShiftReplyRejected = PostedShiftDeniedForAcceptor,
+        ShiftDateChangeRequestNew = ShiftChange,
+        Schedules = NewMessage,
+        AvailableShiftMultiple = AvailableShiftsForDay,
+
+        SchedulePublished = 25,
+        ShiftDateChangeRequestReceived = 26,
+        ShiftDateChangeRequestAccepted = 27,
+        ShiftDateChangeRequestDeclined = 28,
+        ShiftTradeRequestReceived = 29,
+        ShiftTradeRequestAccepted = 30,
+        ShiftTradeRequestDeclined = 31,
+        ShiftTradeRequestNew = 32,
+        TimeOffRequestDeclined = 33,
+        EmployeeTimeOffInformation = 34,
     }
 
     /// <summary>
@@ -655,6 +708,7 @@ namespace DORLALIA.Services.Foundation.Common
     public enum PostShiftResult
     {
         Posted = 0,
+        ExchangesDisabled = 1,
         ShiftChanged = 2,
         NobodyCanAccept = 3,
         AlreadyPosted = 4,
@@ -662,6 +716,9 @@ namespace DORLALIA.Services.Foundation.Common
         WillBeLessThanMin = 6,
         AlreadyExchanged = 7,
         DoesNotExist = 255,
+        OK = Posted,
+        ShiftHasBeenChanged = ShiftChanged,
+        TooCloseToShiftStart = TooLate,
     }
 
     [TypeScriptEnum]
@@ -903,6 +960,8 @@ namespace DORLALIA.Services.Foundation.Common
         AgreeDisagree, 
         Text,
         LikelyUnlikely,
+        Score = Mark,
+        Select = Grade,
     }
 
     /// <summary>
@@ -936,7 +995,9 @@ namespace DORLALIA.Services.Foundation.Common
         ApprovedByRecipientOrTaken = 1,
         RejectedByRecipient = 2,
         RejectedByManager = 3,
-        ApprovedByManager = 4
+        ApprovedByManager = 4,
+        Opened = Requested,
+        WaitingForConfirmation = Requested,
     }
 
     /// <summary>
@@ -1212,6 +1273,10 @@ namespace DORLALIA.Services.Foundation.Common
         Unsure = 0,
         Acknowledged,
         Disputed,
+        Accepted = Acknowledged,
+        Approved = Acknowledged,
+        Denied = Disputed,
+        Rejected = Disputed,
     }
 
     [TypeScriptEnum]
@@ -1220,7 +1285,10 @@ namespace DORLALIA.Services.Foundation.Common
         Requested,
         Approved,
         Modified,
-        Denied
+        Denied,
+        New = Requested,
+        Modify = Modified,
+        Declined = Denied,
     };
 
     [TypeScriptEnum]
@@ -1267,6 +1335,7 @@ namespace DORLALIA.Services.Foundation.Common
         /// </summary>
         Hours = 1,
         Days,
+        Daily = Days,
     }
 
     [TypeScriptEnum]

@@ -9,5 +9,6 @@ namespace DORLALIA.Services.Foundation.Communication
     public class CommunicationDocumentListItem
     {
         public int CommunicationID { get; set; }
+        public bool TrackAcknowledgement { get; set; }
     }
 }

@@ -1,14 +1,9 @@
 using ESSMobile.Classes;
 using ESSMobile.Components.Communication.Classes;
-using ESSMobile.Components.Communication.Ports;
 using ESSMobile.Helpers;
 using ESSMobile.Managers;
-using ESSMobile.Models;
-using ESSMobile.Resources.Languages;
 using DORLALIA.Services.Foundation;
 using DORLALIA.Services.Foundation.Communication;
-using DORLALIA.Services.Foundation.Utilities;
-using DORLALIA.Services.Foundation.WorkScheduling;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,5 +1,4 @@
 using DORLALIA.Services.Foundation.DiscussionBoards;
-using DORLALIA.Services.Foundation.DiscussionBoards.DomainServices;
 
 namespace ESSMobile.Components.DiscussionBoards.Classes
 {

@@ -19,7 +19,6 @@ using System.Reflection;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using DiscussionBoardComponents = ESSMobile.Components.DiscussionBoards.Views;
-using HoursBankComponents = ESSMobile.Components.HoursBank.Views;
 using LandingComponents = ESSMobile.Components.Landing.Views;
 using RequestComponents = ESSMobile.Components.TimeOffRequests.Views;
 

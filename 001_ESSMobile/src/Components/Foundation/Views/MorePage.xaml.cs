@@ -1,5 +1,4 @@
 using ESSMobile.Components.Foundation.Classes;
-using ESSMobile.Components.Foundation.ViewModels;
 using System.Collections.Generic;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration;

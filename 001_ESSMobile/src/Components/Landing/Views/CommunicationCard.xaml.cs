@@ -2,7 +2,6 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using ESSMobile.Classes;
-using ESSMobile.Extensions;
 using ESSMobile.Managers;
 
 namespace ESSMobile.Components.Landing.Views

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using ESS.services.Classes;
-using DORLALIA.Foundation;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

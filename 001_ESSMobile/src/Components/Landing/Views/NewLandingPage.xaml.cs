@@ -1,7 +1,4 @@
 using ESSMobile.Components.Communication;
-using ESSMobile.Components.Landing.Models;
-using ESSMobile.Components.Profiles;
-using ESSMobile.Convertors;
 using FFImageLoading.Forms;
 using FFImageLoading.Svg.Forms;
 using System;

@@ -4,10 +4,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 using ESSMobile;
-using ESSMobile.Components.Landing.Controls;
 using ESSMobile.Managers;
 using ESSMobile.Classes;
-using ESSMobile.Components.Landing.ViewModels;
 using ESS.services.Classes;
 
 namespace ESSMobile.Components.Landing.Views

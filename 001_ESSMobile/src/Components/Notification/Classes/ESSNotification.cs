@@ -4,7 +4,6 @@ using ESS.services.Classes;
 using System.ComponentModel;
 using DORLALIA.Services.Foundation.Common;
 using System.Runtime.CompilerServices;
-using ESSMobile.Translations;
 using System.Globalization;
 
 namespace ESSMobile.Components.Notification.Classes

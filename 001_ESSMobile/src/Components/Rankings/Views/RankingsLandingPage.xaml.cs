@@ -1,5 +1,4 @@
 using System;
-using ESSMobile.ViewModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -15,7 +15,6 @@ using Fenbero.services.Classes;
 using Newtonsoft.Json;
 using ESSMobile.Components.TimeCards.Views;
 using ESSMobile.Components.ShiftExchange.Views;
-using ESSMobile.Components.ActivityPlanner.Views;
 
 namespace ESSMobile.Components.Schedule.Views
 {

@@ -1,14 +1,11 @@
 using ESS.services.Classes;
 using ESSMobile.Components.Schedule.Classes;
-using ESSMobile.Components.Schedule.CustomAppointmentFiles;
 using ESSMobile.Managers;
 using Plugin.Calendars;
 using Plugin.Calendars.Abstractions;
 using DORLALIA.Services.Foundation;
 using DORLALIA.Services.Foundation.Base.Fiscal;
-using DORLALIA.Services.Foundation.Domain;
 using DORLALIA.Services.Foundation.EmployeeManagement;
-using DORLALIA.Services.Foundation.Work;
 using System;
 using System.Collections.Generic;
 using System.Linq;

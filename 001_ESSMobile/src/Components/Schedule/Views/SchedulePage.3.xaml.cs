@@ -1,6 +1,4 @@
 using ESS.services.Classes;
-using ESSMobile.Components.Schedule.ViewModels;
-using ESSMobile.Services.ServiceClient;
 using FFImageLoading.Forms;
 using Newtonsoft.Json;
 using Plugin.Calendars;
@@ -13,7 +11,7 @@ using System.Linq;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using XamarinResources = ESSMobile.Resources.Languages.LanguageStrings;
+using XamarinResources = ESSMobile.Base.DefaultLanguageStrings;
 
 namespace ESSMobile.Components.Schedule.Views
 {

@@ -1,20 +1,14 @@
 using System.Collections.Generic;
 using System.Windows.Input;
 using ESSMobile.Components.Schedule.Classes;
-using ESSMobile.Data.Access;
-using ESSMobile.ErrorHandling;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using ESSGlobal.Data.Header;
-using ESSGlobal;
 using Plugin.Calendars.Abstractions;
 using Microsoft.AppCenter.Analytics;
-using ESSMobile.Pages;
 
 namespace ESSMobile.Components.Schedule.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SchedulePage : BaseContentView
     {
         /// <summary>

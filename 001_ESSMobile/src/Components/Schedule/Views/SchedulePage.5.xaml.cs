@@ -3,12 +3,10 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Plugin.Calendars;
 using Plugin.Calendars.Abstractions;
-using ESSMobile.Controllers;
 using ESSMobile.Components.Schedule.Classes;
 
 namespace ESSMobile.Components.Schedule.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SchedulePage : BaseContentView
     {
 

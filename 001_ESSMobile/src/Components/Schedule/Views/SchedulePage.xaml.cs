@@ -1,4 +1,3 @@
-using ESS.framework;
 using ESS.services.Classes;
 using ESSMobile;
 using ESSMobile.Classes;
@@ -14,7 +13,6 @@ using System.Linq;
 using System.Net.Http;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Occurence = ESSMobile.Components.Schedule.Classes.Occurence;
 
 
 namespace ESSMobile.Components.Schedule.Views

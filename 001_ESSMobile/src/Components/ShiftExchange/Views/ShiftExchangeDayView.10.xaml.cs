@@ -1,5 +1,3 @@
-using ESSMobile.Components.ShiftExchange.ViewModels;
-using ESSMobile.Forms.Components.DynamicTable.ViewModel;
 using DORLALIA.Services.Foundation;
 using System.Collections.Generic;
 using Xamarin.Forms;
@@ -7,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace ESSMobile.Components.ShiftExchange.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ShiftExchangeDayView : BaseContentView
     {
         /// <summary>

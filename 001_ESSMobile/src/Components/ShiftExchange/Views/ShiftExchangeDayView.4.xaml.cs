@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace ESSMobile.Components.ShiftExchange.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ShiftExchangeDayView : BaseContentView
     {
         public ShiftExchangeDayView()

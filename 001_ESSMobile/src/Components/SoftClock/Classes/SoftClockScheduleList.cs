@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Windows.Input;
 using Xamarin.Forms;
-using ESSMobile.Abstractions;
 using ESSMobile.Components.SoftClock.Views;
 
 namespace ESSMobile.Components.SoftClock.Classes

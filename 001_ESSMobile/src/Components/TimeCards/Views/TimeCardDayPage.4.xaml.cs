@@ -7,11 +7,6 @@ namespace ESSMobile.Components.TimeCards.Views
 {
 	public partial class TimeCardDayPage : ContentPage
 	{
-		public TimeCardDayPage()
-		{
-			InitializeComponent();
-		}
-
 		// Row shown for each time card of the day.
 		private static DataTemplate CreateTimeCardTemplate()
 		{

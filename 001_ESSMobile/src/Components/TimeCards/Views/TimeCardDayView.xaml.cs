@@ -1,7 +1,6 @@
 using ESS.services.Classes;
 using ESSMobile.Classes;
 using ESSMobile.Components.TimeCards.Classes;
-using ESSMobile.Localization;
 using ESSMobile.Managers;
 using DORLALIA.Services.Foundation.Common;
 using System;

@@ -1,8 +1,6 @@
 using ESSMobile.Classes;
 using ESSMobile.Components.TimeOffRequests.Classes;
 using ESSMobile.Managers;
-using DORLALIA.Services.Foundation.Security;
-using DORLALIA.Services.Foundation.Shared;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

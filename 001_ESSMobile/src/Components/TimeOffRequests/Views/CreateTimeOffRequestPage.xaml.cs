@@ -13,14 +13,13 @@ using Xamarin.Forms.Xaml;
 using ESS.services.Classes;
 
 using ESSMobile.Classes;
-using ESSMobile.Components.CalendarEvents.Classes;
 using ESSMobile.Components.TimeOffRequests.Classes;
-using ESSMobile.Components.TimeOffRequests.Components;
 using ESSMobile.Managers;
 
 using DORLALIA.Services.Foundation.Base.Fiscal;
 using DORLALIA.Services.Foundation.Common;
 using DORLALIA.Services.Foundation.EmployeeManagement;
+using TimeOffRequestDay = ESSMobile.Components.TimeOffRequests.Classes.TimeOffRequestDay;
 
 namespace ESSMobile.Components.TimeOffRequests.Views
 {

@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 using ESSMobile.Components.TimeOffRequests.Classes;
 using Fenbero.services.Classes;
 using System.Runtime.CompilerServices;
-using ConfigurationItems;
 
 namespace ESSMobile.Components.TimeOffRequests.Views
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using ESSMobile.Components.EmployeeManagement.Views;
 using DORLALIA.Services.Foundation.Common;
 using Fenbero.services.Classes;
 using Xamarin.Forms;

@@ -1,10 +1,7 @@
 using Newtonsoft.Json;
 
-using DORLALIA.Services.Foundation.TimeAndAttendance;
 using DORLALIA.Services.Foundation.EmployeeManagement;
 using DORLALIA.Services.Foundation.Common;
-using DORLALIA.Services.Foundation.Leaderboard;
-using ReceivingProject.services;
 
 namespace ESS.services.Classes
 {

@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 
-using DORLALIA.Services.Foundation.TimeAndAttendance;
 using DORLALIA.Services.Foundation.EmployeeManagement;
 using DORLALIA.Services.Foundation.Common;
-using DORLALIA.Services.Foundation.Leaderboard;
-using ReceivingProject.services;
 
 namespace ESS.services.Classes
 {

@@ -1,0 +1,11 @@
+using System;
+
+namespace ESS.services.Classes
+{
+    /// <summary>
+    /// A past clock punch.
+    /// </summary>
+    public class ClockHistory
+    {
+    }
+}

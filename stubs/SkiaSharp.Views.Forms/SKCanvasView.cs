@@ -1,0 +1,59 @@
+// Stand-in for SkiaSharp.Views.Forms (not served for this Xamarin.Forms version here): a canvas
+// view whose PaintSurface handlers draw with the real SkiaSharp. A platform renderer would call
+// Draw when the view needs painting; here the phone stand-in calls it, e.g. to save a PNG.
+using System;
+using SkiaSharp;
+using Xamarin.Forms;
+
+namespace SkiaSharp.Views.Forms
+{
+    public class SKPaintSurfaceEventArgs : EventArgs
+    {
+        public SKPaintSurfaceEventArgs(SKSurface surface, SKImageInfo info)
+        {
+            Surface = surface;
+            Info = info;
+        }
+
+        public SKSurface Surface { get; }
+
+        public SKImageInfo Info { get; }
+    }
+
+    public class SKCanvasView : View
+    {
+        public event EventHandler<SKPaintSurfaceEventArgs> PaintSurface;
+
+        /// <summary>
+        /// Set when the view asks to be painted again; cleared by Draw.
+        /// </summary>
+        public bool NeedsPaint { get; private set; } = true;
+
+        public void InvalidateSurface()
+        {
+            NeedsPaint = true;
+        }
+
+        /// <summary>
+        /// Paints the view onto a new surface of the given pixel size and returns the picture.
+        /// </summary>
+        public SKImage Draw(int width, int height)
+        {
+            var info = new SKImageInfo(width, height);
+            using (var surface = SKSurface.Create(info))
+            {
+                PaintSurface?.Invoke(this, new SKPaintSurfaceEventArgs(surface, info));
+                NeedsPaint = false;
+                return surface.Snapshot();
+            }
+        }
+    }
+
+    public static class Extensions
+    {
+        public static SKColor ToSKColor(this Color color)
+        {
+            return new SKColor((byte)(color.R * 255), (byte)(color.G * 255), (byte)(color.B * 255), (byte)(color.A * 255));
+        }
+    }
+}
