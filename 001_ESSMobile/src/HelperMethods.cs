@@ -560,7 +560,7 @@ namespace ESSMobile
             }
         }
 
-        public static string FormatNumber(NumberFormats numberFormat, object value, byte precision)
+        public static string FormatNumber(NumberFormats numberFormat, object value, byte precision = 0)
         {
             try
             {
@@ -645,7 +645,7 @@ namespace ESSMobile
              });
         }
         
-        public static string ToDateString(DateTime date)
+        public static string ToDateString(this DateTime date)
         {
             // Invariant culture keeps this format fixed whatever the device language, to minute
             // precision and without seconds or offset.

@@ -18,7 +18,7 @@ namespace ESSMobile.Controls
             AbsoluteLayout.SetLayoutFlags(this, AbsoluteLayoutFlags.All);
 
             // Bind IsVisible    
-            this.SetBinding(IsVisibleProperty, "IsBusy", source: App.Singleton);
+            this.SetBinding(IsVisibleProperty, new Binding("IsBusy", source: App.Singleton));
         }
     }
 }

@@ -18,7 +18,7 @@ namespace ESSMobile.Managers
         /// Read on every access rather than cached, so it always reflects the session currently on
         /// the app's employee; it throws if that employee is not yet set.
         /// </summary>
-        public static Session session { get { return View.App.Singleton.Employee.Session; } }
+        public static Session session { get { return App.Singleton.Employee.Session; } }
 
         public static async Task<List<DiscussionBoardLocationType>> GetDiscussionBoardsHierarchy(Session session, string storeIDs, int? userID, bool onlyMyBoards, string culture, int? employeeID)
         {

@@ -37,7 +37,7 @@ namespace ESSMobile.Managers
                 return instance;
             }
         }
-        public async Task<List<Notifications>> GetEmployeeNotificationForESS(Action<List<Notifications>> callback)
+        public async Task<List<Notifications>> GetEmployeeNotificationForESS(Action<List<Notifications>> callback = null)
         {
             // Notifications are fetched for the signed-in EmployeeID. The callback gets the same
             // list that is returned.

@@ -1032,7 +1032,7 @@ namespace ESSMobile.Components.DiscussionBoards.Controls
             string path;
             switch (type)
             {
-                case PostType.Cebrate:
+                case PostType.Celebration:
                     path = Path.Combine(fileHelper.GetBundlePath(),
                         theme == OSAppTheme.Dark ? "dark_celebrateBlack.svg" : "celebrateBlack.svg");
                     break;

@@ -142,7 +142,7 @@ namespace ESSMobile.Components.DiscussionBoards.Views
                     if (refreshBoard)
                     {
                         DiscussionBoard = await Managers.DiscussionBoardManagerProxy.GetDiscussionBoard(App.Singleton.Employee.Session, discussionBoardID,
-                                                                                                        App.Singleton.Culture, postID: null, 
+                                                                                                        App.Singleton.Culture, userID: null, 
                                                                                                         storeID, locationID, App.Singleton.Employee.EmployeeID);
 
                         if (discussionBoard != null)
@@ -151,11 +151,11 @@ namespace ESSMobile.Components.DiscussionBoards.Views
 
                     List<DiscussionBoardPost> posts = await Managers.DiscussionBoardManagerProxy.GetDiscussionBoardPosts(App.Singleton.Employee.Session,
                                                                                                                          discussionBoardID, 
-                                                                                                                         postID: null,
+                                                                                                                         userID: null,
                                                                                                                          storeID, locationID,
-                                                                                                                         postIDBefore: lastPostID, 
-                                                                                                                         employeeID: null, empLoggedInID: App.Singleton.Employee.EmployeeID,
-                                                                                                                         postDateTimeBefore: lastPostDateTime);
+                                                                                                                         lastPostID: lastPostID, 
+                                                                                                                         postCount: null, employeeID: App.Singleton.Employee.EmployeeID,
+                                                                                                                         lastPostDateTime: lastPostDateTime);
 
                     if (posts.Count > 0)
                     {
@@ -302,8 +302,8 @@ namespace ESSMobile.Components.DiscussionBoards.Views
                 {
                     string uuId = await DiscussionBoardManagerProxy.SaveEditedPost(App.Singleton.Employee.Session, discussionBoardID, editingPostID,
                                                                                        (int)type, postText, 
-                                                                                       fileID: null, fileName: null, fileBase64: null,
-                                                                                       date: postDate, pollID: null, surveyAnswers, parentDiscussionBoardPostID: null,
+                                                                                       fileID: null, imageBase64: null, fileName: null,
+                                                                                       date: postDate, userID: null, surveyAnswers, celebratedUserID: null,
                                                                                        storeID, locationID, App.Singleton.Employee.EmployeeID, true);
 
                     if (string.IsNullOrEmpty(uuId))
@@ -374,8 +374,8 @@ namespace ESSMobile.Components.DiscussionBoards.Views
                 {
                    await DiscussionBoardManagerProxy.SaveEditedPost(App.Singleton.Employee.Session, discussionBoardID, editingPostID,
                                                                               (int)type, postText, 
-                                                                              fileID: null, fileName: null, fileBase64: null,
-                                                                              date: postDate, pollID: null, surveyAnswers, parentDiscussionBoardPostID: null,
+                                                                              fileID: null, imageBase64: null, fileName: null,
+                                                                              date: postDate, userID: null, surveyAnswers, celebratedUserID: null,
                                                                               storeID, locationID, App.Singleton.Employee.EmployeeID);
                 }
 

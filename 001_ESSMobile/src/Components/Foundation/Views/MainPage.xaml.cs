@@ -11,8 +11,11 @@ using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
 using Xamarin.Forms;
+using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using Xamarin.Forms.Xaml;
+using Application = Xamarin.Forms.Application;
+using Page = Xamarin.Forms.PlatformConfiguration.iOSSpecific.Page;
 
 namespace ESSMobile.Components.Foundation.Views
 {

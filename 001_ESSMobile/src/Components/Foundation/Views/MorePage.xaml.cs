@@ -40,7 +40,7 @@ namespace ESSMobile.Components.Foundation.Views
             On<iOS>().SetUseSafeArea(true);
             InitializeComponent();
             // Uses a different tab icon for the light and dark themes.
-            SetOnAppTheme<ImageSource>(IconImageSourceProperty, "moreIcon.png", "dark_moreIcon.png");
+            this.SetOnAppTheme<ImageSource>(IconImageSourceProperty, "moreIcon.png", "dark_moreIcon.png");
 
             SetupComponents(components);
 

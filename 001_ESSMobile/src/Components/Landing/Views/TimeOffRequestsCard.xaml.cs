@@ -151,7 +151,7 @@ namespace ESSMobile.Components.Landing.Views {
                 }
             }
             // Navigation runs only after every delete has been awaited.
-            App.Singleton.MainTabbedPage.CardClicked(ESSMobile.Components.Component.TimeOffRequests);
+            App.Singleton.MainTabbedPage.CardClicked(ESSMobile.Component.TimeOffRequests);
         }
     }
 }

@@ -63,7 +63,7 @@ namespace ESSMobile.Components.Messages.Views
                 // and the ListView rebinds; an empty or null result clears the list.
                 EmployeeMessageList = messages;
             }
-            catch (Classes.BadSessionException e)
+            catch (ESSMobile.Classes.BadSessionException e)
             {
                 // On an expired session the list is left as it was and the session handling takes
                 // over.
@@ -88,7 +88,7 @@ namespace ESSMobile.Components.Messages.Views
             {
                 await MessagesManagerProxy.DeleteEmployeeMessage(App.Singleton.Employee.Session, data.EmployeeMessageID);
             }
-            catch (Classes.BadSessionException e)
+            catch (ESSMobile.Classes.BadSessionException e)
             {
                 HelperMethods.HandleBadSession(e);
                 // Returning here skips HideBusyIndicator, so the bad-session handling is left with
