@@ -15,7 +15,7 @@ namespace EssServer
     /// The whole data file. Server settings use camelCase; records sent to the app as they are use
     /// the app's PascalCase names (Newtonsoft reads either). Saves change this object only.
     /// </summary>
-    public class EssData
+    public partial class EssData
     {
         public float Version { get; set; } = 3;
         public int SessionMinutes { get; set; } = 60;
@@ -49,12 +49,22 @@ namespace EssServer
         public SessionStore Sessions { get; } = new SessionStore();
 
         /// <summary>
+        /// Loads the data file, then the area files of the data folder beside it.
         /// ESS_OKTA_SECRET, when set, replaces okta.secret, so one setting serves this server and
         /// the Okta stand-in.
         /// </summary>
         public static EssData Load(string path)
         {
             EssData data = JsonConvert.DeserializeObject<EssData>(File.ReadAllText(path));
+            // Each area's records may stand in a file of its own in the data folder beside it.
+            string folder = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(path)), "data");
+            if (Directory.Exists(folder))
+            {
+                foreach (string file in Directory.GetFiles(folder, "*.json").OrderBy(f => f))
+                {
+                    JsonConvert.PopulateObject(File.ReadAllText(file), data);
+                }
+            }
             data.Sessions.Lifetime = TimeSpan.FromMinutes(data.SessionMinutes);
             data.Okta.Secret = Environment.GetEnvironmentVariable("ESS_OKTA_SECRET") ?? data.Okta.Secret;
             return data;
