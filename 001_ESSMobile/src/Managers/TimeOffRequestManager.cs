@@ -33,7 +33,7 @@ namespace ESSMobile.Managers
 
         #endregion
 
-        public async Task<List<TimeOffRequest>> GetAllTimeOffRequests(Action<List<TimeOffRequest>> callback)
+        public async Task<List<TimeOffRequest>> GetAllTimeOffRequests(Action<List<TimeOffRequest>> callback = null)
         {
             // Invariant culture keeps the yyyy-MM-dd text the same whatever the device's locale or
             // calendar. Every date sent from this class uses this form.
@@ -47,7 +47,7 @@ namespace ESSMobile.Managers
 			return result;
         }
 
-        public async Task<List<TimeOffRequest>> GetTimeOffRequests(DateTime start, DateTime end, Action<List<TimeOffRequest>>callback)
+        public async Task<List<TimeOffRequest>> GetTimeOffRequests(DateTime start, DateTime end, Action<List<TimeOffRequest>>callback = null)
         {
 			var result = await TimeOffRequestManagerProxy.GetTimeOffRequests(App.Singleton.Employee.Session, App.Singleton.Employee.EmployeeID, App.Singleton.Employee.StoreID, start.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture), end.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
 
@@ -57,7 +57,7 @@ namespace ESSMobile.Managers
 			return result;
 		}
 		
-		public async Task<bool> DeleteTimeOffRequest(int requestID, Action<bool>callback)
+		public async Task<bool> DeleteTimeOffRequest(int requestID, Action<bool>callback = null)
 		{
 			var success = await TimeOffRequestManagerProxy.DeleteTimeOffRequest(App.Singleton.Employee.Session, App.Singleton.Employee.EmployeeID, App.Singleton.Employee.StoreID, requestID);
 
@@ -67,7 +67,17 @@ namespace ESSMobile.Managers
 			return success;
 		}
 
-        public async Task<List<HoursBankField>> GetHoursBankFields(Action<List<HoursBankField>>callback)
+		public async Task<bool> DeleteApprovedTimeOffRequest(int requestID, Action<bool>callback = null)
+		{
+			var success = await TimeOffRequestManagerProxy.DeleteApprovedTimeOffRequest(App.Singleton.Employee.Session, App.Singleton.Employee.EmployeeID, App.Singleton.Employee.StoreID, requestID);
+
+			if (callback != null)
+				callback(success);
+
+			return success;
+		}
+
+        public async Task<List<HoursBankField>> GetHoursBankFields(Action<List<HoursBankField>>callback = null)
         {            
             // Only the session and its culture are sent; no employee or store ID.
             var result = await FoundationManagerProxy.GetHoursBankFields(App.Singleton.Employee.Session, App.Singleton.Employee.Session.Culture);
@@ -78,7 +88,7 @@ namespace ESSMobile.Managers
 			return result;
         }
         
-		public async Task<List<BalanceItem>> GetBalances(string date, Action<List<BalanceItem>> callback)
+		public async Task<List<BalanceItem>> GetBalances(string date, Action<List<BalanceItem>> callback = null)
 		{
             // Callers may pass null or an empty string to get balances as of today.
             if (string.IsNullOrEmpty(date))
@@ -92,7 +102,7 @@ namespace ESSMobile.Managers
 			return result;
 		}
 
-        public async Task<bool> CheckTimeOffRequest(DateTime fromDate, DateTime toDate, Action<bool>callback)
+        public async Task<bool> CheckTimeOffRequest(DateTime fromDate, DateTime toDate, Action<bool>callback = null)
         {
 			var result = await TimeOffRequestManagerProxy.CheckTimeOffRequest(
 				App.Singleton.Employee.Session,
@@ -107,7 +117,7 @@ namespace ESSMobile.Managers
 			return result;
 		}
 
-        public async Task<bool> SendTimeOffRequest(DateTime fromDate, DateTime toDate, double startTime, double endTime, string notes, List<byte>dayRequestTypes, int unitsType, Action<bool>callback)
+        public async Task<bool> SendTimeOffRequest(DateTime fromDate, DateTime toDate, double startTime, double endTime, string notes, List<byte>dayRequestTypes, int unitsType, Action<bool>callback = null)
         {
 			// The casts drop the fraction toward zero, so 8.75 is sent as 8.
 			var result = await TimeOffRequestManagerProxy.SendTimeOffRequest(

@@ -9,6 +9,14 @@ namespace ESSMobile.Components.TimeOffRequests.Views
 {
     public partial class CreateTimeOffRequestPage : ContentPage
     {
+        private Picker RequestTypePicker;
+        private StackLayout CalendarWrapper;
+        private StackLayout TimeOffCalendar;
+        private TimePicker StartTimePicker;
+        private TimePicker EndTimePicker;
+        private ListView DaysList;
+        private Button SendButton;
+
         /// <summary>
         /// Builds the page in code; named elements are registered in the page's name scope at the
         /// end.
@@ -267,12 +275,12 @@ namespace ESSMobile.Components.TimeOffRequests.Views
             DaysList.SetBinding(VisualElement.HeightRequestProperty, "ListHeight");
             DaysList.SetBinding(VisualElement.MinimumHeightRequestProperty, "ListHeight");
 
-            var daysTemplate = new DataTemplate();
-            var daysTemplateLoader = new DaysListTemplate();
-            daysTemplateLoader.parentValues = new object[] { daysTemplate, DaysList, content, scroll, this };
-            daysTemplateLoader.root = this;
-            ((IDataTemplate)daysTemplate).LoadTemplate = daysTemplateLoader.LoadDataTemplate;
-            DaysList.ItemTemplate = daysTemplate;
+            DaysList.ItemTemplate = new DataTemplate(() =>
+            {
+                var rowCell = new TimeOffRequestDayRowCell();
+                rowCell.RequestTypeChanged += TimeOffRequestDayRowCell_RequestTypeChanged;
+                return rowCell;
+            });
             content.Children.Add(DaysList);
 
             // Notes

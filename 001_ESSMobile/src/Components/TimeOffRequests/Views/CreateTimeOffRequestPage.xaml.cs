@@ -763,7 +763,7 @@ namespace ESSMobile.Components.TimeOffRequests.Views
         {
             if (e.SelectedItem != null)
             {
-                ((ListView)sender).SelectedItem = null;
+                ((Xamarin.Forms.ListView)sender).SelectedItem = null;
             }
         }
 

@@ -88,7 +88,7 @@ namespace ESSMobile.Components.TimeOffRequests.Views
                 {
                     ResponseNotesLabel.TextColor = Color.Black;
                 }
-                State = DORLALIA.Services.Foundation.EmployeeManagement.HelperMethods.GetTranslatedName(request.State);
+                State = HelperMethods.GetTranslatedName(request.State);
                 CompletedBy = request.ApprovedBy;
                 if (string.IsNullOrEmpty(CompletedBy))
                 {
@@ -145,7 +145,7 @@ namespace ESSMobile.Components.TimeOffRequests.Views
                         });
                         DaysLayout.Children.Add(new Label()
                         {
-                            Text = "• " + LanguageStrings.ESS_Request + ": " + DORLALIA.Services.Foundation.EmployeeManagement.HelperMethods.GetTranslatedName(requestType)
+                            Text = "• " + LanguageStrings.ESS_Request + ": " + HelperMethods.GetTranslatedName(requestType)
                         });
                         DaysLayout.Children.Add(new Label()
                         {
@@ -174,7 +174,7 @@ namespace ESSMobile.Components.TimeOffRequests.Views
                 });
                 DaysLayout.Children.Add(new Label()
                 {
-                    Text = "• " + LanguageStrings.ESS_Request + ": " + DORLALIA.Services.Foundation.EmployeeManagement.HelperMethods.GetTranslatedName(requestType)
+                    Text = "• " + LanguageStrings.ESS_Request + ": " + HelperMethods.GetTranslatedName(requestType)
                 });
                 DaysLayout.Children.Add(new Label()
                 {

@@ -1,5 +1,6 @@
 using ESS.services.Classes;
 using ESSMobile.Classes;
+using ESSMobile.Components.TimeOffRequests.Classes;
 using ESSMobile.Managers;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
