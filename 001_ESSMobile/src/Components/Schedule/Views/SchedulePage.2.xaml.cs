@@ -257,7 +257,7 @@ namespace ESSMobile.Components.Schedule.Views
                             // reports its own day and not the date the loop ends on.
                             contentView.GestureRecognizers.Add(new TapGestureRecognizer
                             {
-                                Command = new Command(delegate
+                                Command = new Command(delegate ()
                                 {
                                     DateTapped(dateToPass);
                                 })
@@ -427,7 +427,7 @@ namespace ESSMobile.Components.Schedule.Views
                     {
                         contentView6.GestureRecognizers.Add(new TapGestureRecognizer
                         {
-                            Command = new Command(delegate
+                            Command = new Command(delegate ()
                             {
                                 DateTapped(dateToPass3);
                             })

@@ -61,13 +61,7 @@ namespace ESSMobile.Components.Schedule.Views
             };
             shiftList.SetBinding(BindableLayout.ItemsSourceProperty, "WeekViewShiftData");
 
-            var shiftTemplate = new DataTemplate();
-            var shiftTemplateLoader = new pt
-            {
-                parentValues = new object[] { shiftTemplate, shiftList, shiftScroll, ScheduleWeekView, rootLayout, this },
-                root = this
-            };
-            ((Xamarin.Forms.Internals.IDataTemplate)shiftTemplate).LoadTemplate = shiftTemplateLoader.LoadDataTemplate;
+            var shiftTemplate = LoadDataTemplate();
             BindableLayout.SetItemTemplate(shiftList, shiftTemplate);
 
             shiftScroll.Content = shiftList;

@@ -3,7 +3,6 @@ using ESS.services.Classes;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Diagnostics;
 using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -454,8 +453,8 @@ namespace ESSMobile.Components.Schedule.Views
                             ScheduledOutString = GetTimeString(timeCardItem.ScheduledEnd);
                             ClockedInString = GetTimeString(timeCardItem.ClockStart);
                             ClockedOutString = GetTimeString(timeCardItem.ClockEnd);
-                            AcceptedInString = GetTimeString(timeCardItem.AcceptedStart);
-                            AcceptedOutString = GetTimeString(timeCardItem.AcceptedEnd);
+                            AcceptedInString = GetTimeString((short?)timeCardItem.AcceptedStart);
+                            AcceptedOutString = GetTimeString((short?)timeCardItem.AcceptedEnd);
                             RegularHoursString = GetHoursString(timeCardItem.RegularMinutes);
 
                             TimeCardSectionVisible = true;

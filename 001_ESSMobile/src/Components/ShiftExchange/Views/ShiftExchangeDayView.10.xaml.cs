@@ -8,14 +8,12 @@ namespace ESSMobile.Components.ShiftExchange.Views
     public partial class ShiftExchangeDayView : BaseContentView
     {
         /// <summary>
-        /// Rebuilds the row template every time the binding context changes, so each new context
-        /// gets a fresh template. Every row is a one-row grid with three cells: date, day text and
+        /// Phone row template. Every row is a one-row grid with three cells: date, day text and
         /// accept button.
         /// </summary>
-        protected override void OnBindingContextChanged()
+        private DataTemplate CreateMobileTemplate()
         {
-            base.OnBindingContextChanged();
-            this.content.ItemTemplate = new DataTemplate(() =>
+            return new DataTemplate(() =>
             {
                 RowDefinition rowOne = new RowDefinition { Height = new GridLength(1, GridUnitType.Star) };
                 // Star widths of 20, 50 and 30 split the row width in those proportions, for

@@ -4,6 +4,9 @@ namespace ESSMobile.Components.ShiftExchange.Views
 {
 	public partial class ShiftExchangeDayView : BaseContentView
 	{
+		private StackLayout ShiftExchangeTabletView;
+		private StackLayout ShiftExchangeMoBileView;
+		private Label Header1, Header2, Header3, Header4, Header5, Header6, Header7;
 
 		/// <summary>
 		/// Builds tablet week grid and phone list; tablet starts visible, phone hidden.
@@ -325,49 +328,49 @@ namespace ESSMobile.Components.ShiftExchange.Views
 			cell01.SetValue(Grid.RowProperty, 0);
 			cell01.SetValue(Grid.ColumnProperty, 0);
 
-			cell01.ItemTemplate = new DataTemplate(new Day0TemplateLoader { root = this }.LoadDataTemplate);
+			cell01.ItemTemplate = CreateDayItemTemplate();
 			cell0.Children.Add(cell01);
 			ListView cell02 = new ListView { HasUnevenRows = true, SeparatorVisibility = SeparatorVisibility.None };
 			cell02.SetBinding(ListView.ItemsSourceProperty, "Day1Data");
 			cell02.SetValue(Grid.RowProperty, 0);
 			cell02.SetValue(Grid.ColumnProperty, 1);
 
-			cell02.ItemTemplate = new DataTemplate(new Day1TemplateLoader { root = this }.LoadDataTemplate);
+			cell02.ItemTemplate = CreateDayItemTemplate();
 			cell0.Children.Add(cell02);
 			ListView cell03 = new ListView { HasUnevenRows = true, SeparatorVisibility = SeparatorVisibility.None };
 			cell03.SetBinding(ListView.ItemsSourceProperty, "Day2Data");
 			cell03.SetValue(Grid.RowProperty, 0);
 			cell03.SetValue(Grid.ColumnProperty, 2);
 
-			cell03.ItemTemplate = new DataTemplate(new Day2TemplateLoader { root = this }.LoadDataTemplate);
+			cell03.ItemTemplate = CreateDayItemTemplate();
 			cell0.Children.Add(cell03);
 			ListView cell04 = new ListView { HasUnevenRows = true, SeparatorVisibility = SeparatorVisibility.None };
 			cell04.SetBinding(ListView.ItemsSourceProperty, "Day3Data");
 			cell04.SetValue(Grid.RowProperty, 0);
 			cell04.SetValue(Grid.ColumnProperty, 3);
 
-			cell04.ItemTemplate = new DataTemplate(new Day3TemplateLoader { root = this }.LoadDataTemplate);
+			cell04.ItemTemplate = CreateDayItemTemplate();
 			cell0.Children.Add(cell04);
 			ListView cell05 = new ListView { HasUnevenRows = true, SeparatorVisibility = SeparatorVisibility.None };
 			cell05.SetBinding(ListView.ItemsSourceProperty, "Day4Data");
 			cell05.SetValue(Grid.RowProperty, 0);
 			cell05.SetValue(Grid.ColumnProperty, 4);
 
-			cell05.ItemTemplate = new DataTemplate(new Day4TemplateLoader { root = this }.LoadDataTemplate);
+			cell05.ItemTemplate = CreateDayItemTemplate();
 			cell0.Children.Add(cell05);
 			ListView cell06 = new ListView { HasUnevenRows = true, SeparatorVisibility = SeparatorVisibility.None };
 			cell06.SetBinding(ListView.ItemsSourceProperty, "Day5Data");
 			cell06.SetValue(Grid.RowProperty, 0);
 			cell06.SetValue(Grid.ColumnProperty, 5);
 
-			cell06.ItemTemplate = new DataTemplate(new Day5TemplateLoader { root = this }.LoadDataTemplate);
+			cell06.ItemTemplate = CreateDayItemTemplate();
 			cell0.Children.Add(cell06);
 			ListView cell07 = new ListView { HasUnevenRows = true, SeparatorVisibility = SeparatorVisibility.None };
 			cell07.SetBinding(ListView.ItemsSourceProperty, "Day6Data");
 			cell07.SetValue(Grid.RowProperty, 0);
 			cell07.SetValue(Grid.ColumnProperty, 6);
 
-			cell07.ItemTemplate = new DataTemplate(new Day6TemplateLoader { root = this }.LoadDataTemplate);
+			cell07.ItemTemplate = CreateDayItemTemplate();
 			cell0.Children.Add(cell07);
 			dayData.Children.Add(cell0);
 			ShiftExchangeTabletView.Children.Add(dayData);
@@ -377,7 +380,7 @@ namespace ESSMobile.Components.ShiftExchange.Views
 			ListView cell1 = new ListView { HasUnevenRows = true, SeparatorVisibility = SeparatorVisibility.None };
 			cell1.SetBinding(ListView.ItemsSourceProperty, "MobileViewData");
 
-			cell1.ItemTemplate = new DataTemplate(new MobileTemplateLoader { root = this }.LoadDataTemplate);
+			cell1.ItemTemplate = CreateMobileTemplate();
 			ShiftExchangeMoBileView.Children.Add(cell1);
 			ShiftExchangeMoBileView.VerticalOptions = LayoutOptions.FillAndExpand;
 			ShiftExchangeMoBileView.HorizontalOptions = LayoutOptions.FillAndExpand;

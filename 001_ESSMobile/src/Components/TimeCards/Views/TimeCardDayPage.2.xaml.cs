@@ -10,6 +10,11 @@ using Xamarin.Forms.Internals;
 namespace ESSMobile.Components.TimeCards.Views {
 
 	public partial class TimeCardDayPage : ContentPage {
+		private TimeCardDayPage Root;
+		private Button AcknowledgeYesButton;
+		private Button AcknowledgeNoButton;
+		private Editor AcknowledgeNotesEditor;
+		private StackLayout SaveCancelButtons;
 
 		/// <summary>
 		/// Builds the whole page in code; each hours row hides when its string is null.
@@ -91,11 +96,7 @@ namespace ESSMobile.Components.TimeCards.Views {
 
 			var timeCardsLayout = new StackLayout();
 			timeCardsLayout.SetBinding(BindableLayout.ItemsSourceProperty, "TimeCards");
-			var timeCardsTemplate = new DataTemplate();
-			var timeCardsTemplateLoader = new TimeCardsTemplateLoader();
-			timeCardsTemplateLoader.parentValues = new object[] { timeCardsTemplate, timeCardsLayout, contentLayout, scrollView, pageLayout, this };
-			timeCardsTemplateLoader.root = this;
-			((IDataTemplate)timeCardsTemplate).LoadTemplate = timeCardsTemplateLoader.LoadDataTemplate;
+			var timeCardsTemplate = CreateTimeCardTemplate();
 			BindableLayout.SetItemTemplate(timeCardsLayout, timeCardsTemplate);
 			contentLayout.Children.Add(timeCardsLayout);
 
@@ -194,11 +195,7 @@ namespace ESSMobile.Components.TimeCards.Views {
 
 			var commentsLayout = new StackLayout();
 			commentsLayout.SetBinding(BindableLayout.ItemsSourceProperty, new Binding("AcknowledgementComments", converter: timeCardDiscussionConverter));
-			var commentsTemplate = new DataTemplate();
-			var commentsTemplateLoader = new CommentsTemplateLoader();
-			commentsTemplateLoader.parentValues = new object[] { commentsTemplate, commentsLayout, commentsSection, acknowledgeLayout, contentLayout, scrollView, pageLayout, this };
-			commentsTemplateLoader.root = this;
-			((IDataTemplate)commentsTemplate).LoadTemplate = commentsTemplateLoader.LoadDataTemplate;
+			var commentsTemplate = new DataTemplate(LoadDataTemplate);
 			BindableLayout.SetItemTemplate(commentsLayout, commentsTemplate);
 			commentsSection.Children.Add(commentsLayout);
 			acknowledgeLayout.Children.Add(commentsSection);

@@ -339,7 +339,7 @@ namespace ESSMobile.Components.TimeCards.Views
                             {
                                 ScheduledHeader = LanguageStrings.All_Scheduled, ScheduledIn = GetTimeString(tcItem.ScheduledStart), ScheduledOut = GetTimeString(tcItem.ScheduledEnd),
                                 ClockedHeader = LanguageStrings.TA_Clocked, ClockedIn = GetTimeString(tcItem.ClockStart), ClockedOut = GetTimeString(tcItem.ClockEnd),
-                                AcceptedHeader = LanguageStrings.All_Accepted, AcceptedIn = GetTimeString(tcItem.AcceptedStart), AcceptedOut= GetTimeString(tcItem.AcceptedEnd)
+                                AcceptedHeader = LanguageStrings.All_Accepted, AcceptedIn = GetTimeString((short?)tcItem.AcceptedStart), AcceptedOut= GetTimeString((short?)tcItem.AcceptedEnd)
                             }
                         };
 
@@ -351,7 +351,7 @@ namespace ESSMobile.Components.TimeCards.Views
                                 {
                                     ScheduledHeader = LanguageStrings.All_Scheduled + " " + LanguageStrings.All_Break, ScheduledIn = GetTimeString(breakItem.ScheduledStart), ScheduledOut = GetTimeString(breakItem.ScheduledEnd),
                                     ClockedHeader = LanguageStrings.TA_Clocked + " " + LanguageStrings.All_Break, ClockedIn = GetTimeString(breakItem.ClockStart), ClockedOut = GetTimeString(breakItem.ClockEnd),
-                                    AcceptedHeader = LanguageStrings.All_Accepted + " " + LanguageStrings.All_Break, AcceptedIn = GetTimeString(breakItem.AcceptedStart), AcceptedOut = GetTimeString(breakItem.AcceptedEnd)
+                                    AcceptedHeader = LanguageStrings.All_Accepted + " " + LanguageStrings.All_Break, AcceptedIn = GetTimeString((short?)breakItem.AcceptedStart), AcceptedOut = GetTimeString((short?)breakItem.AcceptedEnd)
                                 });
                             }
                         }
