@@ -280,6 +280,9 @@ namespace ESSMobile.Components.Schedule.Views
         public ShiftView()
         {
             InitializeComponent();
+            // The item templates are built in code (ShiftView.2).
+            BindableLayout.SetItemTemplate(CommentsLayout, CreateDiscussionItemTemplate());
+            BindableLayout.SetItemTemplate(AvailableShiftsLayout, CreateAvailableShiftTemplate());
             BindingContext = this;
         }
 
@@ -287,6 +290,9 @@ namespace ESSMobile.Components.Schedule.Views
         public ShiftView(ShiftData shift)
         {
             InitializeComponent();
+            // The item templates are built in code (ShiftView.2).
+            BindableLayout.SetItemTemplate(CommentsLayout, CreateDiscussionItemTemplate());
+            BindableLayout.SetItemTemplate(AvailableShiftsLayout, CreateAvailableShiftTemplate());
 
             if (shift != null)
             {
