@@ -3,7 +3,6 @@ using ESS.services.Classes;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Diagnostics;
 using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -281,6 +280,9 @@ namespace ESSMobile.Components.Schedule.Views
         public ShiftView()
         {
             InitializeComponent();
+            // The item templates are built in code (ShiftView.2).
+            BindableLayout.SetItemTemplate(CommentsLayout, CreateDiscussionItemTemplate());
+            BindableLayout.SetItemTemplate(AvailableShiftsLayout, CreateAvailableShiftTemplate());
             BindingContext = this;
         }
 
@@ -288,6 +290,9 @@ namespace ESSMobile.Components.Schedule.Views
         public ShiftView(ShiftData shift)
         {
             InitializeComponent();
+            // The item templates are built in code (ShiftView.2).
+            BindableLayout.SetItemTemplate(CommentsLayout, CreateDiscussionItemTemplate());
+            BindableLayout.SetItemTemplate(AvailableShiftsLayout, CreateAvailableShiftTemplate());
 
             if (shift != null)
             {
@@ -454,8 +459,8 @@ namespace ESSMobile.Components.Schedule.Views
                             ScheduledOutString = GetTimeString(timeCardItem.ScheduledEnd);
                             ClockedInString = GetTimeString(timeCardItem.ClockStart);
                             ClockedOutString = GetTimeString(timeCardItem.ClockEnd);
-                            AcceptedInString = GetTimeString(timeCardItem.AcceptedStart);
-                            AcceptedOutString = GetTimeString(timeCardItem.AcceptedEnd);
+                            AcceptedInString = GetTimeString((short?)timeCardItem.AcceptedStart);
+                            AcceptedOutString = GetTimeString((short?)timeCardItem.AcceptedEnd);
                             RegularHoursString = GetHoursString(timeCardItem.RegularMinutes);
 
                             TimeCardSectionVisible = true;
