@@ -33,7 +33,7 @@ namespace ESSMobile.Managers
 
 		#endregion
 
-		public async Task<List<ESS.services.Classes.TimeCardItem>> GetTimeCardItems(short year, byte week, long? taReconciliationID, Action<List<ESS.services.Classes.TimeCardItem>> callback)
+		public async Task<List<ESS.services.Classes.TimeCardItem>> GetTimeCardItems(short year, byte week, long? taReconciliationID = null, Action<List<ESS.services.Classes.TimeCardItem>> callback = null)
 		{
 			var result = await TimeCardManagerProxy.GetTimeCardItems(App.Singleton.Employee.Session, App.Singleton.Employee.EmployeeID, year, week, taReconciliationID);
 
@@ -43,7 +43,7 @@ namespace ESSMobile.Managers
 			return result;
 		}
 
-		public async Task<long> GetTAReconciliationID(int storeID, short shiftStart, string date, Action<long> callback)
+		public async Task<long> GetTAReconciliationID(int storeID, short shiftStart, string date, Action<long> callback = null)
 		{
 			// The proxy takes the date before shiftStart, the reverse of this method's parameter
 			// order.
@@ -55,7 +55,7 @@ namespace ESSMobile.Managers
             return result;
 		}
 
-		public async Task<bool> SaveEmployeeDecision(long taReconciliationID, TimeCardStatus timeCardStatus, string comment, Action<bool> callback)
+		public async Task<bool> SaveEmployeeDecision(long taReconciliationID, TimeCardStatus timeCardStatus, string comment, Action<bool> callback = null)
 		{
 			bool success = await TimeCardManagerProxy.SaveEmployeeDecision(App.Singleton.Employee.Session, taReconciliationID, timeCardStatus, comment);
 
