@@ -1,0 +1,62 @@
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using PhoneHost;
+using Xunit;
+
+namespace ESSMobile.Tests
+{
+    /// <summary>
+    /// The app on the phone stand-in, initialized for the server stand-in as a user does (the
+    /// server's QR code), on the login page. One app per process: every test that drives it is
+    /// in the "App" collection.
+    /// </summary>
+    public class AppFixture : IAsyncLifetime
+    {
+        public EssServerFixture Server { get; } = new EssServerFixture();
+
+        public Phone Phone { get; private set; }
+
+        public async Task InitializeAsync()
+        {
+            await Server.InitializeAsync();
+
+            Phone = new Phone { DataFolder = Path.Combine(Path.GetTempPath(), "ess-phone-" + Guid.NewGuid().ToString("N")) };
+            Phone.Start();
+            Phone.Run("scan fenbero|Test ESS|" + Server.Url);
+            Phone.Run("tap Scan QR Code");
+        }
+
+        public async Task DisposeAsync()
+        {
+            await Server.DisposeAsync();
+        }
+
+        /// <summary>
+        /// Logs out if someone is logged in, then logs in with the login page as a user does;
+        /// returns the screen shown after.
+        /// </summary>
+        public string LogIn(string user, string password)
+        {
+            LogOut();
+            Phone.Run("type UsernameEntry " + user);
+            Phone.Run("type PasswordEntry " + password);
+            Phone.Run("tap LoginButton");
+            return Phone.Run("screen");
+        }
+
+        public void LogOut()
+        {
+            if (ESSMobile.App.Singleton.Employee != null)
+            {
+                HelperMethods.LogOut();
+                Phone.Run("wait 50");
+            }
+        }
+    }
+
+    [CollectionDefinition("App")]
+    public class AppCollection : ICollectionFixture<AppFixture>
+    {
+    }
+}
