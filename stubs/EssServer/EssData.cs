@@ -66,6 +66,7 @@ namespace EssServer
                 }
             }
             data.Sessions.Lifetime = TimeSpan.FromMinutes(data.SessionMinutes);
+            data.LayOutShifts(DateTime.Today);
             data.Okta.Secret = Environment.GetEnvironmentVariable("ESS_OKTA_SECRET") ?? data.Okta.Secret;
             return data;
         }
