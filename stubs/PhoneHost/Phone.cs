@@ -400,6 +400,7 @@ namespace PhoneHost
                 case Button button: return button.Text;
                 case ToolbarItem item: return item.Text;
                 case TextCell cell: return cell.Text;
+                case Image image: return image.Source == null ? null : SourceName(image.Source);
                 default: return null;
             }
         }
@@ -508,7 +509,8 @@ namespace PhoneHost
         }
 
         /// <summary>
-        /// The element shown with this x:Name, else with this text (exact, then in any case).
+        /// The element shown with this x:Name, else with this text (exact, then in any case); an
+        /// image by its file name.
         /// </summary>
         Element Find(string target)
         {
