@@ -87,6 +87,8 @@ namespace PhoneHost
             DependencyService.RegisterSingleton<ESSMobile.Helpers.IFileHelper>(Files);
             DependencyService.RegisterSingleton<ESSMobile.Interfaces.IFingerprintHelper>(Fingerprint);
             DependencyService.RegisterSingleton<ESSMobile.Interfaces.IQRCodeScanner>(new QRCodeScanner(Camera));
+            // Okta's sign-in page: the person signs in there with their user name.
+            Okta.Xamarin.OktaContext.Current.SignInPage = () => Application.Current.MainPage.DisplayPromptAsync("Okta", "User name");
             DependencyService.RegisterSingleton<ESSMobile.Interfaces.IAssetHelper>(new AssetHelper(AssetFolder));
             DependencyService.RegisterSingleton<ESSMobile.Interfaces.IIOsHelper>(new IOsHelper());
             Xamarin.Essentials.PhoneStandIn.AppVersion = typeof(ESSMobile.App).Assembly.GetName().Version.ToString(2);

@@ -19,6 +19,8 @@ namespace ESSMobile.Tests
 
         public async Task InitializeAsync()
         {
+            // The Okta stand-in signs its tokens with the secret the server checks them with.
+            Environment.SetEnvironmentVariable("ESS_OKTA_SECRET", "ess-test-okta-secret");
             await Server.InitializeAsync();
 
             Phone = new Phone { DataFolder = Path.Combine(Path.GetTempPath(), "ess-phone-" + Guid.NewGuid().ToString("N")) };

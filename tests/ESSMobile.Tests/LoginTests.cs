@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
+using ESSMobile.Classes;
 using ESSMobile.Components.Foundation.Views;
+using ESSMobile.Components.Landing.Views;
 using ESSMobile.Components.Login.Views;
 using Xunit;
 
@@ -25,5 +27,135 @@ namespace ESSMobile.Tests
             Assert.Contains("== NewLandingPage", screen);
             Assert.Contains("Alex Martin", screen);
         }
+
+        [Fact]
+        public void AServerBelowVersion3GetsTheSinglePageWithTheTiles()
+        {
+            float version = app.Server.Data.Version;
+            app.Server.Data.Version = 2;
+            try
+            {
+                app.LogOut();
+                app.Phone.Start();
+                app.LogIn("amartin", "Welcome1");
+
+                var page = Assert.IsType<MainPage>(Xamarin.Forms.Application.Current.MainPage);
+                Assert.IsType<LandingPage>(page.NavigationStack.Single());
+            }
+            finally
+            {
+                app.Server.Data.Version = version;
+                app.LogOut();
+                app.Phone.Start();
+            }
+        }
+
+        [Fact]
+        public void AMissingPasswordOrAWrongOneIsRefusedWithTheAppsMessage()
+        {
+            app.LogOut();
+            app.Phone.Run("type UsernameEntry amartin");
+            app.Phone.Run("type PasswordEntry ");
+            Assert.Contains("Please enter your user name and password.", app.Phone.Run("tap LoginButton"));
+            app.Phone.Run("alert accept");
+
+            app.Phone.Run("type PasswordEntry nope");
+            Assert.Contains("Invalid user name or password.", app.Phone.Run("tap LoginButton"));
+            app.Phone.Run("alert accept");
+            Assert.Null(App.Singleton.Employee);
+        }
+
+        [Fact]
+        public void ASavedUserLogsInWithTheFingerprintUntilNeverAskAgain()
+        {
+            app.Phone.Run("fingerprint on");
+            app.LogOut();
+            Application().Properties.Remove("TouchIDUser");
+            Application().Properties.Remove("NeverShowTouchIDPrompt");
+            app.Phone.Run("type UsernameEntry amartin");
+            app.Phone.Run("type PasswordEntry Welcome1");
+            Assert.Contains("Save this user for biometric login?", app.Phone.Run("tap LoginButton"));
+            app.Phone.Run("sheet Yes");
+            Assert.Equal("amartin", DataHelper.GetSavedTouchIDUser().Username);
+
+            app.LogOut();
+            app.Phone.Run("tap UseBiometricsButton");
+            app.Phone.Run("touch ok");
+            Assert.Equal("Alex Martin", App.Singleton.Employee.Name);
+
+            app.LogOut();
+            app.Phone.Run("type UsernameEntry slee");
+            app.Phone.Run("type PasswordEntry Welcome2");
+            app.Phone.Run("tap LoginButton");
+            app.Phone.Run("alert No");
+            app.LogOut();
+            Application().Properties.Remove("TouchIDUser");
+            app.Phone.Run("type UsernameEntry slee");
+            app.Phone.Run("type PasswordEntry Welcome2");
+            app.Phone.Run("tap LoginButton");
+            app.Phone.Run("sheet Never ask again");
+
+            Assert.True(DataHelper.NeverShowTouchIDPromptAgain(false));
+            app.LogOut();
+            Assert.DoesNotContain("UseBiometricsButton", app.Phone.Run("screen"));
+            app.Phone.Run("fingerprint off");
+        }
+
+        [Fact]
+        public void OktaSignsTheUserInWithATokenTheServerVerifies()
+        {
+            app.Server.Data.LoginSystemOptions.AuthenticationType = 2;
+            try
+            {
+                app.LogOut();
+                app.Phone.Start();
+                app.Phone.Run("tap OktaButton");
+                app.Phone.Run("prompt slee");
+
+                Assert.Equal("Sam Lee", App.Singleton.Employee.Name);
+            }
+            finally
+            {
+                app.Server.Data.LoginSystemOptions.AuthenticationType = 0;
+                app.LogOut();
+                app.Phone.Start();
+            }
+        }
+
+        [Fact]
+        public void LogOutAndAnExpiredSessionBothReturnToTheLoginPage()
+        {
+            app.LogIn("amartin", "Welcome1");
+            app.Phone.Run("tap logout.svg");
+            app.Phone.Run("alert Yes");
+            Assert.IsType<LoginPage>(Xamarin.Forms.Application.Current.MainPage);
+
+            app.LogIn("amartin", "Welcome1");
+            app.Server.Data.Sessions.Expire(App.Singleton.Employee.Session.SessionKey);
+            app.Phone.Run("tab More");
+            app.Phone.Run("tap Messages");
+
+            Assert.IsType<LoginPage>(Xamarin.Forms.Application.Current.MainPage);
+        }
+
+        [Fact]
+        public void TabsTheMorePageAndBackFromAPushedView()
+        {
+            app.LogIn("amartin", "Welcome1");
+
+            Assert.Contains("== MainPage 'Schedule'", app.Phone.Run("tab Schedule"));
+            string more = app.Phone.Run("tab More");
+            Assert.Contains("Messages", more);
+            app.Phone.Run("tap Messages");
+            Assert.Equal("Messages", ((MainPage)((MainTabbedPage)Application().MainPage).CurrentPage).Title);
+
+            app.Phone.Run("tab Schedule");
+            App.Singleton.MainTabbedPage.PushView(new BaseContentView("Pushed"));
+            Assert.Equal(2, App.Singleton.MainPage.NavigationStack.Count);
+            app.Phone.Run("tap back.svg");
+            Assert.Single(App.Singleton.MainPage.NavigationStack);
+        }
+
+        static Xamarin.Forms.Application Application() => Xamarin.Forms.Application.Current;
     }
 }
