@@ -82,5 +82,13 @@ namespace ESSMobile.Tests
             Assert.Contains("Connexion", screen);
             app.Phone.Run("pick Cultures English");
         }
+
+        [Fact]
+        public void ThePrivacyPolicyOpensInTheBrowser()
+        {
+            app.LogOut();
+
+            Assert.Contains("[browser] https://privacy.vendor.example/privacy-policy/", app.Phone.Run("tap PolicyButton"));
+        }
     }
 }
