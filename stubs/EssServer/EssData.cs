@@ -65,6 +65,7 @@ namespace EssServer
                     JsonConvert.PopulateObject(File.ReadAllText(file), data);
                 }
             }
+            data.DataFolder = folder;
             data.Sessions.Lifetime = TimeSpan.FromMinutes(data.SessionMinutes);
             data.LayOutShifts(DateTime.Today);
             data.Okta.Secret = Environment.GetEnvironmentVariable("ESS_OKTA_SECRET") ?? data.Okta.Secret;

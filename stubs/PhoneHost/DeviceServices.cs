@@ -87,6 +87,11 @@ namespace PhoneHost
             this.bundlePath = Path.GetFullPath(bundlePath);
         }
 
+        /// <summary>
+        /// Where the files the app saves land (ESS_DEVICE_FILES).
+        /// </summary>
+        public string Folder => folder;
+
         string BoardFolder => Path.Combine(folder, "DiscussionBoard");
 
         public void DeleteDiscussionBoardImages()

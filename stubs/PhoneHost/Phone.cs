@@ -508,7 +508,8 @@ namespace PhoneHost
         }
 
         /// <summary>
-        /// The element shown with this x:Name, else with this text (exact, then in any case).
+        /// The element shown with this x:Name, else with this text (exact, then in any case, then
+        /// without surrounding spaces).
         /// </summary>
         Element Find(string target)
         {
@@ -516,6 +517,7 @@ namespace PhoneHost
             return shown.FirstOrDefault(element => element.StyleId == target)
                 ?? shown.FirstOrDefault(element => TextOf(element) == target)
                 ?? shown.FirstOrDefault(element => string.Equals(TextOf(element), target, StringComparison.OrdinalIgnoreCase))
+                ?? shown.FirstOrDefault(element => string.Equals(TextOf(element)?.Trim(), target, StringComparison.OrdinalIgnoreCase))
                 ?? throw new PhoneException($"nothing called '{target}' on screen");
         }
 

@@ -10,5 +10,9 @@ namespace DORLALIA.Services.Foundation.Communication
     {
         public int CommunicationID { get; set; }
         public bool TrackAcknowledgement { get; set; }
+        /// <summary>
+        /// The text of a communication that has no file.
+        /// </summary>
+        public string DocumentText { get; set; }
     }
 }

@@ -10,7 +10,7 @@ using DORLALIA.Services.Foundation.EmployeeManagement;
 
 namespace EssServer.Services
 {
-    public class FoundationService : ServiceBase
+    public partial class FoundationService : ServiceBase
     {
         public FoundationService(EssData data)
             : base(data)
