@@ -511,8 +511,8 @@ namespace PhoneHost
         }
 
         /// <summary>
-        /// The element shown with this x:Name, else with this text (exact, then in any case); an
-        /// image by its file name.
+        /// The element shown with this x:Name, else with this text (exact, then in any case, then
+        /// without surrounding spaces); an image by its file name.
         /// </summary>
         Element Find(string target)
         {
@@ -520,6 +520,7 @@ namespace PhoneHost
             return shown.FirstOrDefault(element => element.StyleId == target)
                 ?? shown.FirstOrDefault(element => TextOf(element) == target)
                 ?? shown.FirstOrDefault(element => string.Equals(TextOf(element), target, StringComparison.OrdinalIgnoreCase))
+                ?? shown.FirstOrDefault(element => string.Equals(TextOf(element)?.Trim(), target, StringComparison.OrdinalIgnoreCase))
                 ?? throw new PhoneException($"nothing called '{target}' on screen");
         }
 
