@@ -91,6 +91,9 @@ namespace PhoneHost
             DependencyService.RegisterSingleton<ESSMobile.Interfaces.IIOsHelper>(new IOsHelper());
             Xamarin.Essentials.PhoneStandIn.AppVersion = typeof(ESSMobile.App).Assembly.GetName().Version.ToString(2);
             Xamarin.Essentials.PhoneStandIn.PickPhoto = () => Gallery.Next("[gallery] pick a photo: `photo <path>`, or `photo` to back out");
+            Plugin.Media.CrossMedia.Current.Device = (kind, camera) => camera
+                ? Camera.Next($"[camera] take a {kind}: `camera <path>`, or `camera` to back out")
+                : Gallery.Next($"[gallery] pick a {kind}: `photo <path>`, or `photo` to back out");
             MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (page, alert) => dialogs.Add(alert));
             MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (page, sheet) => dialogs.Add(sheet));
             MessagingCenter.Subscribe<Page, PromptArguments>(this, Page.PromptSignalName, (page, prompt) => dialogs.Add(prompt));
@@ -488,6 +491,7 @@ namespace PhoneHost
                 case "tab": Tab(rest); break;
                 case "scan": Camera.Give(rest == "" ? null : rest); break;
                 case "photo": Gallery.Give(rest == "" ? null : Path.GetFullPath(rest)); break;
+                case "camera": Camera.Give(rest == "" ? null : Path.GetFullPath(rest)); break;
                 case "touch": Fingerprint.Touch(rest == "ok"); break;
                 case "fingerprint": Fingerprint.ReaderOn = rest == "on"; break;
                 case "notifications":
@@ -516,11 +520,27 @@ namespace PhoneHost
             return shown.FirstOrDefault(element => element.StyleId == target)
                 ?? shown.FirstOrDefault(element => TextOf(element) == target)
                 ?? shown.FirstOrDefault(element => string.Equals(TextOf(element), target, StringComparison.OrdinalIgnoreCase))
+                ?? shown.FirstOrDefault(element => element.GetType().GetProperty("Source", typeof(ImageSource))?.GetValue(element) is ImageSource source && SourceName(source) == target)
                 ?? throw new PhoneException($"nothing called '{target}' on screen");
+        }
+
+        /// <summary>
+        /// The field typed into keeps the focus until the next tap takes it (Focused, Unfocused).
+        /// </summary>
+        VisualElement focused;
+
+        void Focus(VisualElement element)
+        {
+            if (focused == element)
+                return;
+            focused?.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
+            focused = element;
+            element?.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
         }
 
         void Tap(string target)
         {
+            Focus(null);
             var item = ToolbarItems(TopPage).FirstOrDefault(toolbar => toolbar.Text == target || toolbar.StyleId == target);
             if (item != null)
             {
@@ -568,6 +588,7 @@ namespace PhoneHost
         {
             if (!(Find(name) is InputView input))
                 throw new PhoneException($"'{name}' takes no typing");
+            Focus(input);
             input.SetValueFromRenderer(InputView.TextProperty, text);
         }
 
