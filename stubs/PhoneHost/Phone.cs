@@ -508,15 +508,35 @@ namespace PhoneHost
         }
 
         /// <summary>
-        /// The element shown with this x:Name, else with this text (exact, then in any case).
+        /// The element shown with this x:Name, or at this "list:row:part", else with this text (exact,
+        /// then in any case), else the image showing this file.
         /// </summary>
         Element Find(string target)
         {
             var shown = Shown(TopPage).ToList();
             return shown.FirstOrDefault(element => element.StyleId == target)
+                ?? InRow(shown, target.Split(':'))
                 ?? shown.FirstOrDefault(element => TextOf(element) == target)
                 ?? shown.FirstOrDefault(element => string.Equals(TextOf(element), target, StringComparison.OrdinalIgnoreCase))
+                ?? shown.FirstOrDefault(element => element.GetType().GetProperty("Source", typeof(ImageSource))?.GetValue(element) is ImageSource source && SourceName(source) == target)
                 ?? throw new PhoneException($"nothing called '{target}' on screen");
+        }
+
+        /// <summary>
+        /// "list:row:part": the part-th element (from 0) of a list's row, as the screen prints them
+        /// after "row i:"; null when the target is not of this form.
+        /// </summary>
+        Element InRow(List<Element> shown, string[] address)
+        {
+            if (address.Length != 3 || !int.TryParse(address[1], out var row) || !int.TryParse(address[2], out var part))
+                return null;
+            var rows = shown.FirstOrDefault(element => element.StyleId == address[0]) switch
+            {
+                ListView list => Rows(list).Where(cell => !cell.Header).Select(cell => (Element)cell.Cell),
+                ItemsView items => ItemViews(items),
+                _ => Enumerable.Empty<Element>(),
+            };
+            return Shown(rows.ElementAtOrDefault(row)).Where(element => Describe(element) != null).ElementAtOrDefault(part);
         }
 
         void Tap(string target)
@@ -592,10 +612,21 @@ namespace PhoneHost
                         throw new PhoneException($"'{name}' has no choice '{choice}'");
                     picker.SetValueFromRenderer(Picker.SelectedIndexProperty, index);
                     break;
-                case DatePicker date: date.SetValueFromRenderer(DatePicker.DateProperty, DateTime.Parse(choice, CultureInfo.InvariantCulture)); break;
-                case TimePicker time: time.SetValueFromRenderer(TimePicker.TimeProperty, TimeSpan.Parse(choice, CultureInfo.InvariantCulture)); break;
+                case DatePicker date: InDialog(date, () => date.SetValueFromRenderer(DatePicker.DateProperty, DateTime.Parse(choice, CultureInfo.InvariantCulture))); break;
+                case TimePicker time: InDialog(time, () => time.SetValueFromRenderer(TimePicker.TimeProperty, TimeSpan.Parse(choice, CultureInfo.InvariantCulture))); break;
                 default: throw new PhoneException($"'{name}' is not a picker");
             }
+        }
+
+        /// <summary>
+        /// A date or time picker's dialog: the picker has the focus while it is open, and loses it
+        /// (Unfocused) when the choice is made.
+        /// </summary>
+        static void InDialog(VisualElement picker, Action choose)
+        {
+            picker.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
+            choose();
+            picker.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
         }
 
         void Toggle(string name)
