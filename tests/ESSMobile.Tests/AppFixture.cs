@@ -47,13 +47,17 @@ namespace ESSMobile.Tests
             return Phone.Run("screen");
         }
 
+        /// <summary>
+        /// Answers any dialog left open and logs out to a fresh login page.
+        /// </summary>
         public void LogOut()
         {
-            if (ESSMobile.App.Singleton.Employee != null)
+            for (int i = 0; i < 3 && System.Text.RegularExpressions.Regex.IsMatch(Phone.Run("screen"), @"^\[(alert|sheet|prompt)\]", System.Text.RegularExpressions.RegexOptions.Multiline); i++)
             {
-                HelperMethods.LogOut();
-                Phone.Run("wait 50");
+                Phone.Run("back");
             }
+            HelperMethods.LogOut();
+            Phone.Run("wait 50");
         }
     }
 
