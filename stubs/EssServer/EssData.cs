@@ -178,22 +178,4 @@ namespace EssServer
             return GetWeeks().Where(w => w.WeekStartingDate <= today.Date.AddDays(7 * WeeksWithDataAhead)).ToList();
         }
     }
-
-    /// <summary>
-    /// A message to an employee; the messages issue adds its content.
-    /// </summary>
-    public class EmployeeMessage
-    {
-        public long EmployeeMessageID { get; set; }
-        public int EmployeeID { get; set; }
-    }
-
-    /// <summary>
-    /// A notification to an employee; the notifications issue adds its content.
-    /// </summary>
-    public class Notification
-    {
-        public int NotificationID { get; set; }
-        public int EmployeeID { get; set; }
-    }
 }

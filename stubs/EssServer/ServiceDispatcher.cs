@@ -95,7 +95,7 @@ namespace EssServer
                 ActiveSession session = null;
                 if (!method.IsDefined(typeof(PreLoginAttribute)))
                 {
-                    session = data.Sessions.Find((string)(arguments["session"] as JObject)?["SessionKey"]);
+                    session = data.Sessions.Find((string)(arguments.GetValue("session", StringComparison.OrdinalIgnoreCase) as JObject)?["SessionKey"]);
                     if (session == null)
                     {
                         status = StatusCodes.Status401Unauthorized;

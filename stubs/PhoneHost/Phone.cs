@@ -240,8 +240,17 @@ namespace PhoneHost
 
         IEnumerable<View> ItemViews(ItemsView items)
         {
-            var views = itemViews.GetOrCreateValue(items);
+            if (!itemViews.TryGetValue(items, out var views))
+            {
+                itemViews.Add(items, views = new Dictionary<object, View>());
+                // The renderer scrolls a carousel to the item the app asks for.
+                if (items is CarouselView scrolled)
+                    scrolled.ScrollToRequested += (sender, e) => Turn(scrolled, e.Mode == ScrollToMode.Position ? e.Index : ItemViews(scrolled).ToList().FindIndex(view => Equals(view.BindingContext, e.Item)));
+            }
             var source = items.ItemsSource?.Cast<object>().Where(item => item != null).ToList() ?? new List<object>();
+            // A carousel with items shows one: the renderer makes it the current item.
+            if (items is CarouselView carousel && source.Count > 0 && !source.Contains(carousel.CurrentItem))
+                carousel.SetValueFromRenderer(CarouselView.CurrentItemProperty, source[Math.Min(Math.Max(carousel.Position, 0), source.Count - 1)]);
             foreach (var stale in views.Keys.Except(source).ToList())
                 views.Remove(stale);
             if (source.Count == 0 && items.EmptyView is View empty)
@@ -508,14 +517,18 @@ namespace PhoneHost
         }
 
         /// <summary>
-        /// The element shown with this x:Name, else with this text (exact, then in any case).
+        /// The element shown with this x:Name, else with this text (exact, then in any case), else
+        /// the image "src=name" or the n-th such image "src=name#n" (from 0, e.g. one per row).
         /// </summary>
         Element Find(string target)
         {
             var shown = Shown(TopPage).ToList();
+            var image = target.Split('#');
             return shown.FirstOrDefault(element => element.StyleId == target)
                 ?? shown.FirstOrDefault(element => TextOf(element) == target)
                 ?? shown.FirstOrDefault(element => string.Equals(TextOf(element), target, StringComparison.OrdinalIgnoreCase))
+                ?? shown.Where(element => element.GetType().GetProperty("Source", typeof(ImageSource))?.GetValue(element) is ImageSource source && "src=" + SourceName(source) == image[0])
+                    .ElementAtOrDefault(image.Length > 1 && int.TryParse(image[1], out var nth) ? nth : 0)
                 ?? throw new PhoneException($"nothing called '{target}' on screen");
         }
 
@@ -628,7 +641,7 @@ namespace PhoneHost
                 case ItemsView items:
                     var item = ItemViews(items).ElementAtOrDefault(index)?.BindingContext ?? throw new PhoneException($"no row {index}");
                     if (items is CarouselView carousel)
-                        carousel.SetValueFromRenderer(CarouselView.PositionProperty, index);
+                        Turn(carousel, index);
                     else if (items is SelectableItemsView selectable && selectable.SelectionMode != SelectionMode.None)
                         selectable.SetValueFromRenderer(SelectableItemsView.SelectedItemProperty, item);
                     else
@@ -636,6 +649,16 @@ namespace PhoneHost
                     break;
                 default: throw new PhoneException("not a list");
             }
+        }
+
+        /// <summary>
+        /// Turns a carousel to the item at index, as a swipe does: its position and current item.
+        /// </summary>
+        void Turn(CarouselView carousel, int index)
+        {
+            var item = ItemViews(carousel).ElementAtOrDefault(index)?.BindingContext ?? throw new PhoneException($"no row {index}");
+            carousel.SetValueFromRenderer(CarouselView.PositionProperty, index);
+            carousel.SetValueFromRenderer(CarouselView.CurrentItemProperty, item);
         }
 
         T Answer<T>(string kind) where T : class

@@ -10,15 +10,15 @@ namespace ESSMobile.Managers
     /// </summary>
     public class BalanceManager
     {
-		private static FoundationManager instance;
+		private static BalanceManager instance;
 		/// <summary>
-		/// A singleton instance of the FoundationManager.
+		/// A singleton instance of the BalanceManager.
 		/// </summary>
-		public static FoundationManager Instance
+		public static BalanceManager Instance
 		{
 			get
 			{
-				if (instance == null) instance = new FoundationManager();
+				if (instance == null) instance = new BalanceManager();
 				return instance;
 			}
 		}

@@ -21,14 +21,14 @@ namespace ESSMobile.Managers
 {
     public class MessagesManager
     {
-        static FoundationManager instance;
-        public static FoundationManager Instance
+        static MessagesManager instance;
+        public static MessagesManager Instance
         {
             get
             {
                 if (instance == null)
                 {
-                    instance = new FoundationManager();
+                    instance = new MessagesManager();
                 }
 
                 return instance;

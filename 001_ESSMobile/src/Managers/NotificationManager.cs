@@ -24,14 +24,14 @@ namespace ESSMobile.Managers
     /// </summary>
     internal class NotificationManager
     {
-        static FoundationManager instance;
-        public static FoundationManager Instance
+        static NotificationManager instance;
+        public static NotificationManager Instance
         {
             get
             {
                 if (instance == null)
                 {
-                    instance = new FoundationManager();
+                    instance = new NotificationManager();
                 }
 
                 return instance;

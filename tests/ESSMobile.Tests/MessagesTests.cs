@@ -1,0 +1,49 @@
+using System;
+using System.Linq;
+using EssServer;
+using Xunit;
+
+namespace ESSMobile.Tests
+{
+    [Collection("App")]
+    public class MessagesTests
+    {
+        readonly AppFixture app;
+
+        public MessagesTests(AppFixture app)
+        {
+            this.app = app;
+        }
+
+        [Fact]
+        public void MessagesPageListsSubjectsDatesAndTextAndDeletesOne()
+        {
+            app.Server.Data.Messages.Add(new EmployeeMessage { EmployeeMessageID = 90, EmployeeID = 101, Subject = "Stocktake: Sunday", Message = "Stocktake starts at 7.", StartDate = new DateTime(2026, 3, 2), EndDate = new DateTime(2026, 3, 9) });
+            app.LogIn("amartin", "Welcome1");
+            app.Phone.Run("tab More");
+            string screen = app.Phone.Run("tap Messages");
+            int row = app.Server.Data.Messages.Where(m => m.EmployeeID == 101).OrderByDescending(m => m.StartDate).ToList().FindIndex(m => m.EmployeeMessageID == 90);
+
+            Assert.Contains($"row {row}: Label 'Stocktake' | Label '•' | Label '3/2/2026 - 3/9/2026' | Label '•' | Label 'Stocktake starts at 7.'", screen);
+
+            screen = app.Phone.Run($"tap src=delete.svg#{row}");
+
+            Assert.DoesNotContain("Stocktake", screen);
+            Assert.DoesNotContain(app.Server.Data.Messages, m => m.EmployeeMessageID == 90);
+        }
+
+        [Fact]
+        public void LandingCardTurnsThroughTheMessagesAndShowsTheOneTapped()
+        {
+            var messages = app.Server.Data.Messages.Where(m => m.EmployeeID == 101).OrderByDescending(m => m.StartDate).ToList();
+            app.LogIn("amartin", "Welcome1");
+
+            string screen = app.Phone.Run("row MessagesView 1");
+            Assert.Contains($"Label '2'\nLabel '/'\nLabel '{messages.Count}'", screen.Replace("\r", ""));
+
+            app.Phone.Run("tap " + messages[1].Message);
+            Assert.Contains($"[alert] '': '{messages[1].Message}' [Close]", app.Phone.Run("screen"));
+            app.Phone.Run("alert Close");
+        }
+    }
+}
