@@ -45,5 +45,25 @@ namespace ESSMobile.Tests
             Assert.Contains($"[alert] '': '{messages[1].Message}' [Close]", app.Phone.Run("screen"));
             app.Phone.Run("alert Close");
         }
+
+        [Fact]
+        public void DeletingTheLastMessageOnTheCardLeavesNoneToCount()
+        {
+            var held = app.Server.Data.Messages.ToList();
+            app.Server.Data.Messages.RemoveAll(m => m.EmployeeID == 102 && m.EmployeeMessageID != 4);
+            try
+            {
+                app.LogIn("slee", "Welcome2");
+                string screen = app.Phone.Run("tap src=delete.svg#0").Replace("\r", "");
+
+                Assert.Contains("Label '0'\nLabel '/'\nLabel '0'", screen);
+                Assert.DoesNotContain(app.Server.Data.Messages, m => m.EmployeeID == 102);
+            }
+            finally
+            {
+                app.Server.Data.Messages.Clear();
+                app.Server.Data.Messages.AddRange(held);
+            }
+        }
     }
 }

@@ -63,9 +63,12 @@ namespace ESSMobile.Components.Landing.Views
                 
                 this.Messages = await Managers.MessagesManagerProxy.GetEmployeeMessagesForESS(App.Singleton.Employee.Session, App.Singleton.Employee.EmployeeID);
 
+                // The counter is raised on every load, so it falls to 0 / 0 once the last message
+                // is deleted.
+                OnPropertyChanged("MessageCount");
+                this.CurrentMessage = 0;
                 if (this.messages != null && this.messages.Count > 0)
                 {
-                    OnPropertyChanged("MessageCount");
                     // The counter is 1-based: with three messages, the first item shows as "1 /
                     // 3".
                     this.CurrentMessage = 1;
