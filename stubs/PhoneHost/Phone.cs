@@ -22,7 +22,7 @@ namespace PhoneHost
         public PhoneException(string message) : base(message) { }
     }
 
-    public class Phone
+    public partial class Phone
     {
         readonly MainLoop loop = new MainLoop();
         readonly List<object> dialogs = new List<object>();
@@ -155,6 +155,8 @@ namespace PhoneHost
             realized.Add(element, null);
             if (element is VisualElement visual)
                 visual.IsPlatformEnabled = true;
+            if (element is DatePicker datePicker)
+                datePicker.FocusChangeRequested += OpenDateDialog;
             if (element is NavigationPage navigation)
             {
                 navigation.Pushed += (sender, e) =>
@@ -400,7 +402,8 @@ namespace PhoneHost
                 case Button button: return button.Text;
                 case ToolbarItem item: return item.Text;
                 case TextCell cell: return cell.Text;
-                default: return null;
+                // An image is named by its file, as the screen shows it.
+                default: return element.GetType().GetProperty("Source", typeof(ImageSource))?.GetValue(element) is ImageSource source ? SourceName(source) : null;
             }
         }
 
@@ -486,6 +489,7 @@ namespace PhoneHost
                 case "prompt": Answer<PromptArguments>("prompt").SetResult(rest == "" ? null : rest); break;
                 case "back": Back(); break;
                 case "tab": Tab(rest); break;
+                case "location": SetLocation(rest); break;
                 case "scan": Camera.Give(rest == "" ? null : rest); break;
                 case "photo": Gallery.Give(rest == "" ? null : Path.GetFullPath(rest)); break;
                 case "touch": Fingerprint.Touch(rest == "ok"); break;
@@ -584,7 +588,7 @@ namespace PhoneHost
 
         void Pick(string name, string choice)
         {
-            switch (Find(name))
+            switch (name == "date" && dateDialog != null ? dateDialog : Find(name))
             {
                 case Picker picker:
                     var index = int.TryParse(choice, out var number) ? number : picker.Items.IndexOf(choice);
