@@ -62,7 +62,14 @@ namespace EssServer
             {
                 foreach (string file in Directory.GetFiles(folder, "*.json").OrderBy(f => f))
                 {
+                    // A file's texts are added to each language's texts, not put in their place.
+                    var strings = data.LanguageStrings;
+                    data.LanguageStrings = new Dictionary<string, Dictionary<string, string>>();
                     JsonConvert.PopulateObject(File.ReadAllText(file), data);
+                    foreach (var language in data.LanguageStrings)
+                        foreach (var text in language.Value)
+                            (strings.TryGetValue(language.Key, out var texts) ? texts : strings[language.Key] = new Dictionary<string, string>())[text.Key] = text.Value;
+                    data.LanguageStrings = strings;
                 }
             }
             data.Sessions.Lifetime = TimeSpan.FromMinutes(data.SessionMinutes);
