@@ -1,0 +1,150 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Threading.Tasks;
+using DORLALIA.Services.Foundation.Common;
+using ESS.services.Classes;
+using ESSMobile.Components.Schedule;
+using ESSMobile.Components.Schedule.Views;
+using EssServer;
+using Newtonsoft.Json;
+using Xamarin.Forms;
+using Xunit;
+
+namespace ESSMobile.Tests
+{
+    /// <summary>
+    /// amartin's time cards of the week before this one: his usual week has five shifts, one of
+    /// them (Thursday's, six hours with no break) with a meal penalty.
+    /// </summary>
+    [Collection("App")]
+    public class TimeCardsTests
+    {
+        readonly AppFixture app;
+        readonly DateTime lastWeekStart;
+
+        public TimeCardsTests(AppFixture app)
+        {
+            this.app = app;
+            foreach (var card in app.Server.Data.TimeCards)
+            {
+                card.IsAcknowledged = null;
+                card.Comment = null;
+                card.Meal1Waived = null;
+            }
+            app.Server.Data.Punches.RemoveAll(p => p.EmployeeID == 101);
+            lastWeekStart = app.Server.Data.FiscalCalendar.GetWeeks().First(w => w.WeekStartingDate <= DateTime.Today && DateTime.Today <= w.WeekEndingDate).WeekStartingDate.AddDays(-7);
+        }
+
+        string OpenLastWeek()
+        {
+            app.LogIn("amartin", "Welcome1");
+            app.Phone.Run("tab Time Cards");
+            app.Phone.Run("tap CalendarWhite.svg");
+            return app.Phone.Run("pick date " + lastWeekStart.ToString("yyyy-MM-dd"));
+        }
+
+        List<TimeCardRecord> LastWeeksCards => app.Server.Data.TimeCards.Where(t => t.EmployeeID == 101 && t.LocalDate >= lastWeekStart && t.LocalDate < lastWeekStart.AddDays(7)).OrderBy(t => t.LocalDate).ToList();
+
+        [Fact]
+        public void TheWeeksCardsShowHoursPaidAndTheSummary_AndThePreviousWeeks()
+        {
+            string screen = OpenLastWeek();
+
+            Assert.Contains("row 4: Label #DateNumber '" + lastWeekStart.AddDays(5).Day + "'", screen);
+            Assert.Contains("Shift - " + DateTime.Today.AddHours(9).ToShortTimeString() + "-" + DateTime.Today.AddHours(17).ToShortTimeString(), screen);
+            Assert.Contains("Hours paid: 7:30", screen);
+            Assert.Contains("Total: 33:30", screen);
+        }
+
+        [Fact]
+        public void YesAcceptsACard_NoWithANoteDeniesItWithTheNoteInItsHistory()
+        {
+            OpenLastWeek();
+
+            app.Phone.Run("tap YesButton");
+            app.Phone.Run("tap NoButton");
+            app.Phone.Run("type AcknowledgeNotesEditor Left at 4:30.");
+            string screen = app.Phone.Run("tap Save");
+
+            Assert.Contains("'003 - Main Street' | Label #AcknowledgeLabel 'Accepted'\n", screen);
+            Assert.Contains("'003 - Main Street' | Label #AcknowledgeLabel 'Denied'\n", screen);
+            Assert.Equal(new bool?[] { true, false, null, null, null }, LastWeeksCards.Select(t => t.IsAcknowledged));
+
+            screen = app.Phone.Run("row TimeCardsList 1");
+
+            Assert.Contains("Label 'Left at 4:30.'", screen);
+            Assert.Contains("<b>Alex Martin{", LastWeeksCards[1].Comment);
+        }
+
+        [Fact]
+        public void AcceptAllAcceptsEveryOpenCard()
+        {
+            OpenLastWeek();
+            app.Phone.Run("tap NoButton");
+            app.Phone.Run("type AcknowledgeNotesEditor Wrong.");
+            app.Phone.Run("tap Save");
+
+            string screen = app.Phone.Run("tap Accept all");
+
+            Assert.Equal(new bool?[] { false, true, true, true, true }, LastWeeksCards.Select(t => t.IsAcknowledged));
+            Assert.DoesNotContain("AcknowledgeAllButton", screen);
+        }
+
+        [Fact]
+        public void MealWaiverYesWaivesThePenalisedMeal_NoAsksWhetherTheBreakWasPrevented()
+        {
+            OpenLastWeek();
+
+            app.Phone.Run("tap MWYesButton");
+            Assert.True(LastWeeksCards[2].Meal1Waived);
+
+            string screen = app.Phone.Run("tap MWNoButton");
+            Assert.Contains("'Break prevented' [Yes] [No]", screen);
+            app.Phone.Run("alert Yes");
+
+            Assert.False(LastWeeksCards[2].Meal1Waived);
+            Assert.True(LastWeeksCards[2].WasPrevented);
+        }
+
+        [Fact]
+        public void AShiftsTimeCardFromTheSchedule_AndTheLandingCardsCount()
+        {
+            string screen = app.LogIn("amartin", "Welcome1");
+            int open = app.Server.Data.TimeCardsOf(101, lastWeekStart, DateTime.Today).Count(t => t.IsAcknowledged == null);
+            Assert.Contains("You have " + open + " time cards to review.", screen);
+
+            ShiftRecord shift = app.Server.Data.ShiftsOf(101, lastWeekStart, lastWeekStart).Single();
+            var activities = shift.Activities.Select(a => new ESSEmployeeActivity { ActivityID = a.ActivityID, Start = a.Start, End = a.End, LocalDate = shift.LocalDate, StoreID = shift.StoreID }).ToList();
+            app.Phone.Loop.Post(() => Application.Current.MainPage.Navigation.PushModalAsync(new ScheduleDayPage(new List<ShiftData> { new ShiftData(activities) })));
+            screen = app.Phone.Run("tap Time card");
+
+            Assert.Contains("Label 'Accepted'", screen);
+            Assert.Contains("Label 'Hours 7:30'", screen);
+            app.Phone.Run("back");
+        }
+
+        /// <summary>
+        /// Clocked times replace the scheduled ones as accepted times; the shift's break is
+        /// clocked by a BreakOut/BreakIn pair.
+        /// </summary>
+        [Fact]
+        public async Task HoursComeFromTheAcceptedInAndOut()
+        {
+            app.LogIn("amartin", "Welcome1");
+            var week = app.Server.Data.FiscalCalendar.GetWeeks().First(w => w.WeekStartingDate == lastWeekStart);
+            DateTime monday = lastWeekStart;
+            foreach (var (time, type) in new[] { (550, PunchTypes.In), (720, PunchTypes.BreakOut), (760, PunchTypes.BreakIn), (1000, PunchTypes.Out) })
+                app.Server.Data.Punches.Add(new PunchRecord { EmployeeID = 101, StoreID = 3, LocalDate = monday, Time = (short)time, Type = type });
+
+            var reply = await app.Server.PostAsync("TimeCards/GetTimeCardItems", new { session = ESSMobile.App.Singleton.Employee.Session, year = week.Year, week = week.Week });
+            var card = JsonConvert.DeserializeObject<List<TimeCardItem>>(await reply.Content.ReadAsStringAsync())[0];
+
+            Assert.Equal((short)550, card.AcceptedStart);
+            Assert.Equal((short)1000, card.AcceptedEnd);
+            Assert.Equal((short?)760, card.Breaks[0].ClockEnd);
+            Assert.Equal(1000 - 550 - 40, card.RegularMinutes);
+        }
+    }
+}
