@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using DORLALIA.Services.Foundation.Base.Estate;
 using DORLALIA.Services.Foundation.Base.Fiscal;
+using DORLALIA.Services.Foundation.Base.KPIs;
 using DORLALIA.Services.Foundation.Base.Options;
 using DORLALIA.Services.Foundation.EmployeeManagement;
 using Newtonsoft.Json;
@@ -67,6 +68,7 @@ namespace EssServer
             }
             data.Sessions.Lifetime = TimeSpan.FromMinutes(data.SessionMinutes);
             data.LayOutShifts(DateTime.Today);
+            data.LayOutFigures(DateTime.Today);
             data.Okta.Secret = Environment.GetEnvironmentVariable("ESS_OKTA_SECRET") ?? data.Okta.Secret;
             return data;
         }

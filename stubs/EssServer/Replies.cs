@@ -77,12 +77,6 @@ namespace EssServer
         public string OktaESSMobileApplicationID { get; set; }
     }
 
-    public class KPI
-    {
-        public string Name { get; set; }
-        public int? EmployeeRanking { get; set; }
-    }
-
     public class HoursBankField
     {
         public byte Type { get; set; }

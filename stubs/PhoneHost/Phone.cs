@@ -497,6 +497,7 @@ namespace PhoneHost
                     break;
                 case "sleep": App.SendSleep(); break;
                 case "resume": App.SendResume(); break;
+                case "draw": CanvasDrawing.Draw(App, Find(first), second); break;
                 default: throw new PhoneException($"unknown command '{verb}' (README, \"Phone stand-in commands\")");
             }
         }
@@ -508,7 +509,8 @@ namespace PhoneHost
         }
 
         /// <summary>
-        /// The element shown with this x:Name, else with this text (exact, then in any case).
+        /// The element shown with this x:Name, else with this text (exact, then in any case), else
+        /// the image showing this file.
         /// </summary>
         Element Find(string target)
         {
@@ -516,6 +518,7 @@ namespace PhoneHost
             return shown.FirstOrDefault(element => element.StyleId == target)
                 ?? shown.FirstOrDefault(element => TextOf(element) == target)
                 ?? shown.FirstOrDefault(element => string.Equals(TextOf(element), target, StringComparison.OrdinalIgnoreCase))
+                ?? shown.FirstOrDefault(element => element.GetType().GetProperty("Source", typeof(ImageSource))?.GetValue(element) is ImageSource source && SourceName(source) == target)
                 ?? throw new PhoneException($"nothing called '{target}' on screen");
         }
 

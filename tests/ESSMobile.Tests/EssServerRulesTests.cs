@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Net;
 using System.Threading.Tasks;
 using DORLALIA.Services.Foundation.Base.Fiscal;
+using DORLALIA.Services.Foundation.Base.KPIs;
 using EssServer;
 using Newtonsoft.Json;
 using Xunit;

@@ -133,7 +133,7 @@ namespace ESSMobile.Controls
                 }
 
                 // Each row is 100 px, so 5 rows at a factor of 3 request about 167 units.
-                HeightRequest = y * scaleFactor;
+                HeightRequest = y / scaleFactor;
             }
             catch (Exception)
             {

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DORLALIA.Services.Foundation.Base.Estate;
 using DORLALIA.Services.Foundation.Base.Fiscal;
+using DORLALIA.Services.Foundation.Base.KPIs;
 using DORLALIA.Services.Foundation.Base.Options;
 using DORLALIA.Services.Foundation.EmployeeManagement;
 
