@@ -516,6 +516,7 @@ namespace PhoneHost
                     break;
                 case "sleep": App.SendSleep(); break;
                 case "resume": App.SendResume(); break;
+                case "draw": CanvasDrawing.Draw(App, Find(first), second); break;
                 default: throw new PhoneException($"unknown command '{verb}' (README, \"Phone stand-in commands\")");
             }
         }
