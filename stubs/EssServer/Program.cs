@@ -2,6 +2,7 @@
 // data file it loads at start (data.json beside it, or --data FILE) and keeps in memory.
 using System;
 using System.IO;
+using System.Linq;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.DependencyInjection;
@@ -14,6 +15,7 @@ namespace EssServer
     /// (default 5080; 0 picks a free one). Routes, all POST:
     /// /ESS/services/{Service}/{Operation} with a JSON object whose properties are the operation's
     /// parameters (see ServiceDispatcher), and /ESS/admin/expire?session=KEY, which ends a session.
+    /// The file pages and the media services' video upload and stream: see MediaService.
     /// </summary>
     public static class Program
     {
@@ -52,6 +54,12 @@ namespace EssServer
 
             var dispatcher = new ServiceDispatcher(data);
             app.MapPost("/ESS/services/{service}/{operation}", (HttpContext context, string service, string operation) => dispatcher.Handle(context, service, operation));
+            app.MapGet("/ESS/services/image.aspx", (string session, int fileid) => Services.MediaService.Image(data, session, fileid));
+            app.MapGet("/ESS/services/Attachments/CommunicationAttachment.aspx", ([Microsoft.AspNetCore.Mvc.FromQuery(Name = "data")] int fileID) => Services.MediaService.File(data, fileID));
+            app.MapPost("/ESS/media/{uuid}", (HttpContext context, string uuid) => Services.MediaService.UploadVideo(data, context, uuid));
+            app.MapGet("/ESS/media/{uuid}", (HttpContext context, string uuid) => Services.MediaService.StreamVideo(data, context, uuid));
+            // A relative upload URL in the data (SystemOptions.MediaServicesUploadURL) is this server's own.
+            app.Lifetime.ApplicationStarted.Register(() => data.SystemOptions.MediaServicesUploadURL = data.SystemOptions.MediaServicesUploadURL == null ? null : new Uri(new Uri(app.Urls.First() + "/ESS/"), data.SystemOptions.MediaServicesUploadURL).ToString().Replace("%7B0%7D", "{0}"));
             app.MapPost("/ESS/admin/expire", (string session) => data.Sessions.Expire(session) ? Results.Ok() : Results.NotFound());
 
             return app;

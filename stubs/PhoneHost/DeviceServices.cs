@@ -96,7 +96,7 @@ namespace PhoneHost
                     File.Delete(file);
         }
 
-        public Func<Stream> GetFile(string filePath) => () => File.OpenRead(Path.Combine(folder, filePath));
+        public Func<Stream> GetFile(string filePath) => () => File.OpenRead(filePath.StartsWith("file://") ? new Uri(filePath).LocalPath : Path.Combine(folder, filePath));
 
         public string GetBundlePath() => bundlePath;
 

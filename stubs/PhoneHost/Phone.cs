@@ -22,7 +22,7 @@ namespace PhoneHost
         public PhoneException(string message) : base(message) { }
     }
 
-    public class Phone
+    public partial class Phone
     {
         readonly MainLoop loop = new MainLoop();
         readonly List<object> dialogs = new List<object>();
@@ -91,6 +91,7 @@ namespace PhoneHost
             DependencyService.RegisterSingleton<ESSMobile.Interfaces.IIOsHelper>(new IOsHelper());
             Xamarin.Essentials.PhoneStandIn.AppVersion = typeof(ESSMobile.App).Assembly.GetName().Version.ToString(2);
             Xamarin.Essentials.PhoneStandIn.PickPhoto = () => Gallery.Next("[gallery] pick a photo: `photo <path>`, or `photo` to back out");
+            Plugin.Media.CrossMedia.Current.Device = (kind, camera) => Gallery.Next($"[{(camera ? "camera" : "gallery")}] a {kind}: `photo <path>`, or `photo` to back out");
             MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (page, alert) => dialogs.Add(alert));
             MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (page, sheet) => dialogs.Add(sheet));
             MessagingCenter.Subscribe<Page, PromptArguments>(this, Page.PromptSignalName, (page, prompt) => dialogs.Add(prompt));
@@ -155,6 +156,8 @@ namespace PhoneHost
             realized.Add(element, null);
             if (element is VisualElement visual)
                 visual.IsPlatformEnabled = true;
+            if (element is ESSMobile.Components.DiscussionBoards.Controls.DiscussionBoardPostsView posts)
+                AttachPostsView(posts);
             if (element is NavigationPage navigation)
             {
                 navigation.Pushed += (sender, e) =>
@@ -360,7 +363,7 @@ namespace PhoneHost
                 case DatePicker date: what = date.Date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture); break;
                 case TimePicker time: what = time.Time.ToString(@"hh\:mm", CultureInfo.InvariantCulture); break;
                 case ActivityIndicator activity: what = activity.IsRunning ? "running" : null; if (what == null) return null; break;
-                case WebView web: what = web.Source is UrlWebViewSource url ? url.Url : web.Source is HtmlWebViewSource html ? $"html ({html.Html?.Length} chars)" : ""; break;
+                case WebView web: what = BoardText(web) ?? (web.Source is UrlWebViewSource url ? url.Url : web.Source is HtmlWebViewSource html ? $"html ({html.Html?.Length} chars)" : ""); break;
                 case ListView _:
                 case ItemsView _: what = ""; break;
                 case TextCell cell: what = Quote(cell.Text) + (cell.Detail == null ? "" : " " + Quote(cell.Detail)); break;
@@ -497,6 +500,7 @@ namespace PhoneHost
                     break;
                 case "sleep": App.SendSleep(); break;
                 case "resume": App.SendResume(); break;
+                case "board": Board(rest); break;
                 default: throw new PhoneException($"unknown command '{verb}' (README, \"Phone stand-in commands\")");
             }
         }
@@ -508,7 +512,8 @@ namespace PhoneHost
         }
 
         /// <summary>
-        /// The element shown with this x:Name, else with this text (exact, then in any case).
+        /// The element shown with this x:Name, else with this text (exact, then in any case), else
+        /// the image of this source (file name), else the first empty box with this placeholder.
         /// </summary>
         Element Find(string target)
         {
@@ -516,6 +521,8 @@ namespace PhoneHost
             return shown.FirstOrDefault(element => element.StyleId == target)
                 ?? shown.FirstOrDefault(element => TextOf(element) == target)
                 ?? shown.FirstOrDefault(element => string.Equals(TextOf(element), target, StringComparison.OrdinalIgnoreCase))
+                ?? shown.FirstOrDefault(element => element.GetType().GetProperty("Source", typeof(ImageSource))?.GetValue(element) is ImageSource source && SourceName(source) == target)
+                ?? shown.FirstOrDefault(element => element is InputView input && input.Placeholder == target && string.IsNullOrEmpty(input.Text))
                 ?? throw new PhoneException($"nothing called '{target}' on screen");
         }
 

@@ -113,6 +113,9 @@ namespace ESSMobile.Components.DiscussionBoards.Controls
 
                 await EvaluateJavaScriptAsync("$(\"#posts\").append('" +
                                               newPostsHtml.ToString().Replace("'", "\\'") + "')");
+                foreach (var post in postsHtml.Skip(lastRowCount))
+                    foreach (var item in post.Replies.Prepend(post))
+                        await EvaluateJavaScriptAsync(RenderReactions(item));
             }
 
             HelperMethods.HideBusyIndicator();

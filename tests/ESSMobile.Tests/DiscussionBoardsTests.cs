@@ -1,0 +1,152 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace ESSMobile.Tests
+{
+    [Collection("App")]
+    public class DiscussionBoardsTests
+    {
+        readonly AppFixture app;
+
+        public DiscussionBoardsTests(AppFixture app)
+        {
+            this.app = app;
+        }
+
+        /// <summary>
+        /// Logs in as amartin and opens the board from the shell's More tab.
+        /// </summary>
+        string OpenBoard(string name)
+        {
+            app.LogIn("amartin", "Welcome1");
+            app.Phone.Run("tab More");
+            app.Phone.Run("tap Discussion boards");
+            app.Phone.Run("tap " + name);
+            return app.Phone.Run("screen");
+        }
+
+        /// <summary>
+        /// Posts a message and answers the number the screen gives its post.
+        /// </summary>
+        string PostMessage(string text)
+        {
+            app.Phone.Run("type AddMessageEditor " + text);
+            app.Phone.Run("tap Post");
+            return Post(text);
+        }
+
+        string Post(string text)
+        {
+            return Regex.Match(app.Phone.Run("screen"), @"post (\d+): [^\n]*" + Regex.Escape(text)).Groups[1].Value;
+        }
+
+        static string Line(string screen, string text)
+        {
+            return screen.Split('\n').First(line => line.Contains(text));
+        }
+
+        [Fact]
+        public void BoardsAreBrowsedByLocationTypeSearchedAndPagedByLastPost()
+        {
+            app.LogIn("amartin", "Welcome1");
+            app.Phone.Run("tab More");
+            string boards = app.Phone.Run("tap Discussion boards");
+            Assert.Contains("'Store (1)'", boards);
+            Assert.Contains("'District (1)'", boards);
+            Assert.DoesNotContain("Riverside Team", boards);
+
+            app.Phone.Run("type BoardsSearchBar Ideas");
+            string found = app.Phone.Run("enter BoardsSearchBar");
+            Assert.DoesNotContain("Store News", found);
+            Assert.Contains("District Ideas", found);
+
+            app.Phone.Run("type BoardsSearchBar ");
+            app.Phone.Run("tap Store News");
+            string firstPage = app.Phone.Run("screen");
+            Assert.Contains("What is new at Main Street", firstPage);
+            Assert.Equal(10, Regex.Matches(firstPage, @"\n +post \d+:").Count);
+
+            string more = app.Phone.Run("board scroll");
+            Assert.True(Regex.Matches(more, @"\n +post \d+:").Count > 10);
+            Assert.DoesNotContain("pinned", more);
+        }
+
+        [Fact]
+        public void PostsAMessageAPhotoAndASurveyAndRefusesAnEmptyPost()
+        {
+            OpenBoard("Store News");
+            Assert.Contains("Post message required", app.Phone.Run("tap Post"));
+            app.Phone.Run("alert accept");
+
+            Assert.NotEqual("", PostMessage("Message " + Guid.NewGuid()));
+
+            string photo = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllBytes(photo, Convert.FromBase64String(app.Server.Data.BoardFiles[0].Content));
+            app.Phone.Run("tap Take a Photo");
+            app.Phone.Run("sheet From Gallery");
+            app.Phone.Run("photo " + photo);
+            string withPhoto = "Photo " + Guid.NewGuid();
+            string post = PostMessage(withPhoto);
+            Assert.Contains("'[image] " + withPhoto, Line(app.Phone.Run("screen"), "post " + post + ":"));
+
+            string question = "Survey " + Guid.NewGuid();
+            app.Phone.Run("tap survey.svg");
+            app.Phone.Run("type SurveyQuestionEntry " + question);
+            app.Phone.Run("tap add_button.svg");
+            app.Phone.Run("tap add_button.svg");
+            app.Phone.Run("type Answer Early");
+            app.Phone.Run("type Answer Late");
+            app.Phone.Run("tap AddSurveyButton");
+            Assert.Contains("[survey] '" + question + " ( ) Early ( ) Late [Answer]'", app.Phone.Run("screen"));
+        }
+
+        [Fact]
+        public void RepliesReactsAnswersSurveysAndViewsAllReplies()
+        {
+            OpenBoard("Store News");
+            string post = PostMessage("React " + Guid.NewGuid());
+
+            app.Phone.Run("board reply " + post);
+            Assert.Contains("'Well said'", app.Phone.Run("board reply " + post + " Well said"));
+            Assert.Contains("like 1*", Line(app.Phone.Run("board like " + post), "post " + post + ":"));
+            Assert.Contains("like 0 interesting 0 celebrate 1*", Line(app.Phone.Run("board celebrate " + post), "post " + post + ":"));
+            Assert.Contains("Celebrate  / • Alex Martin", app.Phone.Run("board who " + post));
+            app.Phone.Run("alert accept");
+            Assert.Contains("like 0 interesting 0 celebrate 0", Line(app.Phone.Run("board celebrate " + post), "post " + post + ":"));
+
+            string survey = Post("Which day suits the team lunch?");
+            Assert.Contains("50% Friday 50% Saturday", Line(app.Phone.Run("board answer " + survey + " Saturday"), "post " + survey + ":"));
+
+            string all = app.Phone.Run("board all " + Post("New window display"));
+            Assert.Contains("== ViewAllRepliesPage", all);
+            Assert.Contains("'Can we add lights?'", all);
+            app.Phone.Run("back");
+        }
+
+        [Fact]
+        public void EditsAndDeletesMyPostAndReportsAnothers()
+        {
+            OpenBoard("Store News");
+            string post = PostMessage("Mine " + Guid.NewGuid());
+            app.Phone.Run("board more " + post);
+            app.Phone.Run("sheet Edit Post");
+            string edited = "Edited " + Guid.NewGuid();
+            app.Phone.Run("type AddMessageEditor " + edited);
+            app.Phone.Run("tap Post");
+            post = Post(edited);
+            Assert.NotEqual("", post);
+
+            app.Phone.Run("board more " + post);
+            app.Phone.Run("sheet Delete Post");
+            Assert.DoesNotContain(edited, app.Phone.Run("alert Yes"));
+
+            string others = Post("Weekly note 10");
+            Assert.Contains("[Report Post]", app.Phone.Run("board more " + others));
+            Assert.Contains("Post been reported", app.Phone.Run("sheet Report Post"));
+            app.Phone.Run("alert accept");
+            Assert.Contains(101, app.Server.Data.BoardPosts.Single(p => p.Content == "Weekly note 10").ReportedBy);
+        }
+    }
+}
