@@ -45,6 +45,31 @@ namespace PhoneHost
         }
 
         /// <summary>
+        /// The video player page (VideoPage's bundled player): it asks the stream at its source,
+        /// sending the page's token, and the screen tells how that went.
+        /// </summary>
+        void AttachVideoPlayer(WebView view)
+        {
+            view.PropertyChanged += async (sender, e) =>
+            {
+                var html = (view.Source as HtmlWebViewSource)?.Html ?? "";
+                var source = Regex.Match(html, @"src: '([^']*)'");
+                var token = Regex.Match(html, @"authenticationToken:'([^']*)'");
+                if (e.PropertyName != nameof(WebView.Source) || !source.Success)
+                    return;
+                var request = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Get, source.Groups[1].Value);
+                request.Headers.TryAddWithoutValidation("Authorization", token.Groups[1].Value);
+                using (var client = new System.Net.Http.HttpClient())
+                {
+                    var response = await client.SendAsync(request);
+                    players[view] = $"video {source.Groups[1].Value}: " + (response.IsSuccessStatusCode ? "playing" : $"refused ({(int)response.StatusCode})");
+                }
+            };
+        }
+
+        readonly Dictionary<WebView, string> players = new Dictionary<WebView, string>();
+
+        /// <summary>
         /// The renderer's SaveFile: an inline image of a post saved as a picture of the app's own.
         /// </summary>
         string SaveBoardImage(Func<Stream> getStream, string extension)
@@ -194,10 +219,12 @@ namespace PhoneHost
 
         /// <summary>
         /// The posts as the user reads them: "post N" and its replies "reply N.M", each with its
-        /// text, reactions (* mine) and what can be tapped.
+        /// text, reactions (* mine) and what can be tapped; or the video the player plays.
         /// </summary>
         string BoardText(WebView view)
         {
+            if (players.TryGetValue(view, out var player))
+                return player;
             if (!(view is DiscussionBoardPostsView) || !pages.TryGetValue(view, out var page))
                 return null;
             var text = new StringBuilder();
@@ -272,6 +299,63 @@ namespace PhoneHost
                     text.Append($" [{part.GetAttributeValue("value", "")}] ");
             }
             return Regex.Replace(text.ToString(), @"\s+", " ").Trim();
+        }
+
+        #endregion
+
+        #region Canvas
+
+        /// <summary>
+        /// The screen's size in view units, and its pixels to a unit.
+        /// </summary>
+        const double ScreenWidth = 360, ScreenHeight = 640, Density = 2;
+
+        readonly System.Runtime.CompilerServices.ConditionalWeakTable<SkiaSharp.Views.Forms.SKCanvasView, string> canvasText = new System.Runtime.CompilerServices.ConditionalWeakTable<SkiaSharp.Views.Forms.SKCanvasView, string>();
+
+        /// <summary>
+        /// What the canvas renderer does while a canvas is on screen: the page is laid out on the
+        /// phone's screen, and each canvas that asks for it is painted at the screen's density,
+        /// until none asks again.
+        /// </summary>
+        void PaintCanvases()
+        {
+            for (var round = 0; round < 10; round++)
+            {
+                var canvases = Shown(TopPage).OfType<SkiaSharp.Views.Forms.SKCanvasView>().ToList();
+                if (canvases.Count == 0)
+                    return;
+                TopRoot.Layout(new Rectangle(0, 0, ScreenWidth, ScreenHeight));
+                var dirty = canvases.Where(canvas => canvas.NeedsPaint && canvas.Width > 0 && canvas.Height > 0).ToList();
+                if (dirty.Count == 0)
+                    return;
+                foreach (var canvas in dirty)
+                {
+                    using (var picture = canvas.Draw((int)(canvas.Width * Density), (int)(canvas.Height * Density)))
+                    using (var bitmap = SkiaSharp.SKBitmap.FromImage(picture))
+                    {
+                        var background = bitmap.Pixels.GroupBy(pixel => pixel).OrderByDescending(group => group.Count()).First();
+                        canvasText.AddOrUpdate(canvas, $"{bitmap.Width}x{bitmap.Height} px, {bitmap.Pixels.Length - background.Count()} px drawn over {background.Key}");
+                    }
+                }
+                loop.Pump();
+            }
+        }
+
+        /// <summary>
+        /// A finger on the element with a TouchEffect: down at the first point, moved through the
+        /// others, up at the last; points in view units ("x,y").
+        /// </summary>
+        void Draw(string points)
+        {
+            var target = Shown(TopPage).OfType<View>().FirstOrDefault(view => view.Effects.OfType<ESSMobile.Effects.TouchEffect>().Any()) ?? throw new PhoneException("nothing on screen takes touches");
+            var effect = target.Effects.OfType<ESSMobile.Effects.TouchEffect>().First();
+            var path = points.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(point => point.Split(',')).Select(xy => new Point(double.Parse(xy[0], System.Globalization.CultureInfo.InvariantCulture), double.Parse(xy[1], System.Globalization.CultureInfo.InvariantCulture))).ToList();
+            if (path.Count == 0)
+                throw new PhoneException("draw x,y x,y ...");
+            effect.OnTouchAction(target, new ESSMobile.Effects.TouchActionEventArgs(1, ESSMobile.Enums.TouchActionType.Pressed, path[0], true));
+            foreach (var point in path.Skip(1))
+                effect.OnTouchAction(target, new ESSMobile.Effects.TouchActionEventArgs(1, ESSMobile.Enums.TouchActionType.Moved, point, true));
+            effect.OnTouchAction(target, new ESSMobile.Effects.TouchActionEventArgs(1, ESSMobile.Enums.TouchActionType.Released, path.Last(), false));
         }
 
         #endregion

@@ -158,6 +158,8 @@ namespace PhoneHost
                 visual.IsPlatformEnabled = true;
             if (element is ESSMobile.Components.DiscussionBoards.Controls.DiscussionBoardPostsView posts)
                 AttachPostsView(posts);
+            else if (element is WebView web)
+                AttachVideoPlayer(web);
             if (element is NavigationPage navigation)
             {
                 navigation.Pushed += (sender, e) =>
@@ -363,6 +365,7 @@ namespace PhoneHost
                 case DatePicker date: what = date.Date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture); break;
                 case TimePicker time: what = time.Time.ToString(@"hh\:mm", CultureInfo.InvariantCulture); break;
                 case ActivityIndicator activity: what = activity.IsRunning ? "running" : null; if (what == null) return null; break;
+                case SkiaSharp.Views.Forms.SKCanvasView canvas: what = canvasText.TryGetValue(canvas, out var painted) ? painted : "(not painted)"; break;
                 case WebView web: what = BoardText(web) ?? (web.Source is UrlWebViewSource url ? url.Url : web.Source is HtmlWebViewSource html ? $"html ({html.Html?.Length} chars)" : ""); break;
                 case ListView _:
                 case ItemsView _: what = ""; break;
@@ -443,6 +446,7 @@ namespace PhoneHost
             if (verb == "wait")
             {
                 loop.Pump(int.Parse(rest));
+                PaintCanvases();
                 PrintScreenIfChanged();
                 return;
             }
@@ -463,6 +467,7 @@ namespace PhoneHost
                 }
             });
             loop.Pump();
+            PaintCanvases();
             if (verb != "screen")
                 PrintScreenIfChanged();
         });
@@ -501,6 +506,7 @@ namespace PhoneHost
                 case "sleep": App.SendSleep(); break;
                 case "resume": App.SendResume(); break;
                 case "board": Board(rest); break;
+                case "draw": Draw(rest); break;
                 default: throw new PhoneException($"unknown command '{verb}' (README, \"Phone stand-in commands\")");
             }
         }

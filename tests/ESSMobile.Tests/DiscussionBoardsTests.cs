@@ -148,5 +148,43 @@ namespace ESSMobile.Tests
             app.Phone.Run("alert accept");
             Assert.Contains(101, app.Server.Data.BoardPosts.Single(p => p.Content == "Weekly note 10").ReportedBy);
         }
+    
+        [Fact]
+        public void UploadsAVideoThatProcessesThenPlaysWithAToken()
+        {
+            app.Server.Data.VideoProcessingSeconds = 1;
+            OpenBoard("Store News");
+            string clip = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllBytes(clip, new byte[4096]);
+            app.Phone.Run("tap Take a Photo");
+            app.Phone.Run("sheet Upload video");
+            app.Phone.Run("photo " + clip);
+            string text = "Clip " + Guid.NewGuid();
+            PostMessage(text);
+            Assert.Contains("being processed", Line(app.Phone.Run("screen"), text));
+
+            app.Phone.Run("wait 11000");
+            Assert.Contains(text + " [video]'", app.Phone.Run("screen"));
+            app.Phone.Run("board video " + Post(text));
+            app.Phone.Run("wait 300");
+            Assert.Matches(@"WebView #WebPlayer video http://127\.0\.0\.1:\d+/ESS/media/\w+: playing", app.Phone.Run("screen"));
+            app.Phone.Run("back");
+        }
+
+        [Fact]
+        public void AnnotatesAnImageAndPostsItAsAReply()
+        {
+            OpenBoard("Store News");
+            app.Phone.Run("board image " + Post("New window display"));
+            app.Phone.Run("tap DrawButton");
+            Assert.DoesNotContain(" 0 px drawn", app.Phone.Run("draw 10,10 60,40 100,80"));
+            Assert.Contains("600x400 px, 0 px drawn", app.Phone.Run("tap UndoButton"));
+            app.Phone.Run("draw 20,20 80,20");
+            Assert.Contains("== DiscussionBoardPage", app.Phone.Run("tap Save"));
+
+            var reply = app.Server.Data.BoardReplies.Last();
+            Assert.Equal(101, reply.EmployeeID);
+            Assert.StartsWith("<img src=\"data:image/png;base64,", reply.Content);
+        }
     }
 }
