@@ -162,6 +162,10 @@ namespace PhoneHost
                 visual.IsPlatformEnabled = true;
             if (element is DatePicker datePicker)
                 datePicker.FocusChangeRequested += OpenDateDialog;
+            else if (element is ESSMobile.Components.DiscussionBoards.Controls.DiscussionBoardPostsView posts)
+                AttachPostsView(posts);
+            else if (element is WebView web)
+                AttachVideoPlayer(web);
             if (element is NavigationPage navigation)
             {
                 navigation.Pushed += (sender, e) =>
@@ -376,7 +380,8 @@ namespace PhoneHost
                 case DatePicker date: what = date.Date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture); break;
                 case TimePicker time: what = time.Time.ToString(@"hh\:mm", CultureInfo.InvariantCulture); break;
                 case ActivityIndicator activity: what = activity.IsRunning ? "running" : null; if (what == null) return null; break;
-                case WebView web: what = web.Source is UrlWebViewSource url ? url.Url : web.Source is HtmlWebViewSource html ? $"html ({html.Html?.Length} chars)" : ""; break;
+                case SkiaSharp.Views.Forms.SKCanvasView canvas: what = canvasText.TryGetValue(canvas, out var painted) ? painted : "(not painted)"; break;
+                case WebView web: what = BoardText(web) ?? (web.Source is UrlWebViewSource url ? url.Url : web.Source is HtmlWebViewSource html ? $"html ({html.Html?.Length} chars)" : ""); break;
                 case ListView _:
                 case ItemsView _: what = ""; break;
                 case TextCell cell: what = Quote(cell.Text) + (cell.Detail == null ? "" : " " + Quote(cell.Detail)); break;
@@ -457,6 +462,7 @@ namespace PhoneHost
             if (verb == "wait")
             {
                 loop.Pump(int.Parse(rest));
+                PaintCanvases();
                 PrintScreenIfChanged();
                 return;
             }
@@ -477,6 +483,7 @@ namespace PhoneHost
                 }
             });
             loop.Pump();
+            PaintCanvases();
             if (verb != "screen")
                 PrintScreenIfChanged();
         });
@@ -516,7 +523,8 @@ namespace PhoneHost
                     break;
                 case "sleep": App.SendSleep(); break;
                 case "resume": App.SendResume(); break;
-                case "draw": CanvasDrawing.Draw(App, Find(first), second); break;
+                case "board": Board(rest); break;
+                case "draw": if (first.Contains(",")) Draw(rest); else CanvasDrawing.Draw(App, Find(first), second); break;
                 default: throw new PhoneException($"unknown command '{verb}' (README, \"Phone stand-in commands\")");
             }
         }
@@ -530,7 +538,8 @@ namespace PhoneHost
         /// <summary>
         /// The element shown with this x:Name, or at this "list:row:part", else with this text (exact,
         /// then in any case, then without surrounding spaces); an image by its file name, or the
-        /// image "src=name" or the n-th such image "src=name#n" (from 0, e.g. one per row).
+        /// image "src=name" or the n-th such image "src=name#n" (from 0, e.g. one per row); else the
+        /// first empty box with this placeholder.
         /// </summary>
         Element Find(string target)
         {
@@ -543,6 +552,7 @@ namespace PhoneHost
                 ?? shown.FirstOrDefault(element => string.Equals(TextOf(element)?.Trim(), target, StringComparison.OrdinalIgnoreCase))
                 ?? shown.Where(element => element.GetType().GetProperty("Source", typeof(ImageSource))?.GetValue(element) is ImageSource source && "src=" + SourceName(source) == image[0])
                     .ElementAtOrDefault(image.Length > 1 && int.TryParse(image[1], out var nth) ? nth : 0)
+                ?? shown.FirstOrDefault(element => element is InputView input && input.Placeholder == target && string.IsNullOrEmpty(input.Text))
                 ?? throw new PhoneException($"nothing called '{target}' on screen");
         }
 
