@@ -1,8 +1,13 @@
 // Stand-in for the company's ESS server: the employees' shifts, which the schedule, shift
-// exchange, soft clock and time card operations read and change.
+// exchange, soft clock and time card operations read and change; posted weeks, their
+// acknowledgements and the shifts given away or offered in exchange.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using DORLALIA.Services.Foundation.Base.Fiscal;
+using DORLALIA.Services.Foundation.Common;
+using DORLALIA.Services.Foundation.EmployeeManagement;
+using ESS.services.Classes;
 
 namespace EssServer
 {
@@ -43,11 +48,74 @@ namespace EssServer
                     }
                 }
             }
+
+            // A week posted "weeksFromToday" weeks on is the fiscal week that many weeks after today's.
+            foreach (var posted in PostedWeeks.Where(p => p.WeeksFromToday.HasValue))
+            {
+                FiscalWeek week = FiscalWeekOf(today.Date.AddDays(7 * posted.WeeksFromToday.Value));
+                posted.Year = week.Year;
+                posted.Week = week.Week;
+            }
         }
+
+        /// <summary>
+        /// Weeks whose schedule a store has posted; each is a notice to its employees until they
+        /// acknowledge it.
+        /// </summary>
+        public List<PostedWeek> PostedWeeks { get; set; } = new List<PostedWeek>();
+
+        public List<ScheduleAcknowledgement> ScheduleAcknowledgements { get; set; } = new List<ScheduleAcknowledgement>();
+
+        public List<ShiftExchangeRecord> ShiftExchanges { get; set; } = new List<ShiftExchangeRecord>();
+
+        /// <summary>
+        /// A shift can be posted, exchanged or taken only until this many hours before it starts.
+        /// </summary>
+        public int ShiftExchangeLockHours { get; set; } = 24;
 
         public IEnumerable<ShiftRecord> ShiftsOf(int employeeID, DateTime from, DateTime to)
         {
             return Shifts.Where(s => s.EmployeeID == employeeID && s.LocalDate >= from.Date && s.LocalDate <= to.Date).OrderBy(s => s.LocalDate);
+        }
+
+        public ShiftRecord FindShift(int employeeID, int storeID, DateTime date)
+        {
+            return Shifts.FirstOrDefault(s => s.EmployeeID == employeeID && s.StoreID == storeID && s.LocalDate == date.Date);
+        }
+
+        public FiscalWeek FiscalWeekOf(DateTime date)
+        {
+            return FiscalCalendar.GetWeeks().FirstOrDefault(w => w.WeekStartingDate <= date.Date && w.WeekEndingDate >= date.Date);
+        }
+
+        public int PaidMinutes(ShiftRecord shift)
+        {
+            return shift.Activities.Where(a => Activities.Any(x => x.ActivityID == a.ActivityID && x.Paid == true)).Sum(a => a.End - a.Start);
+        }
+
+        /// <summary>
+        /// The employee's shifts in the days as the app's schedule activities.
+        /// </summary>
+        public List<ESSEmployeeActivity> ScheduleActivities(int employeeID, DateTime from, DateTime to)
+        {
+            return ShiftsOf(employeeID, from, to).SelectMany(s => s.Activities.Select(a => new ESSEmployeeActivity
+            {
+                LocalDate = s.LocalDate,
+                StoreID = s.StoreID,
+                StoreCode = StoreCode(s.StoreID),
+                StoreCodeName = FindStore(s.StoreID)?.StoreCodeName,
+                ActivityID = a.ActivityID,
+                Start = a.Start,
+                End = a.End,
+            })).ToList();
+        }
+
+        /// <summary>
+        /// The code part of a store's "code - name".
+        /// </summary>
+        public string StoreCode(int storeID)
+        {
+            return FindStore(storeID)?.StoreCodeName?.Split(" - ")[0];
         }
     }
 
@@ -69,6 +137,53 @@ namespace EssServer
         public List<ShiftActivity> Activities { get; set; } = new List<ShiftActivity>();
         public short Start => Activities.Min(a => a.Start);
         public short End => Activities.Max(a => a.End);
+    }
+
+    /// <summary>
+    /// A posted week of a store; NotificationID is the notice the employees see for it.
+    /// </summary>
+    public class PostedWeek
+    {
+        public int NotificationID { get; set; }
+        public int StoreID { get; set; }
+        public short Year { get; set; }
+        public byte Week { get; set; }
+        /// <summary>
+        /// When set, the week is counted from today's at load (0 this week, 1 next week).
+        /// </summary>
+        public int? WeeksFromToday { get; set; }
+    }
+
+    public class ScheduleAcknowledgement
+    {
+        public int EmployeeID { get; set; }
+        public int StoreID { get; set; }
+        public short Year { get; set; }
+        public byte Week { get; set; }
+        public DateTime Acknowledged { get; set; }
+    }
+
+    /// <summary>
+    /// A shift given away (Given) or offered for another employee's shift (Exchange). Given is the
+    /// owner's shift; Taken, for an exchange, the shift asked for. The owner is the shift's
+    /// employee until someone accepts, then Given moves to the taker (and Taken to the owner).
+    /// </summary>
+    public class ShiftExchangeRecord
+    {
+        public int ID { get; set; }
+        public ShiftExchangeType ShiftExchangeType { get; set; }
+        public ShiftExchangeState State { get; set; }
+        public bool Cancelled { get; set; }
+        public int OwnerID { get; set; }
+        public int? TakerID { get; set; }
+        /// <summary>
+        /// The owner's notification that the item was taken.
+        /// </summary>
+        public int? NotificationID { get; set; }
+        public ShiftRecord Given { get; set; }
+        public ShiftRecord Taken { get; set; }
+
+        public bool IsOpen => !Cancelled && State == ShiftExchangeState.Requested;
     }
 
     public class ShiftActivity

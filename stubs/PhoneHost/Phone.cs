@@ -155,6 +155,9 @@ namespace PhoneHost
             realized.Add(element, null);
             if (element is VisualElement visual)
                 visual.IsPlatformEnabled = true;
+            // A date picker given focus opens its date dialog, as on Android.
+            if (element is DatePicker datePicker)
+                datePicker.FocusChangeRequested += (sender, e) => { if (e.Focus) dialogs.Add(datePicker); e.Result = e.Focus; };
             if (element is NavigationPage navigation)
             {
                 navigation.Pushed += (sender, e) =>
@@ -411,6 +414,7 @@ namespace PhoneHost
                 case AlertArguments alert: return $"[alert] {Quote(alert.Title)}: {Quote(alert.Message)}" + (alert.Accept == null ? "" : $" [{alert.Accept}]") + $" [{alert.Cancel}]";
                 case ActionSheetArguments sheet: return $"[sheet] {Quote(sheet.Title)}: " + string.Join(" ", new[] { sheet.Destruction }.Concat(sheet.Buttons ?? Enumerable.Empty<string>()).Append(sheet.Cancel).Where(button => button != null).Select(button => $"[{button}]"));
                 case PromptArguments prompt: return $"[prompt] {Quote(prompt.Title)}: {Quote(prompt.Message)} placeholder={Quote(prompt.Placeholder)} [{prompt.Accept}] [{prompt.Cancel}]";
+                case DatePicker date: return $"[date] {date.Date:yyyy-MM-dd}";
                 default: return null;
             }
         }
@@ -484,6 +488,8 @@ namespace PhoneHost
                 case "alert": AnswerAlert(rest); break;
                 case "sheet": AnswerSheet(rest); break;
                 case "prompt": Answer<PromptArguments>("prompt").SetResult(rest == "" ? null : rest); break;
+                case "date": Answer<DatePicker>("date dialog").SetValueFromRenderer(DatePicker.DateProperty, DateTime.Parse(rest, CultureInfo.InvariantCulture)); break;
+                case "calendar": Console.Write(DeviceCalendar.List()); break;
                 case "back": Back(); break;
                 case "tab": Tab(rest); break;
                 case "scan": Camera.Give(rest == "" ? null : rest); break;
@@ -670,6 +676,7 @@ namespace PhoneHost
                 case AlertArguments _: Answer<AlertArguments>("alert").SetResult(false); return;
                 case ActionSheetArguments sheet: Answer<ActionSheetArguments>("sheet").SetResult(sheet.Cancel); return;
                 case PromptArguments _: Answer<PromptArguments>("prompt").SetResult(null); return;
+                case DatePicker _: Answer<DatePicker>("date dialog"); return;
             }
             if (TopRoot.SendBackButtonPressed())
                 return;

@@ -453,11 +453,11 @@ namespace ESSMobile.Components.Schedule.Views
         }
 
         /// <summary>
-        /// The acknowledged flag is not checked, so the same confirmation alert appears regardless
-        /// of its value.
+        /// The same confirmation alert appears whatever the flag; an acknowledged week's button goes.
         /// </summary>
         public void AcknowledgeCompleted(bool acknowledged)
         {
+            AcknowledgeButton.IsVisible = !acknowledged;
             HelperMethods.DisplayAlert("", LanguageStrings.ESS_ScheduleAcknowledged, null);
         }
 

@@ -105,6 +105,10 @@ namespace ESSMobile.Components.Schedule.Views
 
                 containerLayout.Children.Add(rowLayout);
 
+                var dayTapGesture = new TapGestureRecognizer();
+                dayTapGesture.Tapped += (sender, e) => WeekDayTapped((WeekViewShift)containerLayout.BindingContext);
+                containerLayout.GestureRecognizers.Add(dayTapGesture);
+
 
                 // This is the light rule between rows. The 10 horizontal margin matches the row's
                 // 10 padding, so the rule lines up with the row content.

@@ -138,7 +138,7 @@ namespace ESSMobile.Components.Schedule.Views
             datePickerActual.Date = dateToUse;
             datePickerActual.DateSelected += DatePickerActual_DateSelected;
 
-            var calendarIcon = new SvgCachedImage { Aspect = Aspect.AspectFit, HeightRequest = 32 };
+            var calendarIcon = new SvgCachedImage { StyleId = "CalendarIcon", Aspect = Aspect.AspectFit, HeightRequest = 32 };
             calendarIcon.SetOnAppTheme<ImageSource>(SvgCachedImage.SourceProperty, "CalendarWhite.svg", "dark_CalendarWhite.svg");
 
             var imageTapGestureCalendar = new TapGestureRecognizer();
@@ -424,6 +424,19 @@ namespace ESSMobile.Components.Schedule.Views
             var todaysShifts = monthlyShiftData.Where(d => d.Date == currentDate).ToList();
 
             await Navigation.PushModalAsync(new ScheduleDayPage(todaysShifts));
+        }
+
+        /// <summary>
+        /// A day of the week view opens its shifts in the day view, on this tab's stack.
+        /// </summary>
+        private void WeekDayTapped(WeekViewShift day)
+        {
+            if (day.DoesShiftExists)
+            {
+                var daysShifts = GetEmployeeShift(EmployeeActivityData).Where(d => d.Date == day.LocalDate).ToList();
+
+                App.Singleton.MainPage.PushView(new ScheduleDayView(daysShifts, day.LocalDate));
+            }
         }
     }
 }
