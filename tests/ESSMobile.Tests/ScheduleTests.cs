@@ -1,0 +1,122 @@
+using System;
+using System.Linq;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace ESSMobile.Tests
+{
+    [Collection("App")]
+    public class ScheduleTests
+    {
+        readonly AppFixture app;
+
+        public ScheduleTests(AppFixture app)
+        {
+            this.app = app;
+        }
+
+        /// <summary>
+        /// Monday of the fiscal week holding today (the fiscal weeks start on a Monday).
+        /// </summary>
+        internal static DateTime ThisMonday => DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7));
+
+        string Run(params string[] commands)
+        {
+            string screen = "";
+            foreach (string command in commands)
+                screen = app.Phone.Run(command);
+            return app.Phone.Screen();
+        }
+
+        [Fact]
+        public void WeekViewShowsShiftsAndMovesToAnotherWeek()
+        {
+            app.LogIn("amartin", "Welcome1");
+
+            Assert.Contains("Label '" + DateTime.Today.ToString("MMMM") + "'", Run("tab Schedule"));
+            string week = Run("tap Week");
+            Assert.Contains("Label 'Mon'", week);
+            Assert.Contains("'• 9:00 AM-5:00 PM (003)'", week);
+            Assert.Contains("'• 7.5 Hours'", week);
+
+            DateTime nextMonday = ThisMonday.AddDays(7);
+            Assert.Contains("Label '" + nextMonday.ToString("dd") + "'", Run("tap CalendarIcon", "date " + nextMonday.AddDays(2).ToString("yyyy-MM-dd")));
+            Assert.Contains("Button [<]", Run("tap Month"));
+        }
+
+        [Fact]
+        public void TappingADayShowsItsShiftsWithActivities()
+        {
+            app.LogIn("amartin", "Welcome1");
+            DateTime first = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+            DateTime day = app.Server.Data.ShiftsOf(101, first, first.AddMonths(1).AddDays(-1)).First().LocalDate;
+
+            string dayPage = Run("tab Schedule", "tap >", "tap <", "tap " + day.Day);
+            Assert.Contains("== ScheduleDayPage", dayPage);
+            Assert.Contains("'Regular - ", dayPage);
+
+            app.LogIn("amartin", "Welcome1");
+            string dayView = Run("tab Schedule", "tap Week", "tap Mon");
+            Assert.Contains("#CurrentDateSchedule '" + ThisMonday.ToString("dddd, dd MMMM yyyy") + "'", dayView);
+            Assert.Contains("Label 'Regular' | Label 'Break'", dayView);
+        }
+
+        [Fact]
+        public void ScheduleNoticeOpensThatWeek()
+        {
+            app.Server.Data.ScheduleAcknowledgements.Clear();
+            app.LogIn("amartin", "Welcome1");
+            var posted = app.Server.Data.PostedWeeks[0];
+            DateTime start = app.Server.Data.FiscalCalendar.GetWeeks().First(w => w.Year == posted.Year && w.Week == posted.Week).WeekStartingDate;
+
+            Run("tap • The schedule for week " + posted.Week + " has been posted. Store 003 - Main Street");
+            Assert.Contains("Label '" + start.ToString("MMMM") + "'", app.Phone.Screen());
+            Assert.Contains("Label 'Mon'\n", Run("tap Week").Replace("\r", ""));
+            Assert.Contains("Label '" + start.ToString("dd") + "'", app.Phone.Screen());
+        }
+
+        [Fact]
+        public void AcknowledgingAPostedWeekRecordsItAndHidesTheButton()
+        {
+            app.Server.Data.ScheduleAcknowledgements.Clear();
+            app.LogIn("amartin", "Welcome1");
+            var posted = app.Server.Data.PostedWeeks[0];
+
+            Run("tap • The schedule for week " + posted.Week + " has been posted. Store 003 - Main Street", "tap Week");
+            Assert.Contains("[alert] '': 'Schedule acknowledged'", Run("tap AcknowledgeButton"));
+            Assert.DoesNotContain("#AcknowledgeButton", Run("alert accept"));
+            Assert.Contains(app.Server.Data.ScheduleAcknowledgements, a => a.EmployeeID == 101 && a.Year == posted.Year && a.Week == posted.Week);
+            Assert.DoesNotContain("has been posted", Run("tab 0"));
+        }
+
+        [Fact]
+        public async Task OnlyAPostedWeekCanBeAcknowledgedAndOnlyOnce()
+        {
+            app.Server.Data.ScheduleAcknowledgements.Clear();
+            app.LogIn("amartin", "Welcome1");
+            var posted = app.Server.Data.PostedWeeks[0];
+            var session = App.Singleton.Employee.Session;
+
+            Task<string> Acknowledge(int week) => app.Server.PostAsync("Schedule/AcknowledgeWeeklySchedule", new { session, storeID = 3, employeeID = 101, year = posted.Year, week })
+                .ContinueWith(reply => reply.Result.Content.ReadAsStringAsync()).Unwrap();
+
+            Assert.Equal("false", await Acknowledge(posted.Week == 1 ? 2 : posted.Week - 1));
+            Assert.Equal("true", await Acknowledge(posted.Week));
+            Assert.Equal("true", await Acknowledge(posted.Week));
+            Assert.Single(app.Server.Data.ScheduleAcknowledgements);
+        }
+
+        [Fact]
+        public void UpdateCalendarPutsTheWeeksShiftsInTheDeviceCalendarOnce()
+        {
+            app.LogIn("amartin", "Welcome1");
+
+            Assert.Contains("'Shifts updated in calendar'", Run("tab Schedule", "tap Week", "tap Update calendar"));
+            Run("alert accept", "tap Update calendar", "alert accept");
+            string calendar = app.Phone.Run("calendar");
+            string monday = ThisMonday.ToString("yyyy-MM-dd") + " 09:00-17:00 Work - 003 (reminder 1:00 before)";
+            Assert.Single(calendar.Split('\n'), line => line.Contains(monday));
+        }
+    }
+}

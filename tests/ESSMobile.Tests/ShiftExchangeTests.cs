@@ -1,0 +1,165 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using DORLALIA.Services.Foundation.Common;
+using EssServer;
+using Xunit;
+
+namespace ESSMobile.Tests
+{
+    [Collection("App")]
+    public class ShiftExchangeTests
+    {
+        readonly AppFixture app;
+
+        public ShiftExchangeTests(AppFixture app)
+        {
+            this.app = app;
+            app.Server.Data.ShiftExchanges.Clear();
+        }
+
+        string Run(params string[] commands)
+        {
+            foreach (string command in commands)
+                app.Phone.Run(command);
+            return app.Phone.Screen();
+        }
+
+        /// <summary>
+        /// The day of the week (0 Monday) weeks after this fiscal week.
+        /// </summary>
+        static DateTime Day(int weeks, int day) => ScheduleTests.ThisMonday.AddDays(7 * weeks + day);
+
+        /// <summary>
+        /// Opens the day of the week view, on the week holding the date.
+        /// </summary>
+        string OpenDay(DateTime date)
+        {
+            return Run("tab Schedule", "tap Week", "tap CalendarIcon", "date " + date.ToString("yyyy-MM-dd"), "tap " + date.ToString("ddd"));
+        }
+
+        ShiftExchangeRecord Give(int employeeID, DateTime date)
+        {
+            var item = new ShiftExchangeRecord
+            {
+                ID = app.Server.Data.ShiftExchanges.Count + 1,
+                OwnerID = employeeID,
+                Given = app.Server.Data.Shifts.First(s => s.EmployeeID == employeeID && s.LocalDate == date),
+            };
+            app.Server.Data.ShiftExchanges.Add(item);
+            return item;
+        }
+
+        [Fact]
+        public void PostingAFutureShiftGivesItAwayAndAnUnpaidOneIsRefused()
+        {
+            app.LogIn("amartin", "Welcome1");
+            DateTime saturday = Day(2, 5);
+
+            OpenDay(saturday);
+            Assert.Contains("'Posted", Run("tap PostShiftButton", "alert accept"));
+            Assert.Contains(app.Server.Data.ShiftExchanges, x => x.OwnerID == 101 && x.Given.LocalDate == saturday && x.ShiftExchangeType == ShiftExchangeType.Given);
+
+            Assert.Contains("'This shift cannot be posted or exchanged'", Run("alert accept", "tap BackButton", "tap Mon", "tap PostShiftButton"));
+        }
+
+        [Fact]
+        public void AskingToSwapOffersOthersShiftsAndRequestsOne()
+        {
+            app.LogIn("amartin", "Welcome1");
+            DateTime saturday = Day(3, 5), wednesday = Day(3, 2), sunday = Day(3, 6);
+
+            OpenDay(saturday);
+            string offered = Run("tap ExchangeShiftButton", "alert accept");
+            Assert.Contains("Label '" + wednesday.ToString("d") + "'", offered);
+            Assert.Contains("Label '" + sunday.ToString("d") + "'", offered);
+
+            Assert.Contains("'Shift exchange requested", Run("tap Accept", "alert accept"));
+            var item = Assert.Single(app.Server.Data.ShiftExchanges);
+            Assert.Equal((ShiftExchangeType.Exchange, 102, wednesday), (item.ShiftExchangeType, item.Taken.EmployeeID, item.Taken.LocalDate));
+        }
+
+        [Fact]
+        public void CancellingAGivenShiftTakesItOffMyList()
+        {
+            var item = Give(101, Day(4, 5));
+            app.LogIn("amartin", "Welcome1");
+
+            Assert.Contains("Label '" + Day(4, 5).ToString("d") + "'", Run("tab More", "tap Shift Exchange"));
+            Assert.Contains("'Cancelled'", Run("tap DeleteIcon", "alert accept"));
+            Assert.True(item.Cancelled);
+            Assert.DoesNotContain("row 0", Run("alert accept"));
+        }
+
+        [Fact]
+        public void AnotherEmployeeAcceptsAnAvailableShiftOnceAndItMoves()
+        {
+            DateTime wednesday = Day(5, 2);
+            var item = Give(102, wednesday);
+            app.LogIn("amartin", "Welcome1");
+
+            Assert.Contains("row 0", Run("tab More", "tap Shift Exchange", "tap Show available shifts"));
+            Assert.Contains("'Accepted'", Run("tap Accept", "alert accept"));
+            Assert.Equal(101, item.Given.EmployeeID);
+            Assert.Contains(app.Server.Data.Notifications, n => n.NotificationID == item.NotificationID && n.EmployeeID == 102);
+
+            var second = Give(102, Day(5, 6));
+            Run("alert accept", "tap Show my shifts", "tap Show available shifts");
+            second.State = ShiftExchangeState.ApprovedByRecipientOrTaken;
+            Assert.Contains("'Already taken by someone else'", Run("tap Accept", "alert accept"));
+        }
+
+        [Fact]
+        public void LandingCardCountsTheAvailableShifts()
+        {
+            Give(102, Day(6, 2));
+            Give(102, Day(6, 6));
+
+            Assert.Contains("'You have 2 available shift exchanges.'", app.LogIn("amartin", "Welcome1"));
+        }
+
+        [Fact]
+        public async Task PostShiftRefusesChangedTooLateAndAlreadyPostedShifts()
+        {
+            app.LogIn("slee", "Welcome2");
+            var session = App.Singleton.Employee.Session;
+            var shift = app.Server.Data.Shifts.First(s => s.EmployeeID == 102 && s.LocalDate == Day(7, 3));
+            var activities = Newtonsoft.Json.JsonConvert.SerializeObject(shift.Activities.Select(a => new { a.ActivityID, a.Start, a.End }));
+
+            async Task<string> Post(string sent) => await (await app.Server.PostAsync("ShiftExchange/PostShift",
+                new { session, businessDate = shift.LocalDate.ToString("yyyy-MM-dd"), activities = sent, employeeID = 102, storeID = 3 })).Content.ReadAsStringAsync();
+
+            Assert.Equal(((int)PostShiftResult.ShiftChanged).ToString(), await Post("[]"));
+            app.Server.Data.ShiftExchangeLockHours = 24 * 60;
+            try
+            {
+                Assert.Equal(((int)PostShiftResult.TooLate).ToString(), await Post(activities));
+            }
+            finally
+            {
+                app.Server.Data.ShiftExchangeLockHours = 24;
+            }
+            Assert.Equal(((int)PostShiftResult.Posted).ToString(), await Post(activities));
+            Assert.Equal(((int)PostShiftResult.AlreadyPosted).ToString(), await Post(activities));
+        }
+
+        [Fact]
+        public async Task OnlyTheOwnerCancelsAndOnlyWhileOpen()
+        {
+            var open = Give(102, Day(8, 2));
+            var taken = Give(102, Day(8, 6));
+            taken.State = ShiftExchangeState.ApprovedByRecipientOrTaken;
+            app.LogIn("amartin", "Welcome1");
+            var session = App.Singleton.Employee.Session;
+
+            async Task<string> Cancel(ShiftExchangeRecord item) => await (await app.Server.PostAsync("ShiftExchange/CancelShiftExchange",
+                new { session, shiftExchangeType = 0, id = item.ID, byOwner = true })).Content.ReadAsStringAsync();
+
+            Assert.Equal(((int)CancelShiftExchangeResult.DoesNotExist).ToString(), await Cancel(open));
+            taken.OwnerID = open.OwnerID = 101;
+            Assert.Equal(((int)CancelShiftExchangeResult.ApprovedByManager).ToString(), await Cancel(taken));
+            Assert.Equal(((int)CancelShiftExchangeResult.Cancelled).ToString(), await Cancel(open));
+            Assert.Equal(((int)CancelShiftExchangeResult.AlreadyCancelled).ToString(), await Cancel(open));
+        }
+    }
+}
