@@ -7,21 +7,10 @@ using Xamarin.Forms;
 namespace PhoneHost
 {
     /// <summary>
-    /// The phone's date dialog (a date picker the app focuses, shown or not) and its location.
+    /// The phone's location.
     /// </summary>
     public partial class Phone
     {
-        DatePicker dateDialog;
-
-        void OpenDateDialog(object sender, VisualElement.FocusRequestArgs e)
-        {
-            if (!e.Focus)
-                return;
-            dateDialog = (DatePicker)sender;
-            e.Result = true;
-            Console.WriteLine($"[date dialog] {dateDialog.Date:yyyy-MM-dd}: `pick date <yyyy-MM-dd>`");
-        }
-
         /// <summary>
         /// "location <latitude> <longitude>" sets where the phone is; "location off": no fix.
         /// </summary>

@@ -160,8 +160,9 @@ namespace PhoneHost
             realized.Add(element, null);
             if (element is VisualElement visual)
                 visual.IsPlatformEnabled = true;
+            // A date picker given focus opens its date dialog, as on Android.
             if (element is DatePicker datePicker)
-                datePicker.FocusChangeRequested += OpenDateDialog;
+                datePicker.FocusChangeRequested += (sender, e) => { if (e.Focus) dialogs.Add(datePicker); e.Result = e.Focus; };
             else if (element is ESSMobile.Components.DiscussionBoards.Controls.DiscussionBoardPostsView posts)
                 AttachPostsView(posts);
             else if (element is WebView web)
@@ -433,6 +434,7 @@ namespace PhoneHost
                 case AlertArguments alert: return $"[alert] {Quote(alert.Title)}: {Quote(alert.Message)}" + (alert.Accept == null ? "" : $" [{alert.Accept}]") + $" [{alert.Cancel}]";
                 case ActionSheetArguments sheet: return $"[sheet] {Quote(sheet.Title)}: " + string.Join(" ", new[] { sheet.Destruction }.Concat(sheet.Buttons ?? Enumerable.Empty<string>()).Append(sheet.Cancel).Where(button => button != null).Select(button => $"[{button}]"));
                 case PromptArguments prompt: return $"[prompt] {Quote(prompt.Title)}: {Quote(prompt.Message)} placeholder={Quote(prompt.Placeholder)} [{prompt.Accept}] [{prompt.Cancel}]";
+                case DatePicker date: return $"[date] {date.Date:yyyy-MM-dd}";
                 default: return null;
             }
         }
@@ -508,6 +510,8 @@ namespace PhoneHost
                 case "alert": AnswerAlert(rest); break;
                 case "sheet": AnswerSheet(rest); break;
                 case "prompt": Answer<PromptArguments>("prompt").SetResult(rest == "" ? null : rest); break;
+                case "date": Answer<DatePicker>("date dialog").SetValueFromRenderer(DatePicker.DateProperty, DateTime.Parse(rest, CultureInfo.InvariantCulture)); break;
+                case "calendar": Console.Write(DeviceCalendar.List()); break;
                 case "back": Back(); break;
                 case "tab": Tab(rest); break;
                 case "location": SetLocation(rest); break;
@@ -654,7 +658,7 @@ namespace PhoneHost
 
         void Pick(string name, string choice)
         {
-            switch (name == "date" && dateDialog != null ? dateDialog : Find(name))
+            switch (name == "date" ? Answer<DatePicker>("date dialog") : Find(name))
             {
                 case Picker picker:
                     var index = int.TryParse(choice, out var number) ? number : picker.Items.IndexOf(choice);
@@ -761,6 +765,7 @@ namespace PhoneHost
                 case AlertArguments _: Answer<AlertArguments>("alert").SetResult(false); return;
                 case ActionSheetArguments sheet: Answer<ActionSheetArguments>("sheet").SetResult(sheet.Cancel); return;
                 case PromptArguments _: Answer<PromptArguments>("prompt").SetResult(null); return;
+                case DatePicker _: Answer<DatePicker>("date dialog"); return;
             }
             if (TopRoot.SendBackButtonPressed())
                 return;

@@ -10,11 +10,6 @@ namespace EssServer.Services
 {
     public partial class ScheduleService : ServiceBase
     {
-        public ScheduleService(EssData data)
-            : base(data)
-        {
-        }
-
         /// <summary>
         /// The employee's requests with a day in the range (dates as JSON text, quotes included),
         /// one item per run of consecutive days of one type.
