@@ -101,12 +101,6 @@ namespace EssServer
         public string Date { get; set; }
     }
 
-    public class BorrowedStoreInfo
-    {
-        public int StoreID { get; set; }
-        public string StoreCodeName { get; set; }
-    }
-
     public class LocationType
     {
         public int LocationTypeID { get; set; }

@@ -528,6 +528,7 @@ namespace PhoneHost
                 case "sleep": App.SendSleep(); break;
                 case "resume": App.SendResume(); break;
                 case "board": Board(rest); break;
+                case "refresh": PullToRefresh(); break;
                 case "draw": if (first.Contains(",")) Draw(rest); else CanvasDrawing.Draw(App, Find(first), second); break;
                 default: throw new PhoneException($"unknown command '{verb}' (README, \"Phone stand-in commands\")");
             }

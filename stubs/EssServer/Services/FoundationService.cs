@@ -168,7 +168,7 @@ namespace EssServer.Services
         public List<BorrowedStoreInfo> GetEmployeeBorrowedStores(ActiveSession session)
         {
             return session.Employee.BorrowedStoreIDs.Select(Data.FindStore).Where(s => s != null)
-                .Select(s => new BorrowedStoreInfo { StoreID = s.StoreID, StoreCodeName = s.StoreCodeName }).ToList();
+                .Select(s => new BorrowedStoreInfo { StoreID = s.StoreID, StoreCode = Data.StoreCode(s.StoreID), StoreName = s.StoreCodeName.Split(" - ").Last() }).ToList();
         }
 
         public List<LocationType> GetLocationTypes(ActiveSession session)

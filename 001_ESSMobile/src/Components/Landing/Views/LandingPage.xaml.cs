@@ -198,6 +198,8 @@ namespace ESSMobile.Components.Landing.Views
                                 tgr.Tapped += (object o, EventArgs s) => CommunicationsClicked();
                                 imageLabel.Text = LanguageStrings.Administration_Communication;
                             }
+                            else
+                                recordFound = false;
                             break;
                         default:
                             recordFound = false;

@@ -1,0 +1,208 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using ESSMobile.Components.Balances.Views;
+using ESSMobile.Components.Breaks.Views;
+using ESSMobile.Components.Forms.Views;
+using ESSMobile.Components.Foundation.Views;
+using ESSMobile.Components.Messages.Views;
+using ESSMobile.Components.Notification.Views;
+using ESSMobile.Components.Rankings.Views;
+using ESSMobile.Components.Schedule.Views;
+using ESSMobile.Components.ShiftExchange.Views;
+using ESSMobile.Components.SoftClock.Views;
+using ESSMobile.Components.TimeCards.Views;
+using ESSMobile.Components.TimeOffRequests.Views;
+using EssServer;
+using Newtonsoft.Json;
+using SkiaSharp;
+using Xunit;
+
+namespace ESSMobile.Tests
+{
+    [Collection("App")]
+    public class LandingTests
+    {
+        readonly AppFixture app;
+
+        public LandingTests(AppFixture app)
+        {
+            this.app = app;
+        }
+
+        [Fact]
+        public void TheLandingCardsShowTheirFiguresAndATapOpensTheirTab()
+        {
+            string screen = app.LogIn("amartin", "Welcome1");
+
+            Assert.Contains("#TotalTimeCardsLabel '10'", screen);
+            Assert.Contains("#RankWithinMyStoreLabel '1'", screen);
+            Assert.Contains("#AvailableFormsLabel 'You have 2 forms to review.'", screen);
+            Assert.Contains("#AvailableCommunicationsLabel 'You have 2 communications to review.'", screen);
+            Assert.Contains("Label '/'\nLabel '" + app.Server.Data.Messages.Count(m => m.EmployeeID == 101) + "'", screen.Replace("\r", ""));
+            foreach (var (card, tab) in new[] { ("Schedules menu", "Schedule"), ("Shift Exchange", "Shift Exchange"), ("Time Cards", "Time Cards"), ("Time Off Requests", "Requests"),
+                ("Performance", "Performance"), ("Messages", "Messages"), ("Forms", "Forms"), ("Communication", "Communication") })
+            {
+                app.Phone.Run("tab 0");
+                app.Phone.Run("tap " + card);
+                Assert.Equal(tab, App.Singleton.MainTabbedPage.CurrentPage.Title);
+            }
+            app.Phone.Run("tab 0");
+        }
+
+        [Fact]
+        public void PullingTheLandingPageDownReloadsTheCards()
+        {
+            app.LogIn("amartin", "Welcome1");
+            var message = new EmployeeMessage { EmployeeMessageID = 999, EmployeeID = 101, Subject = "Stock take", Message = "Stock take on Friday.", StartDate = DateTime.Today.AddDays(-1), EndDate = DateTime.Today.AddDays(7) };
+            int count = app.Server.Data.Messages.Count(m => m.EmployeeID == 101) + 1;
+            app.Server.Data.Messages.Add(message);
+            try
+            {
+                app.Phone.Run("refresh");
+
+                string screen = app.Phone.Run("screen").Replace("\r", "");
+                Assert.Contains("Stock take on Friday.", screen);
+                Assert.Contains("Label '/'\nLabel '" + count + "'", screen);
+            }
+            finally
+            {
+                app.Server.Data.Messages.Remove(message);
+            }
+        }
+
+        [Fact]
+        public async Task ANewProfilePictureIsCroppedKeptByTheServerAndShownOnTheLandingPage()
+        {
+            string photo = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
+            using (var bitmap = new SKBitmap(900, 600))
+            {
+                bitmap.Erase(SKColors.OrangeRed);
+                using (var stream = File.Create(photo))
+                    bitmap.Encode(stream, SKEncodedImageFormat.Png, 100);
+            }
+            var employee = app.Server.Data.Employees.Single(e => e.EmployeeID == 101);
+            try
+            {
+                app.LogIn("amartin", "Welcome1");
+                app.Phone.Run("tap editProfile.svg");
+                string profile = app.Phone.Run("screen");
+                Assert.Contains("Label 'E101'", profile);
+                Assert.Contains("#BorrowedStoreLabel '004 Riverside'", profile);
+                app.Phone.Run("tap Change Profile Picture");
+                app.Phone.Run("sheet From Gallery");
+                app.Phone.Run("photo " + photo);
+                app.Phone.Run("wait 800");
+                app.Phone.Run("tap Save");
+                app.Phone.Run("tap Save");
+                app.Phone.Run("wait 300");
+
+                var file = app.Server.Data.BoardFiles.Single(f => f.FileID == employee.FileID);
+                Assert.Equal("ESS_101_pf.png", file.FileName);
+                Assert.Equal(employee.FileID, App.Singleton.Employee.FileID);
+                using (var saved = SKBitmap.Decode(Convert.FromBase64String(file.Content)))
+                {
+                    Assert.Equal(saved.Width, saved.Height);
+                    Assert.Equal(SKColors.OrangeRed, saved.GetPixel(saved.Width / 2, saved.Height / 2));
+                    Assert.Equal(0, saved.GetPixel(1, 1).Alpha);
+                }
+
+                string landing = app.LogIn("amartin", "Welcome1");
+                string url = landing.Split('\n').First(l => l.StartsWith("Image #ProfileImage src=")).Substring(24).Trim();
+                Assert.StartsWith(App.Singleton.URL + "services/image.aspx?session=", url);
+                Assert.Contains("&fileid=" + employee.FileID + "&", url);
+                Assert.Equal(Convert.FromBase64String(file.Content), await app.Server.Client.GetByteArrayAsync(url));
+            }
+            finally
+            {
+                app.Server.Data.BoardFiles.RemoveAll(f => f.FileID == employee.FileID);
+                employee.FileID = 0;
+                app.LogOut();
+            }
+        }
+
+        [Fact]
+        public void CancellingTheCameraLeavesThePictureAsItWas()
+        {
+            app.LogIn("amartin", "Welcome1");
+            int files = app.Server.Data.BoardFiles.Count;
+            app.Phone.Run("tap editProfile.svg");
+            app.Phone.Run("tap Change Profile Picture");
+            app.Phone.Run("sheet Take a Photo");
+            app.Phone.Run("camera");
+            app.Phone.Run("wait 800");
+            app.Phone.Run("tap Save");
+
+            string screen = app.Phone.Run("screen");
+            Assert.Contains("== EmployeeProfile", screen);
+            Assert.Contains("Image #ProfileImage src=employee_Profile.png", screen);
+            Assert.Equal(files, app.Server.Data.BoardFiles.Count);
+            Assert.Equal(0, app.Server.Data.Employees.Single(e => e.EmployeeID == 101).FileID);
+            app.Phone.Run("tap BackButton");
+        }
+
+        [Fact]
+        public void EachTileOfTheOlderPageOpensItsPageAndTheTilesCarryTheCounts()
+        {
+            float version = app.Server.Data.Version;
+            app.Server.Data.Version = 2;
+            try
+            {
+                app.LogOut();
+                app.Phone.Start();
+                string screen = app.LogIn("amartin", "Welcome1").Replace("\r", "");
+
+                Assert.Contains("Label 'Notifications'\nLabel '" + app.Server.Data.Notifications.Count(n => n.EmployeeID == 101) + "'", screen);
+                Assert.Contains("Label 'Messages'\nLabel '" + app.Server.Data.Messages.Count(m => m.EmployeeID == 101) + "'", screen);
+                Assert.DoesNotContain("Label ''", screen);
+                var page = Assert.IsType<MainPage>(Xamarin.Forms.Application.Current.MainPage);
+                foreach (var (tile, view) in new[] { ("schedule.svg", typeof(SchedulePage)), ("timeCard.svg", typeof(TimeCardPage)), ("request.svg", typeof(TimeOffRequestPage)),
+                    ("clock.svg", typeof(SoftClockPage)), ("balances.svg", typeof(BalanceView)), ("shiftExchange.svg", typeof(ShiftExchangePage)), ("notifications.svg", typeof(NotificationPage)),
+                    ("rankings.svg", typeof(RankingsLandingPage)), ("messages.svg", typeof(MessagesPage)), ("breaks.svg", typeof(BreaksPage)), ("formsIcon.svg", typeof(FormsPage)) })
+                {
+                    app.Phone.Run("tap " + tile);
+                    Assert.IsType(view, page.NavigationStack.Last());
+                    app.Phone.Run("tap BackButton");
+                }
+            }
+            finally
+            {
+                app.Server.Data.Version = version;
+                app.LogOut();
+                app.Phone.Start();
+            }
+        }
+
+        [Fact]
+        public async Task ASecondProfileSaveReplacesTheEmployeesPictureUnderTheSameFile()
+        {
+            app.LogIn("amartin", "Welcome1");
+            var session = App.Singleton.Employee.Session;
+            var employee = app.Server.Data.Employees.Single(e => e.EmployeeID == 101);
+            try
+            {
+                int first = await Read<int>("Foundation/SaveEmployeeProfile", new { session, fileID = -1, imageBase64 = "AQID", fileName = "ESS_101_pf.png" });
+                int second = await Read<int>("Foundation/SaveEmployeeProfile", new { session, fileID = first, imageBase64 = "BAU=", fileName = "ESS_101_pf.png" });
+                int other = await Read<int>("Foundation/SaveEmployeeProfile", new { session, fileID = 1, imageBase64 = "Bgc=", fileName = "ESS_101_pf.png" });
+
+                Assert.Equal(first, second);
+                Assert.NotEqual(1, other);
+                Assert.Equal("display.png", app.Server.Data.BoardFiles.Single(f => f.FileID == 1).FileName);
+                Assert.Equal("Bgc=", (await Read<DORLALIA.Services.Foundation.EmployeeManagement.EmployeePicture>("Foundation/GetEmployeeProfilePicture", new { session })).Content);
+            }
+            finally
+            {
+                app.Server.Data.BoardFiles.RemoveAll(f => f.FileName == "ESS_101_pf.png");
+                employee.FileID = 0;
+            }
+        }
+
+        async Task<T> Read<T>(string operation, object body)
+        {
+            var response = await app.Server.PostAsync(operation, body);
+            response.EnsureSuccessStatusCode();
+            return JsonConvert.DeserializeObject<T>(await response.Content.ReadAsStringAsync());
+        }
+    }
+}
