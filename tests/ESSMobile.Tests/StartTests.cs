@@ -49,10 +49,10 @@ namespace ESSMobile.Tests
             Assert.Equal(other, App.Singleton.URL);
 
             app.Phone.Run("tap InitializeButton");
-            app.Phone.Run("tap delete.svg");
+            app.Phone.Run("tap src=delete.svg#1");
             app.Phone.Run("alert Yes");
 
-            Assert.Single(DataHelper.GetInitializations());
+            Assert.Equal(app.Server.Url, Assert.Single(DataHelper.GetInitializations()).URL);
             app.Phone.Run("row 0");
         }
 
