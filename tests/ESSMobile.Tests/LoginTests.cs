@@ -143,7 +143,9 @@ namespace ESSMobile.Tests
         {
             app.LogIn("amartin", "Welcome1");
 
-            Assert.Contains("== MainPage 'Schedule'", app.Phone.Run("tab Schedule"));
+            string schedule = app.Phone.Run("tab Schedule");
+            Assert.Contains("== MainPage 'Schedule'", schedule);
+            Assert.DoesNotContain("#BackButton", schedule);
             string more = app.Phone.Run("tab More");
             Assert.Contains("Messages", more);
             app.Phone.Run("tap Messages");

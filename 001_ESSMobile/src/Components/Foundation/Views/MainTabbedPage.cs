@@ -47,7 +47,10 @@ namespace ESSMobile.Components.Foundation.Views
 
             foreach (var component in components)
             {
-                pages[component] = new MainPage(CreateView(component)) { Title = GetTitle(component), IconImageSource = GetIcon(component) };
+                // A tab's first view has nothing to go back to.
+                var view = CreateView(component);
+                view.SetBackButtonVisible(false);
+                pages[component] = new MainPage(view) { Title = GetTitle(component), IconImageSource = GetIcon(component) };
             }
 
             int tabs = components.Count + 1 > MAX_TABS ? MAX_TABS - 2 : components.Count;
