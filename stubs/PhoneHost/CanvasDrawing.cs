@@ -1,6 +1,6 @@
 // Phone stand-in (plays the phone platform for the app's shared code): what the SkiaSharp renderer
-// does for a canvas view. The screen is laid out, and the canvas painted at the size it was given,
-// into a PNG file the user can look at.
+// does for a canvas view. The phone's screen is laid out, and the canvas painted at its size and the
+// screen's pixels a unit, into a PNG file the user can look at.
 using System;
 using System.IO;
 using System.Linq;
@@ -12,12 +12,6 @@ namespace PhoneHost
 {
     static class CanvasDrawing
     {
-        /// <summary>
-        /// A phone screen of 360 by 640 units, at 3 pixels a unit.
-        /// </summary>
-        static readonly Rectangle Screen = new Rectangle(0, 0, 360, 640);
-        const double Density = 3;
-
         public static void Draw(Application app, Element element, string file)
         {
             if (!(element is SKCanvasView canvas))
@@ -39,10 +33,10 @@ namespace PhoneHost
             foreach (Page root in new[] { app.MainPage }.Concat(app.NavigationProxy.ModalStack))
             {
                 root.Layout(Rectangle.Zero);
-                root.Layout(Screen);
+                root.Layout(new Rectangle(Point.Zero, Device.Info.ScaledScreenSize));
             }
-            int width = (int)Math.Max(1, canvas.Width * Density);
-            int height = (int)Math.Max(1, canvas.Height * Density);
+            int width = (int)Math.Max(1, canvas.Width * Device.Info.ScalingFactor);
+            int height = (int)Math.Max(1, canvas.Height * Device.Info.ScalingFactor);
             if (image == null || (image.Width != width || image.Height != height) && pass < 3)
             {
                 image?.Dispose();

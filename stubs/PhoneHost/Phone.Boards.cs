@@ -306,9 +306,9 @@ namespace PhoneHost
         #region Canvas
 
         /// <summary>
-        /// The screen's size in view units, and its pixels to a unit.
+        /// Pixels to a view unit for the canvases painted live.
         /// </summary>
-        const double ScreenWidth = 360, ScreenHeight = 640, Density = 2;
+        const double Density = 2;
 
         readonly System.Runtime.CompilerServices.ConditionalWeakTable<SkiaSharp.Views.Forms.SKCanvasView, string> canvasText = new System.Runtime.CompilerServices.ConditionalWeakTable<SkiaSharp.Views.Forms.SKCanvasView, string>();
 
@@ -324,7 +324,7 @@ namespace PhoneHost
                 var canvases = Shown(TopPage).OfType<SkiaSharp.Views.Forms.SKCanvasView>().ToList();
                 if (canvases.Count == 0)
                     return;
-                TopRoot.Layout(new Rectangle(0, 0, ScreenWidth, ScreenHeight));
+                TopRoot.Layout(new Rectangle(Point.Zero, Device.Info.ScaledScreenSize));
                 var dirty = canvases.Where(canvas => canvas.NeedsPaint && canvas.Width > 0 && canvas.Height > 0).ToList();
                 if (dirty.Count == 0)
                     return;

@@ -48,6 +48,16 @@ namespace ESSMobile.Tests
         }
 
         /// <summary>
+        /// Carries out the commands in turn and returns the screen after the last.
+        /// </summary>
+        public string Run(params string[] commands)
+        {
+            foreach (string command in commands)
+                Phone.Run(command);
+            return Phone.Screen();
+        }
+
+        /// <summary>
         /// Answers any dialog left open and logs out to a fresh login page.
         /// </summary>
         public void LogOut()

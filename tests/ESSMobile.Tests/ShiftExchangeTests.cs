@@ -18,13 +18,6 @@ namespace ESSMobile.Tests
             app.Server.Data.ShiftExchanges.Clear();
         }
 
-        string Run(params string[] commands)
-        {
-            foreach (string command in commands)
-                app.Phone.Run(command);
-            return app.Phone.Screen();
-        }
-
         /// <summary>
         /// The day of the week (0 Monday) weeks after this fiscal week.
         /// </summary>
@@ -35,7 +28,7 @@ namespace ESSMobile.Tests
         /// </summary>
         string OpenDay(DateTime date)
         {
-            return Run("tab Schedule", "tap Week", "tap CalendarIcon", "date " + date.ToString("yyyy-MM-dd"), "tap " + date.ToString("ddd"));
+            return app.Run("tab Schedule", "tap Week", "tap CalendarIcon", "date " + date.ToString("yyyy-MM-dd"), "tap " + date.ToString("ddd"));
         }
 
         ShiftExchangeRecord Give(int employeeID, DateTime date)
@@ -57,10 +50,10 @@ namespace ESSMobile.Tests
             DateTime saturday = Day(2, 5);
 
             OpenDay(saturday);
-            Assert.Contains("'Posted", Run("tap PostShiftButton", "alert accept"));
+            Assert.Contains("'Posted", app.Run("tap PostShiftButton", "alert accept"));
             Assert.Contains(app.Server.Data.ShiftExchanges, x => x.OwnerID == 101 && x.Given.LocalDate == saturday && x.ShiftExchangeType == ShiftExchangeType.Given);
 
-            Assert.Contains("'This shift cannot be posted or exchanged'", Run("alert accept", "tap BackButton", "tap Mon", "tap PostShiftButton"));
+            Assert.Contains("'This shift cannot be posted or exchanged'", app.Run("alert accept", "tap BackButton", "tap Mon", "tap PostShiftButton"));
         }
 
         [Fact]
@@ -70,11 +63,11 @@ namespace ESSMobile.Tests
             DateTime saturday = Day(3, 5), wednesday = Day(3, 2), sunday = Day(3, 6);
 
             OpenDay(saturday);
-            string offered = Run("tap ExchangeShiftButton", "alert accept");
+            string offered = app.Run("tap ExchangeShiftButton", "alert accept");
             Assert.Contains("Label '" + wednesday.ToString("d") + "'", offered);
             Assert.Contains("Label '" + sunday.ToString("d") + "'", offered);
 
-            Assert.Contains("'Shift exchange requested", Run("tap Accept", "alert accept"));
+            Assert.Contains("'Shift exchange requested", app.Run("tap Accept", "alert accept"));
             var item = Assert.Single(app.Server.Data.ShiftExchanges);
             Assert.Equal((ShiftExchangeType.Exchange, 102, wednesday), (item.ShiftExchangeType, item.Taken.EmployeeID, item.Taken.LocalDate));
         }
@@ -85,10 +78,10 @@ namespace ESSMobile.Tests
             var item = Give(101, Day(4, 5));
             app.LogIn("amartin", "Welcome1");
 
-            Assert.Contains("Label '" + Day(4, 5).ToString("d") + "'", Run("tab More", "tap Shift Exchange"));
-            Assert.Contains("'Cancelled'", Run("tap DeleteIcon", "alert accept"));
+            Assert.Contains("Label '" + Day(4, 5).ToString("d") + "'", app.Run("tab More", "tap Shift Exchange"));
+            Assert.Contains("'Cancelled'", app.Run("tap DeleteIcon", "alert accept"));
             Assert.True(item.Cancelled);
-            Assert.DoesNotContain("row 0", Run("alert accept"));
+            Assert.DoesNotContain("row 0", app.Run("alert accept"));
         }
 
         [Fact]
@@ -98,15 +91,15 @@ namespace ESSMobile.Tests
             var item = Give(102, wednesday);
             app.LogIn("amartin", "Welcome1");
 
-            Assert.Contains("row 0", Run("tab More", "tap Shift Exchange", "tap Show available shifts"));
-            Assert.Contains("'Accepted'", Run("tap Accept", "alert accept"));
+            Assert.Contains("row 0", app.Run("tab More", "tap Shift Exchange", "tap Show available shifts"));
+            Assert.Contains("'Accepted'", app.Run("tap Accept", "alert accept"));
             Assert.Equal(101, item.Given.EmployeeID);
             Assert.Contains(app.Server.Data.Notifications, n => n.NotificationID == item.NotificationID && n.EmployeeID == 102);
 
             var second = Give(102, Day(5, 6));
-            Run("alert accept", "tap Show my shifts", "tap Show available shifts");
+            app.Run("alert accept", "tap Show my shifts", "tap Show available shifts");
             second.State = ShiftExchangeState.ApprovedByRecipientOrTaken;
-            Assert.Contains("'Already taken by someone else'", Run("tap Accept", "alert accept"));
+            Assert.Contains("'Already taken by someone else'", app.Run("tap Accept", "alert accept"));
         }
 
         [Fact]
