@@ -32,14 +32,18 @@ namespace ESSMobile.Tests
         }
 
         [Fact]
-        public void TheLandingCardsShowTheirFiguresAndATapOpensTheirTab()
+        public async Task TheLandingCardsShowTheirFiguresAndATapOpensTheirTab()
         {
             string screen = app.LogIn("amartin", "Welcome1");
+            var data = app.Server.Data;
+            DateTime weekStart = data.FiscalCalendar.GetWeeks().First(w => w.WeekStartingDate <= DateTime.Today && DateTime.Today <= w.WeekEndingDate).WeekStartingDate;
+            var ranks = await app.Server.PostAsync("Rankings/GetEmployeeRanks", new { session = App.Singleton.Employee.Session, storeID = 3, employeeNumber = "E101", yesterday = DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd") });
+            var week = JsonConvert.DeserializeObject<ESS.services.Classes.EmployeeRanks>(await ranks.Content.ReadAsStringAsync()).TimePeriodRanks.First(r => r.TimePeriod == "WTD");
 
-            Assert.Contains("#TotalTimeCardsLabel '10'", screen);
-            Assert.Contains("#RankWithinMyStoreLabel '1'", screen);
-            Assert.Contains("#AvailableFormsLabel 'You have 2 forms to review.'", screen);
-            Assert.Contains("#AvailableCommunicationsLabel 'You have 2 communications to review.'", screen);
+            Assert.Contains($"#TotalTimeCardsLabel '{data.TimeCardsOf(101, weekStart.AddDays(-7), DateTime.Today).Count(t => t.IsAcknowledged == null)}'", screen);
+            Assert.Contains($"#RankWithinMyStoreLabel '{week.KPI1StoreRank}'", screen);
+            Assert.Contains($"#AvailableFormsLabel 'You have {data.FormsToComplete(3, DateTime.Today).Count()} forms to review.'", screen);
+            Assert.Contains($"#AvailableCommunicationsLabel 'You have {data.PublishedCommunications(DateTime.Today).Count(c => c.TrackAcknowledgement && !c.AcknowledgedBy.Contains(101))} communications to review.'", screen);
             Assert.Contains("Label '/'\nLabel '" + app.Server.Data.Messages.Count(m => m.EmployeeID == 101) + "'", screen.Replace("\r", ""));
             foreach (var (card, tab) in new[] { ("Schedules menu", "Schedule"), ("Shift Exchange", "Shift Exchange"), ("Time Cards", "Time Cards"), ("Time Off Requests", "Requests"),
                 ("Performance", "Performance"), ("Messages", "Messages"), ("Forms", "Forms"), ("Communication", "Communication") })
