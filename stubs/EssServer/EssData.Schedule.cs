@@ -25,13 +25,17 @@ namespace EssServer
         public List<ShiftRecord> Shifts { get; set; } = new List<ShiftRecord>();
 
         /// <summary>
-        /// Lays the patterns out as shifts for the weeks around today.
+        /// Lays the patterns out as shifts for the weeks around today, whole fiscal weeks, so the
+        /// last week laid out is complete whatever day today is.
         /// </summary>
         public void LayOutShifts(DateTime today)
         {
-            DateTime first = today.Date.AddDays(-7 * ShiftWeeksAround);
+            var weeks = FiscalCalendar.GetWeeks();
+            DateTime first = today.Date.AddDays(-7 * ShiftWeeksAround), last = today.Date.AddDays(7 * ShiftWeeksAround);
+            first = weeks.FirstOrDefault(w => w.WeekStartingDate <= first && first <= w.WeekEndingDate)?.WeekStartingDate ?? first;
+            last = weeks.FirstOrDefault(w => w.WeekStartingDate <= last && last <= w.WeekEndingDate)?.WeekEndingDate ?? last;
 
-            for (DateTime date = first; date <= today.Date.AddDays(7 * ShiftWeeksAround); date = date.AddDays(1))
+            for (DateTime date = first; date <= last; date = date.AddDays(1))
             {
                 foreach (var pattern in ShiftPatterns)
                 {
