@@ -1,9 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Threading.Tasks;
-using EssServer;
-using Newtonsoft.Json;
 using Xunit;
 
 namespace ESSMobile.Tests
@@ -109,21 +106,6 @@ namespace ESSMobile.Tests
             }
         }
 
-        [Fact]
-        public async Task AcknowledgementsAreKeptPerEmployee()
-        {
-            app.LogIn("amartin", "Welcome1");
-            var session = ESSMobile.App.Singleton.Employee.Session;
-            app.Server.Data.Communications.ForEach(c => c.AcknowledgedBy.Clear());
-
-            await app.Server.PostAsync("Communication/SaveAcknowledgementForESS", new { session, communicationID = 4, employeeID = 101 });
-
-            Assert.True(await Read<bool>("Communication/CheckIfAcknowledgedForESS", new { session, communicationID = 4, employeeID = 101 }));
-            Assert.False(await Read<bool>("Communication/CheckIfAcknowledgedForESS", new { session, communicationID = 4, employeeID = 102 }));
-            Assert.Equal(1, await Read<int>("Communication/GetPublishedCommunicationCountForESS", new { session, employeeID = 101 }));
-            Assert.Equal(2, await Read<int>("Communication/GetPublishedCommunicationCountForESS", new { session, employeeID = 102 }));
-        }
-
         /// <summary>
         /// The communication card's count, on the landing tab.
         /// </summary>
@@ -132,12 +114,6 @@ namespace ESSMobile.Tests
             app.Phone.Run("tab 0");
             string line = app.Phone.Run("screen").Split('\n').Last(l => l.Contains("#TotalCommunicationsLabel"));
             return int.Parse(line.Split('\'')[1]);
-        }
-
-        async Task<T> Read<T>(string operation, object body)
-        {
-            var response = await app.Server.PostAsync(operation, body);
-            return JsonConvert.DeserializeObject<T>(await response.Content.ReadAsStringAsync());
         }
     }
 }

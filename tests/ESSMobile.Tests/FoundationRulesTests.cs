@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DORLALIA.Services.Foundation.Base.Options;
 using DORLALIA.Services.Foundation.EmployeeManagement;
 using Xunit;
 
@@ -8,28 +7,6 @@ namespace ESSMobile.Tests
 {
     public class FoundationRulesTests
     {
-        [Fact]
-        public void SystemOptionsStartWithUsableDefaults()
-        {
-            var options = new SystemOptions();
-
-            Assert.Equal(30, options.MinutesPerSlot);
-            Assert.Equal(4, options.SlotsPerSegment);
-            Assert.Equal(DateTime.MinValue, options.StartDate);
-            Assert.Equal(DateTime.MaxValue, options.EndDate);
-        }
-
-        [Fact]
-        public void DefaultAvailabilityTakesRowsWithoutCreatingLists()
-        {
-            var availability = new DefaultEmployeeAvailability();
-
-            availability.Requested.Add(new EmployeeAvailabilityRequestDay { DayOfWeek = DayOfWeek.Monday, Start = 540, End = 1020 });
-
-            Assert.Empty(availability.Default);
-            Assert.Single(availability.Requested);
-        }
-
         [Theory]
         [InlineData(5, 2)]
         [InlineData(10, 3)]

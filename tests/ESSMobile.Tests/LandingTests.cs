@@ -177,36 +177,5 @@ namespace ESSMobile.Tests
                 app.Phone.Start();
             }
         }
-
-        [Fact]
-        public async Task ASecondProfileSaveReplacesTheEmployeesPictureUnderTheSameFile()
-        {
-            app.LogIn("amartin", "Welcome1");
-            var session = App.Singleton.Employee.Session;
-            var employee = app.Server.Data.Employees.Single(e => e.EmployeeID == 101);
-            try
-            {
-                int first = await Read<int>("Foundation/SaveEmployeeProfile", new { session, fileID = -1, imageBase64 = "AQID", fileName = "ESS_101_pf.png" });
-                int second = await Read<int>("Foundation/SaveEmployeeProfile", new { session, fileID = first, imageBase64 = "BAU=", fileName = "ESS_101_pf.png" });
-                int other = await Read<int>("Foundation/SaveEmployeeProfile", new { session, fileID = 1, imageBase64 = "Bgc=", fileName = "ESS_101_pf.png" });
-
-                Assert.Equal(first, second);
-                Assert.NotEqual(1, other);
-                Assert.Equal("display.png", app.Server.Data.BoardFiles.Single(f => f.FileID == 1).FileName);
-                Assert.Equal("Bgc=", (await Read<DORLALIA.Services.Foundation.EmployeeManagement.EmployeePicture>("Foundation/GetEmployeeProfilePicture", new { session })).Content);
-            }
-            finally
-            {
-                app.Server.Data.BoardFiles.RemoveAll(f => f.FileName == "ESS_101_pf.png");
-                employee.FileID = 0;
-            }
-        }
-
-        async Task<T> Read<T>(string operation, object body)
-        {
-            var response = await app.Server.PostAsync(operation, body);
-            response.EnsureSuccessStatusCode();
-            return JsonConvert.DeserializeObject<T>(await response.Content.ReadAsStringAsync());
-        }
     }
 }

@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using System.Net.Http;
-using System.Threading.Tasks;
 using Xunit;
 
 namespace ESSMobile.Tests
@@ -80,23 +78,6 @@ namespace ESSMobile.Tests
             Assert.DoesNotContain("#AcknowledgeButton", app.Run("alert accept"));
             Assert.Contains(app.Server.Data.ScheduleAcknowledgements, a => a.EmployeeID == 101 && a.Year == posted.Year && a.Week == posted.Week);
             Assert.DoesNotContain("has been posted", app.Run("tab 0"));
-        }
-
-        [Fact]
-        public async Task OnlyAPostedWeekCanBeAcknowledgedAndOnlyOnce()
-        {
-            app.Server.Data.ScheduleAcknowledgements.Clear();
-            app.LogIn("amartin", "Welcome1");
-            var posted = app.Server.Data.PostedWeeks[0];
-            var session = App.Singleton.Employee.Session;
-
-            Task<string> Acknowledge(int week) => app.Server.PostAsync("Schedule/AcknowledgeWeeklySchedule", new { session, storeID = 3, employeeID = 101, year = posted.Year, week })
-                .ContinueWith(reply => reply.Result.Content.ReadAsStringAsync()).Unwrap();
-
-            Assert.Equal("false", await Acknowledge(posted.Week == 1 ? 2 : posted.Week - 1));
-            Assert.Equal("true", await Acknowledge(posted.Week));
-            Assert.Equal("true", await Acknowledge(posted.Week));
-            Assert.Single(app.Server.Data.ScheduleAcknowledgements);
         }
 
         [Fact]

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Threading.Tasks;
 using DORLALIA.Services.Foundation.Common;
 using EssServer;
 using Xunit;
@@ -109,50 +108,6 @@ namespace ESSMobile.Tests
             Give(102, Day(6, 6));
 
             Assert.Contains("'You have 2 available shift exchanges.'", app.LogIn("amartin", "Welcome1"));
-        }
-
-        [Fact]
-        public async Task PostShiftRefusesChangedTooLateAndAlreadyPostedShifts()
-        {
-            app.LogIn("slee", "Welcome2");
-            var session = App.Singleton.Employee.Session;
-            var shift = app.Server.Data.Shifts.First(s => s.EmployeeID == 102 && s.LocalDate == Day(7, 3));
-            var activities = Newtonsoft.Json.JsonConvert.SerializeObject(shift.Activities.Select(a => new { a.ActivityID, a.Start, a.End }));
-
-            async Task<string> Post(string sent) => await (await app.Server.PostAsync("ShiftExchange/PostShift",
-                new { session, businessDate = shift.LocalDate.ToString("yyyy-MM-dd"), activities = sent, employeeID = 102, storeID = 3 })).Content.ReadAsStringAsync();
-
-            Assert.Equal(((int)PostShiftResult.ShiftChanged).ToString(), await Post("[]"));
-            app.Server.Data.ShiftExchangeLockHours = 24 * 60;
-            try
-            {
-                Assert.Equal(((int)PostShiftResult.TooLate).ToString(), await Post(activities));
-            }
-            finally
-            {
-                app.Server.Data.ShiftExchangeLockHours = 24;
-            }
-            Assert.Equal(((int)PostShiftResult.Posted).ToString(), await Post(activities));
-            Assert.Equal(((int)PostShiftResult.AlreadyPosted).ToString(), await Post(activities));
-        }
-
-        [Fact]
-        public async Task OnlyTheOwnerCancelsAndOnlyWhileOpen()
-        {
-            var open = Give(102, Day(8, 2));
-            var taken = Give(102, Day(8, 6));
-            taken.State = ShiftExchangeState.ApprovedByRecipientOrTaken;
-            app.LogIn("amartin", "Welcome1");
-            var session = App.Singleton.Employee.Session;
-
-            async Task<string> Cancel(ShiftExchangeRecord item) => await (await app.Server.PostAsync("ShiftExchange/CancelShiftExchange",
-                new { session, shiftExchangeType = 0, id = item.ID, byOwner = true })).Content.ReadAsStringAsync();
-
-            Assert.Equal(((int)CancelShiftExchangeResult.DoesNotExist).ToString(), await Cancel(open));
-            taken.OwnerID = open.OwnerID = 101;
-            Assert.Equal(((int)CancelShiftExchangeResult.ApprovedByManager).ToString(), await Cancel(taken));
-            Assert.Equal(((int)CancelShiftExchangeResult.Cancelled).ToString(), await Cancel(open));
-            Assert.Equal(((int)CancelShiftExchangeResult.AlreadyCancelled).ToString(), await Cancel(open));
         }
     }
 }

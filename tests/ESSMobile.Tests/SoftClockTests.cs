@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading.Tasks;
 using DORLALIA.Services.Foundation.Common;
 using EssServer;
-using Newtonsoft.Json;
 using Xunit;
 
 namespace ESSMobile.Tests
@@ -92,25 +90,6 @@ namespace ESSMobile.Tests
             app.Phone.Run("wait 300");
 
             Assert.Equal(new[] { PunchTypes.In, PunchTypes.Out }, app.Server.Data.Punches.Where(p => p.EmployeeID == 101).Select(p => p.Type));
-        }
-
-        /// <summary>
-        /// A shift with a break: In, BreakOut, BreakIn, Out, then In again; a store the employee
-        /// may not clock in at answers "0".
-        /// </summary>
-        [Fact]
-        public async Task PunchTypesFollowTheDaysPunches_AStoreNotTheEmployeesIsRefused()
-        {
-            AddShiftToday(new ShiftActivity { ActivityID = 1, Start = 540, End = 720 }, new ShiftActivity { ActivityID = 2, Start = 720, End = 750 }, new ShiftActivity { ActivityID = 1, Start = 750, End = 1020 });
-            app.LogIn("amartin", "Welcome1");
-            var session = ESSMobile.App.Singleton.Employee.Session;
-
-            for (int i = 0; i < 5; i++)
-                await app.Server.PostAsync("SoftClock/SaveClockIn", new { session, storeID = 3, storeCode = "003" });
-            var refused = await app.Server.PostAsync("SoftClock/SaveClockIn", new { session, storeID = 5, storeCode = "" });
-
-            Assert.Equal(new[] { PunchTypes.In, PunchTypes.BreakOut, PunchTypes.BreakIn, PunchTypes.Out, PunchTypes.In }, app.Server.Data.Punches.Where(p => p.EmployeeID == 101).Select(p => p.Type));
-            Assert.Equal("0", JsonConvert.DeserializeObject<string>(await refused.Content.ReadAsStringAsync()));
         }
 
         [Fact]

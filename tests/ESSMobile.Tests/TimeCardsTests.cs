@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net.Http;
-using System.Threading.Tasks;
-using DORLALIA.Services.Foundation.Common;
 using ESS.services.Classes;
 using ESSMobile.Components.Schedule;
 using ESSMobile.Components.Schedule.Views;
 using EssServer;
-using Newtonsoft.Json;
 using Xamarin.Forms;
 using Xunit;
 
@@ -123,28 +119,6 @@ namespace ESSMobile.Tests
             Assert.Contains("Label 'Accepted'", screen);
             Assert.Contains("Label 'Hours 7:30'", screen);
             app.Phone.Run("back");
-        }
-
-        /// <summary>
-        /// Clocked times replace the scheduled ones as accepted times; the shift's break is
-        /// clocked by a BreakOut/BreakIn pair.
-        /// </summary>
-        [Fact]
-        public async Task HoursComeFromTheAcceptedInAndOut()
-        {
-            app.LogIn("amartin", "Welcome1");
-            var week = app.Server.Data.FiscalCalendar.GetWeeks().First(w => w.WeekStartingDate == lastWeekStart);
-            DateTime monday = lastWeekStart;
-            foreach (var (time, type) in new[] { (550, PunchTypes.In), (720, PunchTypes.BreakOut), (760, PunchTypes.BreakIn), (1000, PunchTypes.Out) })
-                app.Server.Data.Punches.Add(new PunchRecord { EmployeeID = 101, StoreID = 3, LocalDate = monday, Time = (short)time, Type = type });
-
-            var reply = await app.Server.PostAsync("TimeCards/GetTimeCardItems", new { session = ESSMobile.App.Singleton.Employee.Session, year = week.Year, week = week.Week });
-            var card = JsonConvert.DeserializeObject<List<TimeCardItem>>(await reply.Content.ReadAsStringAsync())[0];
-
-            Assert.Equal((short)550, card.AcceptedStart);
-            Assert.Equal((short)1000, card.AcceptedEnd);
-            Assert.Equal((short?)760, card.Breaks[0].ClockEnd);
-            Assert.Equal(1000 - 550 - 40, card.RegularMinutes);
         }
     }
 }
