@@ -60,20 +60,22 @@ namespace ESSMobile.Tests
         }
 
         [Fact]
-        public void UKPaysWeeklyOvertimeAndBankHolidays()
+        public void UKPaysWeeklyOvertimeAndBankHolidays_SickPastTheBalanceIsUnpaidNotBasicPay()
         {
             var zone = new Zone { OvertimeThresholdByWeek = 40, OverTimeMultiplier = 1.5 };
-            var employee = new PayrollEmployee { StatEligible = true, OvertimeEligible = true };
+            var employee = new PayrollEmployee { StatEligible = true, OvertimeEligible = true, RunningSickBalance = 300 };
             var payroll = Week(employee, zone, (0, ActivityWorkTypes.Regular, 540, 1080), (1, ActivityWorkTypes.Regular, 540, 1080), (2, ActivityWorkTypes.Regular, 540, 1080),
-                (3, ActivityWorkTypes.Regular, 540, 1080), (4, ActivityWorkTypes.Regular, 540, 1080), (5, ActivityWorkTypes.Holiday, 540, 780));
+                (3, ActivityWorkTypes.Regular, 540, 1080), (4, ActivityWorkTypes.Sick, 540, 1020), (5, ActivityWorkTypes.Holiday, 540, 780));
 
             payroll.CalculateUKAndIrelandTotalValues(new List<ExtendedEmployeeBank>(), 0, false);
-            payroll.GetUKAndIrelandPayrollExportValues(employee, out double weeklyOT050, out double bankHoliday, out double basicPay, out double ot100, out _, out _, out _, out _, out _, out _, out _, out _, out _);
+            payroll.GetUKAndIrelandPayrollExportValues(employee, out double weeklyOT050, out double bankHoliday, out double basicPay, out double ot100, out _, out _, out _, out double paidSick, out double unpaidSick, out _, out _, out _, out _);
 
-            Assert.Equal((2700 - 2400) * 1.5 * 0.5, weeklyOT050);
+            // 2160 regular and 300 of the 480 sick minutes paid: 2460 worked, 60 past the week's 2400.
+            Assert.Equal(60 * 1.5 * 0.5, weeklyOT050);
             Assert.Equal(240, bankHoliday);
-            Assert.Equal(300, ot100);
-            Assert.Equal(2400, basicPay);
+            Assert.Equal(60, ot100);
+            Assert.Equal((300, 180), (paidSick, unpaidSick));
+            Assert.Equal(2160 - 60, basicPay);
         }
 
         [Fact]

@@ -318,8 +318,9 @@ namespace DORLALIA.Services.Foundation.EmployeeManagement
             else
             {// otherwise, add to basic pay.
                 // Regular and Absent minutes, plus Holiday minutes for employees who are not stat
-                // eligible, after taking out paid vacation and the paid part of sick.
-                basicPayMinutes += tempRegularMinutesWorked - tempPaidVacationMinutes - tempPaidSickMinutes;
+                // eligible, after taking out paid vacation, the paid part of sick and the sick
+                // excess moved to unpaid sick.
+                basicPayMinutes += tempRegularMinutesWorked - tempPaidVacationMinutes - tempPaidSickMinutes - sickMinutesToBePayroll;
             }
         }
 
