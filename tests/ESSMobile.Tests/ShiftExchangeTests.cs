@@ -52,7 +52,9 @@ namespace ESSMobile.Tests
             Assert.Contains("'Posted", app.Run("tap PostShiftButton", "alert accept"));
             Assert.Contains(app.Server.Data.ShiftExchanges, x => x.OwnerID == 101 && x.Given.LocalDate == saturday && x.ShiftExchangeType == ShiftExchangeType.Given);
 
-            Assert.Contains("'This shift cannot be posted or exchanged'", app.Run("alert accept", "tap BackButton", "tap Mon", "tap PostShiftButton"));
+            app.LogIn("slee", "Welcome2");
+            OpenDay(Day(2, 1));
+            Assert.Contains("'This shift cannot be posted or exchanged'", app.Run("tap PostShiftButton"));
         }
 
         [Fact]
