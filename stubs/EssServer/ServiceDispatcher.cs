@@ -1,6 +1,7 @@
 // Stand-in for the company's ESS server: maps {Service}/{Operation} to the service classes.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -31,6 +32,20 @@ namespace EssServer
         }
 
         protected EssData Data { get; }
+
+        static readonly string[] IsoDateFormats = { "yyyy-MM-dd", "yyyyMMdd", "yyyy-MM-ddTHH:mm", "yyyy-MM-ddTHH:mm:ss" };
+
+        /// <summary>
+        /// The day of a date parameter as the app sends it: ISO, else in the session's culture
+        /// (a shift's date.ToShortDateString(): "12/14/2026" for "en").
+        /// </summary>
+        protected DateTime ParseDate(ActiveSession session, string date)
+        {
+            if (DateTime.TryParseExact(date, IsoDateFormats, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime iso))
+                return iso.Date;
+
+            return DateTime.Parse(date, CultureInfo.GetCultureInfo(Data.ResolveCulture(session?.Culture))).Date;
+        }
     }
 
     /// <summary>

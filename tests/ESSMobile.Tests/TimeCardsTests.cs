@@ -126,6 +126,23 @@ namespace ESSMobile.Tests
         }
 
         /// <summary>
+        /// The week view's day sends the shift's date in the phone's culture (12/14/2026).
+        /// </summary>
+        [Fact]
+        public void AShiftsTimeCardFromTheWeekViewsDay_YesAcceptsIt()
+        {
+            app.LogIn("amartin", "Welcome1");
+            DateTime monday = ScheduleTests.ThisMonday;
+
+            string screen = app.Run("tab Schedule", "tap Week", "tap Mon", "tap Time Cards");
+
+            Assert.Contains("SvgCachedImage #BackButton src=back.svg (tap)\nLabel 'Time Cards' (tap)\nLabel '" + monday.ToString("D") + "'\nLabel 'IN'\nLabel 'OUT'\nLabel 'Scheduled'\nLabel '" + DateTime.Today.AddHours(9).ToShortTimeString() + "'", screen.Replace("\r", ""));
+            Assert.Contains("Label 'Regular: 7:30'", screen);
+            Assert.Contains("#AcknowledgementLabel 'Accepted'", app.Run("tap YesButton"));
+            Assert.True(app.Server.Data.TimeCardsOf(101, monday, monday).Single().IsAcknowledged);
+        }
+
+        /// <summary>
         /// Clocked times replace the scheduled ones as accepted times; the shift's break is
         /// clocked by a BreakOut/BreakIn pair.
         /// </summary>

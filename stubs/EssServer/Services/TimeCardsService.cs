@@ -1,7 +1,6 @@
 // Stand-in for the company's ESS server: its TimeCards service.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using DORLALIA.Services.Foundation.Common;
 using DORLALIA.Services.Foundation.EmployeeManagement;
@@ -40,8 +39,6 @@ namespace EssServer.Services
 
     public class TimeCardsService : ServiceBase
     {
-        static readonly string[] DateFormats = { "yyyy-MM-dd", "yyyyMMdd", "yyyy-MM-ddTHH:mm", "yyyy-MM-ddTHH:mm:ss" };
-
         public TimeCardsService(EssData data)
             : base(data)
         {
@@ -71,7 +68,7 @@ namespace EssServer.Services
         /// </summary>
         public long GetTAReconciliationID(ActiveSession session, int storeID, string date, short shiftStart)
         {
-            DateTime day = ParseDate(date);
+            DateTime day = ParseDate(session, date);
             var card = Data.TimeCardsOf(session.Employee.EmployeeID, day, day).FirstOrDefault(t => t.StoreID == storeID && t.ShiftStart == shiftStart);
             return card?.TAReconciliationID ?? -1;
         }
@@ -108,7 +105,7 @@ namespace EssServer.Services
         /// </summary>
         public bool SaveMealWaivers(ActiveSession session, int storeID, string date, byte? shiftID, bool? meal1Waived, bool? meal2Waived, bool wasPrevented)
         {
-            DateTime day = ParseDate(date);
+            DateTime day = ParseDate(session, date);
             var card = Data.TimeCardsOf(session.Employee.EmployeeID, day, day).Where(t => t.StoreID == storeID).ElementAtOrDefault((shiftID ?? 1) - 1);
             if (card == null)
                 return false;
@@ -125,18 +122,13 @@ namespace EssServer.Services
         /// </summary>
         public int GetESSTimeCardsNotifications(ActiveSession session, int storeID, string date)
         {
-            DateTime day = ParseDate(date);
+            DateTime day = ParseDate(session, date);
             var fiscalWeek = Data.FiscalCalendar.GetWeeks().FirstOrDefault(w => w.WeekStartingDate <= day && day <= w.WeekEndingDate);
             if (!session.Employee.AcknowledgeTimeCards || fiscalWeek == null)
                 return 0;
 
             return Data.TimeCardsOf(session.Employee.EmployeeID, fiscalWeek.WeekStartingDate.AddDays(-7), day)
                 .Count(t => t.StoreID == storeID && t.IsAcknowledged == null);
-        }
-
-        static DateTime ParseDate(string date)
-        {
-            return DateTime.ParseExact(date, DateFormats, CultureInfo.InvariantCulture, DateTimeStyles.None).Date;
         }
 
         /// <summary>
