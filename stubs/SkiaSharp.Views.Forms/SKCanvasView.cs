@@ -34,13 +34,23 @@ namespace SkiaSharp.Views.Forms
             NeedsPaint = true;
         }
 
+        SKBitmap pixels;
+
         /// <summary>
-        /// Paints the view onto a new surface of the given pixel size and returns the picture.
+        /// Paints the view at the given pixel size and returns the picture. As on the phone, the
+        /// pixels are kept between paints of one size, so what was painted stays until painted
+        /// over; each paint gets a new surface (a fresh canvas state) on them.
         /// </summary>
         public SKImage Draw(int width, int height)
         {
             var info = new SKImageInfo(width, height);
-            using (var surface = SKSurface.Create(info))
+            if (pixels == null || pixels.Width != width || pixels.Height != height)
+            {
+                pixels?.Dispose();
+                pixels = new SKBitmap(info);
+                pixels.Erase(SKColors.Transparent);
+            }
+            using (var surface = SKSurface.Create(info, pixels.GetPixels(), pixels.RowBytes))
             {
                 PaintSurface?.Invoke(this, new SKPaintSurfaceEventArgs(surface, info));
                 NeedsPaint = false;

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;
+using SkiaSharp;
 using Xunit;
 
 namespace ESSMobile.Tests
@@ -175,7 +176,8 @@ namespace ESSMobile.Tests
         public void AnnotatesAnImageAndPostsItAsAReply()
         {
             OpenBoard("Store News");
-            app.Phone.Run("board image " + Post("New window display"));
+            string post = Post("New window display");
+            app.Phone.Run("board image " + post);
             app.Phone.Run("tap DrawButton");
             Assert.DoesNotContain(" 0 px drawn", app.Phone.Run("draw 10,10 60,40 100,80"));
             Assert.Contains("600x400 px, 0 px drawn", app.Phone.Run("tap UndoButton"));
@@ -184,7 +186,18 @@ namespace ESSMobile.Tests
 
             var reply = app.Server.Data.BoardReplies.Last();
             Assert.Equal(101, reply.EmployeeID);
-            Assert.StartsWith("<img src=\"data:image/png;base64,", reply.Content);
+            string png = Regex.Match(reply.Content, "^<img src=\"data:image/png;base64,([^\"]+)\"").Groups[1].Value;
+            using (var picture = SKBitmap.Decode(Convert.FromBase64String(png)))
+            {
+                // 2 px a unit: the stroke along y 20 is black; the undone one's (80,60) shows the picture.
+                Assert.Equal(SKColors.Black, picture.GetPixel(100, 40));
+                Assert.Equal(picture.GetPixel(500, 300), picture.GetPixel(160, 120));
+            }
+
+            string all = app.Phone.Run("board all " + post);
+            string image = Regex.Matches(all, @"reply (\d+\.\d+): Alex Martin [^\n]*'\[image\]'").Last().Groups[1].Value;
+            Assert.Contains("== ImageEditorPage", app.Phone.Run("board image " + image));
+            app.Phone.Run("back");
         }
     }
 }

@@ -759,6 +759,7 @@ namespace ESSMobile.Components.DiscussionBoards.Controls
                     reply.Content = reply.Content.Replace("img ", "img id=\"" + reply.ElementID +
                                                                    "_postImage\" onclick=\"javascript: editReplyImage('" +
                                                                    reply.ElementID + "');\"");
+                    reply.FilePath = path;
                 }
 
                 regex = new System.Text.RegularExpressions.Regex(@"services/image.aspx(.*?)(?=\"")",
