@@ -137,6 +137,5 @@ namespace ESSMobile.Tests
             Assert.Contains("#AcknowledgementLabel 'Accepted'", app.Run("tap YesButton"));
             Assert.True(app.Server.Data.TimeCardsOf(101, monday, monday).Single().IsAcknowledged);
         }
-
     }
 }
