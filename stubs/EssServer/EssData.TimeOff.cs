@@ -31,6 +31,22 @@ namespace EssServer
                 && r.Days.Any(d => d.Date >= from.Date && d.Date <= to.Date)).OrderBy(r => r.Date);
         }
 
+        /// <summary>
+        /// Each day of the employee's requests that are not denied (a deleted request is gone)
+        /// taken from a bank (request type above 0): the request's minutes for a part day, a
+        /// whole day as 480 minutes, as the app counts it.
+        /// </summary>
+        partial void AddRequestedTimeOff(int employeeID, List<TimeOffDay> days)
+        {
+            foreach (TimeOffRequestRecord request in TimeOffRequests.Where(r => r.EmployeeID == employeeID && r.State != TimeOffRequestStates.Denied))
+            {
+                // The app sends a whole day as 0 to 1440 (a kept one may say -1 or 0 to 0).
+                bool wholeDay = request.StartTime <= 0 && (request.EndTime <= 0 || request.EndTime >= 1440);
+                double minutes = wholeDay ? 480 : request.EndTime - request.StartTime;
+                days.AddRange(request.Days.Where(d => d.RequestType > 0).Select(d => new TimeOffDay { EmployeeID = employeeID, BalanceType = d.RequestType, Date = d.Date, Minutes = minutes }));
+            }
+        }
+
         public AvailabilityRecord AvailabilityOf(int employeeID)
         {
             AvailabilityRecord availability = Availabilities.FirstOrDefault(a => a.EmployeeID == employeeID);

@@ -24,24 +24,25 @@ namespace ESSMobile.Tests
         List<TimeOffRequestRecord> Kept => app.Server.Data.TimeOffRequests.Where(r => r.EmployeeID == EmployeeID).ToList();
 
         /// <summary>
-        /// The first day the create page lets one pick: the lock days on from today, moved to the
-        /// start of the next fiscal week.
+        /// The first day the create page lets one send: the start of the first fiscal week that
+        /// starts more than the lock days after today.
         /// </summary>
         DateTime MinDate()
         {
             DateTime date = DateTime.Today.AddDays(app.Server.Data.SystemOptions.TimeOffRequestLockDays);
             var week = app.Server.Data.FiscalCalendar.GetWeeks().First(w => w.WeekStartingDate <= date && w.WeekEndingDate >= date);
-            return week.WeekStartingDate == date ? date : week.WeekEndingDate.AddDays(1);
+            return week.WeekEndingDate.AddDays(1);
         }
 
         /// <summary>
-        /// A day from MinDate on, from the 7th to the 20th, so that it and the two days after it
-        /// are the only cells of their numbers in their month's calendar.
+        /// A day from MinDate on, from the 7th to lastDay (the 20th), so that it and the two days
+        /// after it (the day after the 21st) are the only cells of their numbers in their month's
+        /// calendar.
         /// </summary>
-        DateTime FreeDay()
+        internal DateTime FreeDay(int lastDay = 20)
         {
             DateTime date = MinDate();
-            while (date.Day < 7 || date.Day > 20)
+            while (date.Day < 7 || date.Day > lastDay)
                 date = date.AddDays(1);
             return date;
         }
@@ -60,7 +61,7 @@ namespace ESSMobile.Tests
         /// Sends Sick from one day to another: a first tap closes the range the page starts with,
         /// a second starts a new one.
         /// </summary>
-        string SendSick(DateTime from, DateTime to)
+        internal string SendSick(DateTime from, DateTime to)
         {
             return Send(() =>
             {
