@@ -145,7 +145,7 @@ namespace ESSMobile.Tests
 
             string others = Post("Weekly note 10");
             Assert.Contains("[Report Post]", app.Phone.Run("board more " + others));
-            Assert.Contains("Post been reported", app.Phone.Run("sheet Report Post"));
+            Assert.Contains("This post has been reported.", app.Phone.Run("sheet Report Post"));
             app.Phone.Run("alert accept");
             Assert.Contains(101, app.Server.Data.BoardPosts.Single(p => p.Content == "Weekly note 10").ReportedBy);
         }

@@ -45,7 +45,7 @@ namespace ESSMobile.Tests
             Assert.Contains($"#AvailableFormsLabel 'You have {data.FormsToComplete(3, DateTime.Today).Count()} forms to review.'", screen);
             Assert.Contains($"#AvailableCommunicationsLabel 'You have {data.PublishedCommunications(DateTime.Today).Count(c => c.TrackAcknowledgement && !c.AcknowledgedBy.Contains(101))} communications to review.'", screen);
             Assert.Contains("Label '/'\nLabel '" + app.Server.Data.Messages.Count(m => m.EmployeeID == 101) + "'", screen.Replace("\r", ""));
-            foreach (var (card, tab) in new[] { ("Schedules menu", "Schedule"), ("Shift Exchange", "Shift Exchange"), ("Time Cards", "Time Cards"), ("Time Off Requests", "Requests"),
+            foreach (var (card, tab) in new[] { ("Schedule", "Schedule"), ("Shift Exchange", "Shift Exchange"), ("Time Cards", "Time Cards"), ("Time Off Requests", "Requests"),
                 ("Performance", "Performance"), ("Messages", "Messages"), ("Forms", "Forms"), ("Communication", "Communication") })
             {
                 app.Phone.Run("tab 0");
