@@ -124,7 +124,7 @@ namespace ESSMobile.Tests
                 Assert.Equal(6, leaderboards.KPI1Leaderboards.Count);
                 Assert.Contains($"#RankLabel '#{employees}'", screen);
                 // Named once, in the row's header: not among the five listed.
-                Assert.Equal(2, screen.Split('\n').Single(line => line.Contains("'Leaderboard - Sales'")).Split(App.Singleton.LanguageStrings.ESS_LeaderboardCurrentEmployee).Length);
+                Assert.Equal(2, screen.Split('\n').Single(line => line.Contains("'Leaderboard - Sales'")).Split("'" + App.Singleton.LanguageStrings.ESS_LeaderboardCurrentEmployee + "'").Length);
             }
             finally
             {

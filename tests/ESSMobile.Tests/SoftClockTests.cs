@@ -85,7 +85,8 @@ namespace ESSMobile.Tests
 
             string screen = app.Phone.Run("tap Clock in") + app.Phone.Run("wait 300");
             Assert.Contains("[alert] 'Early clock in'", screen);
-            Assert.Contains("Break 10 Minutes", screen);
+            // The punch is kept in whole minutes, so the break reads 10 or, past the next minute, 11.
+            Assert.Matches("Break 1[01] Minutes", screen);
             app.Phone.Run("alert accept");
             app.Phone.Run("wait 300");
 
