@@ -1,6 +1,7 @@
 // Stand-in for the company's ESS server: the messages and notifications sent to employees, which
 // the messages, notification and main page operations read and delete.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using DORLALIA.Services.Foundation.Common;
 
@@ -34,6 +35,14 @@ namespace EssServer
             };
             Notifications.Add(notification);
             return notification;
+        }
+
+        /// <summary>
+        /// The employee's messages shown on the day: those from StartDate to EndDate holding it.
+        /// </summary>
+        public IEnumerable<EmployeeMessage> CurrentMessages(int employeeID, DateTime day)
+        {
+            return Messages.Where(m => m.EmployeeID == employeeID && m.StartDate.Date <= day.Date && day.Date <= m.EndDate.Date);
         }
     }
 

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using DORLALIA.Services.Foundation.Common;
 using ESSMobile.Components.Balances.Views;
 using ESSMobile.Components.Breaks.Views;
 using ESSMobile.Components.Forms.Views;
@@ -44,7 +45,7 @@ namespace ESSMobile.Tests
             Assert.Contains($"#RankWithinMyStoreLabel '{week.KPI1StoreRank}'", screen);
             Assert.Contains($"#AvailableFormsLabel 'You have {data.FormsToComplete(3, DateTime.Today).Count()} forms to review.'", screen);
             Assert.Contains($"#AvailableCommunicationsLabel 'You have {data.PublishedCommunications(DateTime.Today).Count(c => c.TrackAcknowledgement && !c.AcknowledgedBy.Contains(101))} communications to review.'", screen);
-            Assert.Contains("Label '/'\nLabel '" + app.Server.Data.Messages.Count(m => m.EmployeeID == 101) + "'", screen.Replace("\r", ""));
+            Assert.Contains("Label '/'\nLabel '" + data.CurrentMessages(101, DateTime.Today).Count() + "'", screen.Replace("\r", ""));
             foreach (var (card, tab) in new[] { ("Schedules menu", "Schedule"), ("Shift Exchange", "Shift Exchange"), ("Time Cards", "Time Cards"), ("Time Off Requests", "Requests"),
                 ("Performance", "Performance"), ("Messages", "Messages"), ("Forms", "Forms"), ("Communication", "Communication") })
             {
@@ -59,9 +60,15 @@ namespace ESSMobile.Tests
         public void PullingTheLandingPageDownReloadsTheCards()
         {
             app.LogIn("amartin", "Welcome1");
+            var data = app.Server.Data;
             var message = new EmployeeMessage { EmployeeMessageID = 999, EmployeeID = 101, Subject = "Stock take", Message = "Stock take on Friday.", StartDate = DateTime.Today.AddDays(-1), EndDate = DateTime.Today.AddDays(7) };
-            int count = app.Server.Data.Messages.Count(m => m.EmployeeID == 101) + 1;
-            app.Server.Data.Messages.Add(message);
+            int count = data.CurrentMessages(101, DateTime.Today).Count() + 1;
+            var forms = data.FormsToComplete(3, DateTime.Today).ToList();
+            var documents = data.PublishedCommunications(DateTime.Today).Where(c => c.TrackAcknowledgement && !c.AcknowledgedBy.Contains(101)).ToList();
+            var response = new FormResponseRecord { FormID = forms[0].EmployeeFormsID, StoreID = 3, EmployeeID = 101 };
+            data.Messages.Add(message);
+            data.FormResponses.Add(response);
+            documents[0].AcknowledgedBy.Add(101);
             try
             {
                 app.Phone.Run("refresh");
@@ -69,10 +76,38 @@ namespace ESSMobile.Tests
                 string screen = app.Phone.Run("screen").Replace("\r", "");
                 Assert.Contains("Stock take on Friday.", screen);
                 Assert.Contains("Label '/'\nLabel '" + count + "'", screen);
+                Assert.Contains($"#TotalFormCardsLabel '{forms.Count - 1}'", screen);
+                Assert.Contains($"#TotalCommunicationsLabel '{documents.Count - 1}'", screen);
             }
             finally
             {
-                app.Server.Data.Messages.Remove(message);
+                data.Messages.Remove(message);
+                data.FormResponses.Remove(response);
+                documents[0].AcknowledgedBy.Remove(101);
+            }
+        }
+
+        [Fact]
+        public void TheTimeOffCardShowsAnApprovedRequestUntilTapped()
+        {
+            var held = app.Server.Data.Notifications.ToList();
+            var approved = held.Where(n => n.EmployeeID == 101 && n.NotificationType is NotificationTypes.PTORequest or NotificationTypes.TimeoffRequest && n.State == (int)TimeOffRequestStates.Approved).ToList();
+            try
+            {
+                string screen = app.LogIn("amartin", "Welcome1");
+                Assert.Contains($"#ApprovedRequestsLabel 'You have {approved.Count} approved requests.'", screen);
+
+                app.Phone.Run("tap Time Off Requests");
+                Assert.Equal("Requests", App.Singleton.MainTabbedPage.CurrentPage.Title);
+                screen = app.Run("tab 0", "refresh");
+
+                Assert.DoesNotContain("approved requests", screen);
+                Assert.DoesNotContain(app.Server.Data.Notifications, approved.Contains);
+            }
+            finally
+            {
+                app.Server.Data.Notifications.Clear();
+                app.Server.Data.Notifications.AddRange(held);
             }
         }
 
@@ -158,7 +193,7 @@ namespace ESSMobile.Tests
                 string screen = app.LogIn("amartin", "Welcome1").Replace("\r", "");
 
                 Assert.Contains("Label 'Notifications'\nLabel '" + app.Server.Data.Notifications.Count(n => n.EmployeeID == 101) + "'", screen);
-                Assert.Contains("Label 'Messages'\nLabel '" + app.Server.Data.Messages.Count(m => m.EmployeeID == 101) + "'", screen);
+                Assert.Contains("Label 'Messages'\nLabel '" + app.Server.Data.CurrentMessages(101, DateTime.Today).Count() + "'", screen);
                 Assert.DoesNotContain("Label ''", screen);
                 var page = Assert.IsType<MainPage>(Xamarin.Forms.Application.Current.MainPage);
                 foreach (var (tile, view) in new[] { ("schedule.svg", typeof(SchedulePage)), ("timeCard.svg", typeof(TimeCardPage)), ("request.svg", typeof(TimeOffRequestPage)),

@@ -18,13 +18,14 @@ namespace ESSMobile.Tests
         [Fact]
         public void MessagesPageListsSubjectsDatesAndTextAndDeletesOne()
         {
-            app.Server.Data.Messages.Add(new EmployeeMessage { EmployeeMessageID = 90, EmployeeID = 101, Subject = "Stocktake: Sunday", Message = "Stocktake starts at 7.", StartDate = new DateTime(2026, 3, 2), EndDate = new DateTime(2026, 3, 9) });
+            DateTime start = DateTime.Today.AddDays(-1), end = DateTime.Today.AddDays(6);
+            app.Server.Data.Messages.Add(new EmployeeMessage { EmployeeMessageID = 90, EmployeeID = 101, Subject = "Stocktake: Sunday", Message = "Stocktake starts at 7.", StartDate = start, EndDate = end });
             app.LogIn("amartin", "Welcome1");
             app.Phone.Run("tab More");
             string screen = app.Phone.Run("tap Messages");
-            int row = app.Server.Data.Messages.Where(m => m.EmployeeID == 101).OrderByDescending(m => m.StartDate).ToList().FindIndex(m => m.EmployeeMessageID == 90);
+            int row = app.Server.Data.CurrentMessages(101, DateTime.Today).OrderByDescending(m => m.StartDate).ToList().FindIndex(m => m.EmployeeMessageID == 90);
 
-            Assert.Contains($"row {row}: Label 'Stocktake' | Label '•' | Label '3/2/2026 - 3/9/2026' | Label '•' | Label 'Stocktake starts at 7.'", screen);
+            Assert.Contains($"row {row}: Label 'Stocktake' | Label '•' | Label '{start:M/d/yyyy} - {end:M/d/yyyy}' | Label '•' | Label 'Stocktake starts at 7.'", screen);
 
             screen = app.Phone.Run($"tap src=delete.svg#{row}");
 
@@ -35,7 +36,7 @@ namespace ESSMobile.Tests
         [Fact]
         public void LandingCardTurnsThroughTheMessagesAndShowsTheOneTapped()
         {
-            var messages = app.Server.Data.Messages.Where(m => m.EmployeeID == 101).OrderByDescending(m => m.StartDate).ToList();
+            var messages = app.Server.Data.CurrentMessages(101, DateTime.Today).OrderByDescending(m => m.StartDate).ToList();
             app.LogIn("amartin", "Welcome1");
 
             string screen = app.Phone.Run("row MessagesView 1");

@@ -1,4 +1,5 @@
 // Stand-in for the company's ESS server: its MainPage service (the old home page's counts).
+using System;
 using System.Linq;
 
 namespace EssServer.Services
@@ -17,7 +18,7 @@ namespace EssServer.Services
 
         public int GetMessagesCount(ActiveSession session, int employeeID)
         {
-            return Data.Messages.Count(m => m.EmployeeID == employeeID);
+            return Data.CurrentMessages(employeeID, DateTime.Today).Count();
         }
     }
 }

@@ -1,4 +1,5 @@
 // Stand-in for the company's ESS server: its Messages service.
+using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -13,14 +14,14 @@ namespace EssServer.Services
         }
 
         /// <summary>
-        /// The employee's messages, newest first, with their dates written out in the session's
-        /// culture.
+        /// The employee's messages current today, newest first, with their dates written out in
+        /// the session's culture.
         /// </summary>
         public List<EmployeeMessageItem> GetEmployeeMessagesForESS(ActiveSession session, int employeeID)
         {
             CultureInfo culture = CultureInfo.GetCultureInfo(Data.ResolveCulture(session.Culture));
 
-            return Data.Messages.Where(m => m.EmployeeID == employeeID).OrderByDescending(m => m.StartDate).Select(m => new EmployeeMessageItem
+            return Data.CurrentMessages(employeeID, DateTime.Today).OrderByDescending(m => m.StartDate).Select(m => new EmployeeMessageItem
             {
                 EmployeeMessageID = m.EmployeeMessageID,
                 Dates = m.StartDate.ToString("d", culture) + " - " + m.EndDate.ToString("d", culture),

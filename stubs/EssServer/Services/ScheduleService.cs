@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using DORLALIA.Services.Foundation.Base.Fiscal;
+using DORLALIA.Services.Foundation.Common;
 using DORLALIA.Services.Foundation.EmployeeManagement;
 using ESS.services.Classes;
 using Newtonsoft.Json;
@@ -54,7 +55,8 @@ namespace EssServer.Services
 
         /// <summary>
         /// The landing card: paid minutes of the week holding the date, the next shift from the
-        /// date on, and the store's posted weeks the caller has not acknowledged.
+        /// date on, the store's posted weeks the caller has not acknowledged, and the caller's
+        /// changed-schedule notifications with the start of the week their day is in.
         /// </summary>
         public ESSScheduleNotification GetESSScheduleNotifications(ActiveSession session, int storeID, string date)
         {
@@ -75,7 +77,16 @@ namespace EssServer.Services
                         WeekStartingDate = Data.FiscalCalendar.GetWeeks().First(w => w.Year == p.Year && w.Week == p.Week).WeekStartingDate,
                         StoreCodeName = store?.StoreCodeName,
                     }).ToList(),
-                ChangedScheduleNotifications = new List<ESSSchedulePostedNotification>(),
+                ChangedScheduleNotifications = Data.Notifications
+                    .Where(n => n.EmployeeID == employeeID && n.NotificationType == NotificationTypes.ShiftChange)
+                    .Select(n => new ESSSchedulePostedNotification
+                    {
+                        NotificationID = n.NotificationID,
+                        Year = (short)n.Year,
+                        Week = (byte)n.Week,
+                        WeekStartingDate = Data.FiscalWeekOf(n.Date)?.WeekStartingDate ?? n.Date.Date,
+                        StoreCodeName = n.StoreCodeName,
+                    }).ToList(),
             };
 
             if (week != null)

@@ -119,14 +119,23 @@ namespace EssServer.Services
 
         /// <summary>
         /// The landing card's counts: the employee's pending requests with a day on or after the
-        /// date. Answers to requests come as notifications, which this stand-in does not send.
+        /// date, and the employee's notifications of answered time off requests (Approved and
+        /// Modified from the state) and availability requests (the type tells the answer).
         /// </summary>
         public ESSRequestNotification GetESSRequestsNotifications(ActiveSession session, string date)
         {
+            var types = new[] { NotificationTypes.PTORequest, NotificationTypes.TimeoffRequest, NotificationTypes.DefaultAvailablilityApproved, NotificationTypes.DefaultAvailabilityDenied };
+
             return new ESSRequestNotification
             {
                 Pending = Data.TimeOffRequestsOf(session.Employee.EmployeeID, ParseDate(date), DateTime.MaxValue).Count(r => r.State == TimeOffRequestStates.Requested),
-                ApprovedDeniedRequests = new List<ESSApprovedDeniedRequest>(),
+                ApprovedDeniedRequests = Data.Notifications.Where(n => n.EmployeeID == session.Employee.EmployeeID && types.Contains(n.NotificationType)).Select(n => new ESSApprovedDeniedRequest
+                {
+                    NotificationID = n.NotificationID,
+                    NotificationType = (short)n.NotificationType,
+                    Approved = n.State == (int)TimeOffRequestStates.Approved ? true : n.State == (int)TimeOffRequestStates.Denied ? false : (bool?)null,
+                    Modified = n.State == (int)TimeOffRequestStates.Modified,
+                }).ToList(),
             };
         }
 

@@ -210,6 +210,14 @@ namespace ESSMobile.Components.Landing.Views
             {
                 messagesCard.Refresh();
             }
+            if (formsCard is not null)
+            {
+                formsCard.Refresh();
+            }
+            if (communicationCard is not null)
+            {
+                communicationCard.Refresh();
+            }
 
             // Cleared right after starting the card refreshes, so the pull spinner does not wait
             // for the cards to finish loading.
