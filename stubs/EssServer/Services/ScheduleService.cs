@@ -2,7 +2,6 @@
 // posted weeks and their acknowledgement, the landing card's summary).
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using DORLALIA.Services.Foundation.Base.Fiscal;
 using DORLALIA.Services.Foundation.Common;
@@ -61,7 +60,7 @@ namespace EssServer.Services
         public ESSScheduleNotification GetESSScheduleNotifications(ActiveSession session, int storeID, string date)
         {
             int employeeID = session.Employee.EmployeeID;
-            DateTime from = DateTime.Parse(date, CultureInfo.InvariantCulture);
+            DateTime from = ParseDate(session, date);
             FiscalWeek week = Data.FiscalWeekOf(from);
             StoreRecord store = Data.FindStore(storeID);
 

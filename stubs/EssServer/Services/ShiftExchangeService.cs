@@ -2,7 +2,6 @@
 // for another employee's shift, taken by others, cancelled by their owner).
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using DORLALIA.Services.Foundation.Common;
 using DORLALIA.Services.Foundation.EmployeeManagement;
@@ -29,7 +28,7 @@ namespace EssServer.Services
             if (!session.Employee.ShiftExchangeEnabled)
                 return PostShiftResult.ExchangesDisabled;
 
-            var result = (PostShiftResult)Check(employeeID, storeID, businessDate, activities, out ShiftRecord shift);
+            var result = (PostShiftResult)Check(session, employeeID, storeID, businessDate, activities, out ShiftRecord shift);
             if (result == PostShiftResult.Posted)
                 Add(ShiftExchangeType.Given, employeeID, shift, null);
             return result;
@@ -44,7 +43,7 @@ namespace EssServer.Services
         {
             var result = new DORLALIA.Services.Foundation.EmployeeManagement.ExchangeShiftRequestResult
             {
-                Result = (DORLALIA.Services.Foundation.Common.ExchangeShiftRequestResult)Check(employeeID, storeID, businessDate, activities, out ShiftRecord shift),
+                Result = (DORLALIA.Services.Foundation.Common.ExchangeShiftRequestResult)Check(session, employeeID, storeID, businessDate, activities, out ShiftRecord shift),
                 Shifts = new List<Shift>(),
             };
 
@@ -69,7 +68,7 @@ namespace EssServer.Services
         /// </summary>
         public ExchangeShiftResult ExchangeShift(ActiveSession session, int storeID, string businessDate, string activities, int employeeID, string replacementShift)
         {
-            var result = (ExchangeShiftResult)Check(employeeID, storeID, businessDate, activities, out ShiftRecord shift);
+            var result = (ExchangeShiftResult)Check(session, employeeID, storeID, businessDate, activities, out ShiftRecord shift);
             if (result != ExchangeShiftResult.Requested)
                 return result;
 
@@ -179,9 +178,9 @@ namespace EssServer.Services
         /// The shared checks of posting and exchanging, as the result enums' common numbers: 0 the
         /// shift can go, else DoesNotExist, ShiftChanged, AlreadyPosted or TooLate.
         /// </summary>
-        int Check(int employeeID, int storeID, string businessDate, string activities, out ShiftRecord shift)
+        int Check(ActiveSession session, int employeeID, int storeID, string businessDate, string activities, out ShiftRecord shift)
         {
-            shift = Data.FindShift(employeeID, storeID, DateTime.Parse(businessDate, CultureInfo.InvariantCulture));
+            shift = Data.FindShift(employeeID, storeID, ParseDate(session, businessDate));
             if (shift == null)
                 return (int)PostShiftResult.DoesNotExist;
             if (!Matches(shift, JsonConvert.DeserializeObject<List<ESSEmployeeActivity>>(activities).Select(a => (a.ActivityID, a.Start, a.End))))

@@ -1,7 +1,6 @@
 // Stand-in for the company's ESS server: its SoftClock service (clocking in from the phone).
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using DORLALIA.Services.Foundation.Common;
 
@@ -44,7 +43,7 @@ namespace EssServer.Services
             int employeeID = session.Employee.EmployeeID;
             var events = new List<ScheduleEventReply>();
 
-            foreach (ShiftRecord shift in Data.ShiftsOf(employeeID, ParseDate(startDate), ParseDate(endDate)))
+            foreach (ShiftRecord shift in Data.ShiftsOf(employeeID, ParseDate(session, startDate), ParseDate(session, endDate)))
             {
                 var activities = shift.Activities.Select(a => Data.Activities.FirstOrDefault(activity => activity.ActivityID == a.ActivityID)).Where(a => a != null).ToList();
                 events.Add(new ScheduleEventReply
@@ -116,11 +115,6 @@ namespace EssServer.Services
                 return int.MaxValue;
 
             return (int)(DateTime.Now - last.LocalDate.AddMinutes(last.Time)).TotalMinutes;
-        }
-
-        static DateTime ParseDate(string date)
-        {
-            return DateTime.ParseExact(date, "yyyy-MM-dd", CultureInfo.InvariantCulture);
         }
     }
 }

@@ -1,7 +1,6 @@
 // Stand-in for the company's ESS server: its TimeOffRequests service.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using DORLALIA.Services.Foundation.Common;
 using DORLALIA.Services.Foundation.EmployeeManagement;
@@ -29,7 +28,7 @@ namespace EssServer.Services
         /// </summary>
         public bool CheckTimeOffRequest(ActiveSession session, string dateFrom, string dateTo)
         {
-            return !Data.TimeOffRequestsOf(session.Employee.EmployeeID, ParseDate(dateFrom), ParseDate(dateTo), withDenied: false).Any();
+            return !Data.TimeOffRequestsOf(session.Employee.EmployeeID, ParseDate(session, dateFrom), ParseDate(session, dateTo), withDenied: false).Any();
         }
 
         /// <summary>
@@ -38,8 +37,8 @@ namespace EssServer.Services
         /// </summary>
         public bool SendTimeOffRequest(ActiveSession session, int storeID, string dateFrom, string dateTo, short startTime, short endTime, string notes, List<byte> dayRequestTypes, int unitsType)
         {
-            DateTime from = ParseDate(dateFrom);
-            DateTime to = ParseDate(dateTo);
+            DateTime from = ParseDate(session, dateFrom);
+            DateTime to = ParseDate(session, dateTo);
 
             if (dayRequestTypes == null || dayRequestTypes.Count != (to - from).Days + 1 || !CheckTimeOffRequest(session, dateFrom, dateTo))
                 return false;
@@ -67,12 +66,12 @@ namespace EssServer.Services
         /// </summary>
         public List<TimeOffRequestRecord> GetAllTimeOffRequests(ActiveSession session, string todayDate)
         {
-            return Data.TimeOffRequestsOf(session.Employee.EmployeeID, ParseDate(todayDate), DateTime.MaxValue).ToList();
+            return Data.TimeOffRequestsOf(session.Employee.EmployeeID, ParseDate(session, todayDate), DateTime.MaxValue).ToList();
         }
 
         public List<TimeOffRequestRecord> GetTimeOffRequests(ActiveSession session, string startDate, string endDate)
         {
-            return Data.TimeOffRequestsOf(session.Employee.EmployeeID, ParseDate(startDate), ParseDate(endDate)).ToList();
+            return Data.TimeOffRequestsOf(session.Employee.EmployeeID, ParseDate(session, startDate), ParseDate(session, endDate)).ToList();
         }
 
         /// <summary>
@@ -113,7 +112,7 @@ namespace EssServer.Services
             AvailabilityRecord availability = Data.AvailabilityOf(session.Employee.EmployeeID);
             availability.Requested = days ?? new List<EmployeeAvailabilityRequestDay>();
             availability.Notes = notes;
-            availability.EffectiveDate = ParseDate(effectiveDate);
+            availability.EffectiveDate = ParseDate(session, effectiveDate);
         }
         #endregion
 
@@ -128,7 +127,7 @@ namespace EssServer.Services
 
             return new ESSRequestNotification
             {
-                Pending = Data.TimeOffRequestsOf(session.Employee.EmployeeID, ParseDate(date), DateTime.MaxValue).Count(r => r.State == TimeOffRequestStates.Requested),
+                Pending = Data.TimeOffRequestsOf(session.Employee.EmployeeID, ParseDate(session, date), DateTime.MaxValue).Count(r => r.State == TimeOffRequestStates.Requested),
                 ApprovedDeniedRequests = Data.Notifications.Where(n => n.EmployeeID == session.Employee.EmployeeID && types.Contains(n.NotificationType)).Select(n => new ESSApprovedDeniedRequest
                 {
                     NotificationID = n.NotificationID,
@@ -137,14 +136,6 @@ namespace EssServer.Services
                     Modified = n.State == (int)TimeOffRequestStates.Modified,
                 }).ToList(),
             };
-        }
-
-        /// <summary>
-        /// "yyyy-MM-dd", with or without a time ("yyyy-MM-ddTHH:mm"); the date part is kept.
-        /// </summary>
-        static DateTime ParseDate(string date)
-        {
-            return DateTime.Parse(date, CultureInfo.InvariantCulture).Date;
         }
     }
 }
