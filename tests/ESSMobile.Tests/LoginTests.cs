@@ -4,6 +4,7 @@ using ESSMobile.Classes;
 using ESSMobile.Components.Foundation.Views;
 using ESSMobile.Components.Landing.Views;
 using ESSMobile.Components.Login.Views;
+using ESSMobile.Components.Rankings.Views;
 using Xunit;
 
 namespace ESSMobile.Tests
@@ -143,19 +144,19 @@ namespace ESSMobile.Tests
         {
             app.LogIn("amartin", "Welcome1");
 
-            string schedule = app.Phone.Run("tab Schedule");
-            Assert.Contains("== MainPage 'Schedule'", schedule);
-            Assert.DoesNotContain("#BackButton", schedule);
-            string more = app.Phone.Run("tab More");
-            Assert.Contains("Messages", more);
-            app.Phone.Run("tap Messages");
-            Assert.Equal("Messages", ((MainPage)((MainTabbedPage)Application().MainPage).CurrentPage).Title);
+            Assert.Contains("== MainPage 'Clock'", app.Run("tab More", "tap Clock"));
+            Assert.Contains("== MorePage 'More'", app.Run("tab Clock"));
 
-            app.Phone.Run("tab Schedule");
-            App.Singleton.MainTabbedPage.PushView(new BaseContentView("Pushed"));
-            Assert.Equal(2, App.Singleton.MainPage.NavigationStack.Count);
-            app.Phone.Run("tap back.svg");
-            Assert.Single(App.Singleton.MainPage.NavigationStack);
+            string performance = app.Run("tap Performance", "tap performance.svg");
+            Assert.IsType<PerformancePage>(App.Singleton.MainPage.NavigationStack.Last());
+            Assert.Contains("#BackButton", performance);
+            string menu = app.Run("tap back.svg");
+            Assert.IsType<RankingsLandingPage>(App.Singleton.MainPage.NavigationStack.Single());
+            Assert.DoesNotContain("#BackButton", menu);
+
+            // Tapping the tab again from a pushed view goes back to the first view, not to the More list.
+            Assert.Contains("== MainPage 'Performance'", app.Run("tap performance.svg", "tab Performance"));
+            Assert.IsType<RankingsLandingPage>(App.Singleton.MainPage.NavigationStack.Single());
         }
 
         static Xamarin.Forms.Application Application() => Xamarin.Forms.Application.Current;

@@ -67,8 +67,23 @@ namespace ESSMobile.Components.Foundation.Views
 
             CurrentPageChanged += (s, e) => UpdateCurrentMainPage();
 
-            // Tapping the tab shown again goes back to its first view.
-            MessagingCenter.Subscribe<object>(this, "TabClicked", (sender) => PopToRoot(App.Singleton.MainPage));
+            // Tapping the tab shown again goes back to its first view; at the first view of a More
+            // component, the More list comes back in the last tab. The shell of an earlier login
+            // stays subscribed until it is collected, and lets the tap be.
+            MessagingCenter.Subscribe<object>(this, "TabClicked", (sender) =>
+            {
+                if (App.Singleton.MainTabbedPage != this)
+                    return;
+                if (morePage != null && !Children.Contains(morePage) && CurrentPage == Children[Children.Count - 1] && App.Singleton.MainPage.NavigationStack.Count == 1)
+                {
+                    Children[Children.Count - 1] = morePage;
+                    CurrentPage = morePage;
+                }
+                else
+                {
+                    PopToRoot(App.Singleton.MainPage);
+                }
+            });
         }
 
         /// <summary>
