@@ -38,7 +38,7 @@ namespace EssServer
         /// </summary>
         partial void AddRequestedTimeOff(int employeeID, List<TimeOffDay> days)
         {
-            foreach (TimeOffRequestRecord request in TimeOffRequests.Where(r => r.EmployeeID == employeeID && r.State != TimeOffRequestStates.Denied))
+            foreach (TimeOffRequestRecord request in TimeOffRequestsOf(employeeID, DateTime.MinValue, DateTime.MaxValue, withDenied: false))
             {
                 // The app sends a whole day as 0 to 1440 (a kept one may say -1 or 0 to 0).
                 bool wholeDay = request.StartTime <= 0 && (request.EndTime <= 0 || request.EndTime >= 1440);
