@@ -91,13 +91,18 @@ namespace ESSMobile.Components.Balances.Views
                 // refresh: it is bound to this property and List<T> raises no change events of its
                 // own.
                 BalanceItemData = list;
-                // The busy indicator is hidden only on success; a bad session leaves the handler
-                // to deal with it, and any other exception escapes this async void method.
+                // A bad session leaves the handler to hide the busy indicator; any other exception
+                // keeps the previous list.
                 HelperMethods.HideBusyIndicator();
             }
             catch (ESSMobile.Classes.BadSessionException ex)
             {
                 HelperMethods.HandleBadSession(ex);
+            }
+            catch (System.Exception)
+            {
+                // An async void method must not let an exception escape.
+                HelperMethods.HideBusyIndicator();
             }
         }
     }
