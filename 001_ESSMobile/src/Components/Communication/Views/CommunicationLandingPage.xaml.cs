@@ -154,7 +154,7 @@ namespace ESSMobile.Components.Communication.Views
         {
             // CarouselItems is only filled when ShowCarousel is set, which needs Version 5 or
             // higher, so this gate keeps the loop from reaching a null list.
-            if (App.Singleton.Version >= 5.0)
+            if (App.Singleton.Version >= 5.0 && AllDocuments != null)
             {
                 //Updating the name with the count
                 for (int i = 0; i < CarouselItems.Count; i++)
@@ -238,6 +238,7 @@ namespace ESSMobile.Components.Communication.Views
                 // The document is held for acknowledgement only when tracking is on and the
                 // employee has not acknowledged it yet; ShowAcknowledgementDialog does nothing
                 // without it.
+                documentToAcknowledge = null;
                 if (documentListItem != null && documentListItem.TrackAcknowledgement && !acknowledged)
                 {
                     documentToAcknowledge = documentListItem;
