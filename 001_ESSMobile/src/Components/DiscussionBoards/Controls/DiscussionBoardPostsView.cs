@@ -112,7 +112,8 @@ namespace ESSMobile.Components.DiscussionBoards.Controls
                 if (postsHtml.Count == lastRowCount) stopRefreshing = true;
 
                 await EvaluateJavaScriptAsync("$(\"#posts\").append('" +
-                                              newPostsHtml.ToString().Replace("'", "\\'") + "')");
+                                              newPostsHtml.ToString().Replace("\\", "\\\\").Replace("'", "\\'")
+                                                  .Replace("\r", "\\r").Replace("\n", "\\n") + "')");
                 foreach (var post in postsHtml.Skip(lastRowCount))
                     foreach (var item in post.Replies.Prepend(post))
                         await EvaluateJavaScriptAsync(RenderReactions(item));
