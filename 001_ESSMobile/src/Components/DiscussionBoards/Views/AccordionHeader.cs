@@ -75,8 +75,8 @@ namespace ESSMobile.Components.DiscussionBoards.Views
                 Aspect = Aspect.AspectFit,
                 VerticalOptions = LayoutOptions.CenterAndExpand,
             };
-            // The right arrow matches the initial state; the arrow is the only open/closed cue.
-            arrowImage.SetOnAppTheme<ImageSource>(CachedImage.SourceProperty, "arrow_right_black_simple.svg", "dark_arrow_right_black_simple.svg");
+            // The down arrow matches the initial state; the arrow is the only open/closed cue.
+            arrowImage.SetOnAppTheme<ImageSource>(CachedImage.SourceProperty, "arrow_down_black.svg", "dark_arrow_down_black.svg");
             headerStack.Children.Add(arrowImage);
 
             Label tabHeader = new Label { Text = header, StyleClass = new List<string> { "Default" } };
@@ -94,7 +94,7 @@ namespace ESSMobile.Components.DiscussionBoards.Views
 
         void Gesture_Tapped(object sender, EventArgs e)
         {
-            // The body starts visible although the arrow points right, so the first tap hides it.
+            // The body starts visible to match the down arrow, so the first tap hides it.
             content.IsVisible = !content.IsVisible;
             if (content.IsVisible)
                 arrowImage.SetOnAppTheme<ImageSource>(CachedImage.SourceProperty, "arrow_down_black.svg", "dark_arrow_down_black.svg");
