@@ -183,9 +183,10 @@ namespace ESSMobile.Components.DiscussionBoards.Views
 
                     HelperMethods.HideBusyIndicator();
                 }
-                catch (Exception)
+                catch (Exception ex) when (!(ex is BadSessionException))
                 {
                     HelperMethods.HideBusyIndicator();
+                    HelperMethods.DisplayAlert("", LanguageStrings.ESS_UnknownError);
                 }
 
                 // This runs after the inner catch, so any failure other than a bad session still
@@ -485,6 +486,9 @@ namespace ESSMobile.Components.DiscussionBoards.Views
             PostPhotoElement.Source = null;
             PostPhotoElement.IsVisible = false;
             CancelUploadVideoLabel.IsVisible = false;
+            postFileName = null;
+            postFileBase64 = null;
+            video = null;
 
             RemovePostMediaElement();
         }
@@ -885,8 +889,9 @@ namespace ESSMobile.Components.DiscussionBoards.Views
                         {
                             HelperMethods.DisplayAlert("", string.Format(LanguageStrings.DiscussionBoards_VideoSizeExceedsMax, App.Singleton.SystemOptions.VideoUploadMaxSizeMB), null);
 
-                            // The over-size video is still assigned to the field when the method
+                            // The over-size video is dropped from the field before the method
                             // returns here, and the busy indicator is not shown on this path.
+                            video = null;
                             return;
                         }
                     }
@@ -938,7 +943,7 @@ namespace ESSMobile.Components.DiscussionBoards.Views
 
             Plugin.Media.Abstractions.StoreVideoOptions options = new Plugin.Media.Abstractions.StoreVideoOptions()
             {
-                Name = $"FenbeRo_{DateTime.Today:d}_{DateTime.Now:T}",
+                Name = $"FenbeRo_{DateTime.Now:yyyyMMdd_HHmmss}",
             };
 
             if (CrossMedia.Current.IsTakeVideoSupported && CrossMedia.Current.IsCameraAvailable)
@@ -953,6 +958,7 @@ namespace ESSMobile.Components.DiscussionBoards.Views
                         {
                             HelperMethods.DisplayAlert("", string.Format(LanguageStrings.DiscussionBoards_VideoSizeExceedsMax, App.Singleton.SystemOptions.VideoUploadMaxSizeMB), null);
 
+                            video = null;
                             return;
                         }
                     }
