@@ -13,7 +13,7 @@ namespace ESSMobile.Components.DiscussionBoards.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DiscussionBoardsLandingPage : BaseContentView
     {
-        Dictionary<int, List<DiscussionBoard>> discussionBoards;
+        Dictionary<int, List<DiscussionBoard>> discussionBoards = new Dictionary<int, List<DiscussionBoard>>();
         AccordionHeader openTab;
         List<LocationType> locationTypes;
 
