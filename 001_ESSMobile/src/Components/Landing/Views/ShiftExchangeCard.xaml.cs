@@ -32,8 +32,8 @@ namespace ESSMobile.Components.Landing.Views
             {
                 HelperMethods.ShowBusyIndicator();
                 ESSShiftExchangeNotification esn = await Managers.ShiftExchangeManagerProxy.GetESSShiftExchangeNotifications(App.Singleton.Employee.Session);
-                // Null or both lists empty counts as no notifications. Only that branch reports
-                // completion, so a refresh that finds data never calls RefreshCompleted here.
+                // Null or both lists empty counts as no notifications. Each branch reports
+                // completion, with true when data was found.
                 if (esn != null && (esn.ApprovedDeniedExchanged.Count > 0 || esn.AvailableShifts.Count > 0))
                 {
                     notifications = esn.ApprovedDeniedExchanged;
@@ -50,6 +50,7 @@ namespace ESSMobile.Components.Landing.Views
                     {
                         ShiftExchangeActivytLabel.IsVisible = true;
                     }
+                    RefreshCompleted(this, true);
                 }
                 else //if there are no notifications
                 {
