@@ -104,7 +104,7 @@ namespace ESSMobile.Components.Login.Views
                 }
 
                 // This branch is also skipped when the scan returns null or the marker differs,
-                // and those cases show the same "Already Initialized" alert.
+                // and only a failed save shows the "Already Initialized" alert.
                 if (isValid && server != null)
                 {
                     InitServers.Add(server);
@@ -135,9 +135,13 @@ namespace ESSMobile.Components.Login.Views
                             return;
                     }
                 }
-                else
+                else if (server != null)
                 {
                     await DisplayAlert("", "This Account is Already Initialized", "Close");
+                }
+                else if (scanResult != null)
+                {
+                    HelperMethods.DisplayAlert("", "The QR code scanned was invalid. Please contact your manager.");
                 }
             }
             catch (Exception)
