@@ -247,14 +247,15 @@ namespace ESSMobile.Components.Login.Views
         }
 
         /// <summary>
-        /// Clears ProcessingLogin on every path. A null result returns quietly without hiding the
-        /// busy indicator, and a failed result shows an alert first. On success the flag is cleared
+        /// Clears ProcessingLogin on every path. A null result hides the busy indicator and returns
+        /// quietly, and a failed result shows an alert first. On success the flag is cleared
         /// only after RefreshBusinessData has finished.
         /// </summary>
         async void LoginCompleted(EmployeeInfo info)
         {
             if (info == null)
             {
+                HelperMethods.HideBusyIndicator();
                 App.Singleton.ProcessingLogin = false;
                 return;
             }
@@ -352,9 +353,9 @@ namespace ESSMobile.Components.Login.Views
             {
                 culture = "ar-AE";
             }
-            else if (CultureInfo.CurrentCulture.Name.StartsWith("de-"))
+            else if (culture.StartsWith("de-"))
             {
-                culture = CultureInfo.CurrentCulture.TwoLetterISOLanguageName;
+                culture = new CultureInfo(culture).TwoLetterISOLanguageName;
             }
 
             LoginLanguageStrings loginStrings = LoginLanguageStrings;
