@@ -269,10 +269,13 @@ namespace ESSMobile.Components.Notification.Views
                         await notificationManager.DeleteEmployeeNotification(row.NotificationID, RefreshNotificationData);
 
                         // Falls back to the scheduler's fiscal week when the row carries no first
-                        // day of week. If no matching week exists, FirstOrDefault returns null and
-                        // reading WeekStartingDate throws.
-                        DateTime firstDate = row.FirstDayOfWeek == default(DateTime) ? App.Singleton.FiscalWeeksForScheduler.FirstOrDefault(x => x.Year == row.Year && x.Week == row.Week).WeekStartingDate : row.FirstDayOfWeek;
-                        App.Singleton.MainPage.PushView(new Schedule.Views.SchedulePage(firstDate));
+                        // day of week. If no matching week exists, no page is pushed.
+                        DateTime? firstDate = row.FirstDayOfWeek == default(DateTime) ? App.Singleton.FiscalWeeksForScheduler.FirstOrDefault(x => x.Year == row.Year && x.Week == row.Week)?.WeekStartingDate : row.FirstDayOfWeek;
+                        if (firstDate == null)
+                        {
+                            break;
+                        }
+                        App.Singleton.MainPage.PushView(new Schedule.Views.SchedulePage(firstDate.Value));
                         break;
                     case NotificationTypes.ShiftSwapRequestReceived:
                     case NotificationTypes.ShiftSwapRequestAccepted:
