@@ -245,9 +245,17 @@ namespace ESSMobile.Components.Rankings.Views
                             case 3:
                                 return item.KPI3Value;
                             case 4:
-                                return item.KPI4Value.Value;
+                                if (item.KPI4Value.HasValue)
+                                {
+                                    return item.KPI4Value.Value;
+                                }
+                                break;
                             case 5:
-                                return item.KPI5Value.Value;
+                                if (item.KPI5Value.HasValue)
+                                {
+                                    return item.KPI5Value.Value;
+                                }
+                                break;
                         }
                     }
                 }
