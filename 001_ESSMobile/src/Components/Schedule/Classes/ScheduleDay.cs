@@ -7,7 +7,7 @@ namespace ESSMobile.Components.Schedule.Classes
     /// <summary>
     /// Class to hold a single day of a week in a schedule
     /// </summary>
-    public class ScheduleDay
+    public class ScheduleDay : INotifyPropertyChanged
     {
         private string dayName;
         /// <summary>
