@@ -28,6 +28,7 @@ namespace ESSMobile.Components.Schedule.Views
 		}
 
 		private readonly List<ShiftData> shifts;
+		private bool shiftsShown;
 		public ScheduleDayPage(List<ShiftData> shifts)
 		{
 			InitializeComponent();
@@ -54,8 +55,9 @@ namespace ESSMobile.Components.Schedule.Views
 			HelperMethods.ShowBusyIndicator();
 
 			// If preloaded shifts are available, then show them
-			if (shifts != null && shifts.Count > 0)
+			if (shifts != null && shifts.Count > 0 && !shiftsShown)
 			{
+				shiftsShown = true;
 				foreach (var shift in shifts)
 				{
 					var shiftView = new ShiftView(shift);
