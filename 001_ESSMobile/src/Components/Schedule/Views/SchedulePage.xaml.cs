@@ -162,9 +162,24 @@ namespace ESSMobile.Components.Schedule.Views
             GetMonthlySchedule();
             Initilialize();
             // Day colours are fixed when the calendar is built, so a theme change rebuilds the
-            // month by fetching it again. The handler is attached to Application.Current and keeps
-            // this page referenced for as long as the app runs.
-            Application.Current.RequestedThemeChanged += (s, e) => GetMonthlySchedule();
+            // month by fetching it again. The handler is attached to Application.Current and is
+            // detached while this page has no parent.
+            Application.Current.RequestedThemeChanged += OnRequestedThemeChanged;
+        }
+
+        private void OnRequestedThemeChanged(object sender, AppThemeChangedEventArgs e)
+        {
+            GetMonthlySchedule();
+        }
+
+        protected override void OnParentSet()
+        {
+            base.OnParentSet();
+            Application.Current.RequestedThemeChanged -= OnRequestedThemeChanged;
+            if (Parent != null)
+            {
+                Application.Current.RequestedThemeChanged += OnRequestedThemeChanged;
+            }
         }
 
         private void DatePickerActual_DateSelected(object sender, DateChangedEventArgs e)
