@@ -206,10 +206,10 @@ namespace ESSMobile.Components.ShiftExchange.Views
 			{
 				var dayItem = new DayItem(shifts[i]);
 
-				// Columns are keyed by calendar weekday, with Day0Data always holding Sunday,
-				// whatever FirstDayOfWeek is. Shifts on the same weekday from different weeks land
-				// in the same column.
-				switch (shifts[i].BusinessDate.DayOfWeek)
+				// Columns are keyed by weekday counted from the weekday of WeekStartingDate, so
+				// Day0Data holds the weekday shown in Header1. Shifts on the same weekday from
+				// different weeks land in the same column.
+				switch ((DayOfWeek)(((int)shifts[i].BusinessDate.DayOfWeek - (int)fiscalWeek.WeekStartingDate.DayOfWeek + 7) % 7))
 				{
 					case DayOfWeek.Sunday:
 						Day0Data.Add(dayItem);
