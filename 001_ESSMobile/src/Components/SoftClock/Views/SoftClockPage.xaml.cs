@@ -363,8 +363,15 @@ namespace ESSMobile.Components.SoftClock.Views
 				geoErrorCode = 1;//error in geolocation ie; plugin not configured
 			}
 			#endregion
-			// Not awaited; the result comes back only through SaveClockInCompleted.
-			softClockManager.SaveClockIn(clockSchedule.StoreID, clockSchedule.StoreCode, Longitude, Latitude, geoErrorCode, isNoSchedule, SaveClockInCompleted);
+			// The result comes back through SaveClockInCompleted.
+			try
+			{
+				await softClockManager.SaveClockIn(clockSchedule.StoreID, clockSchedule.StoreCode, Longitude, Latitude, geoErrorCode, isNoSchedule, SaveClockInCompleted);
+			}
+			catch (BadSessionException bseEx)
+			{
+				HelperMethods.HandleBadSession(bseEx);
+			}
 
 
 		}
