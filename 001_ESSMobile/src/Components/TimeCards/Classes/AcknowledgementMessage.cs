@@ -62,7 +62,13 @@ namespace ESSMobile.Components.TimeCards.Classes
         {
             // The "{{" gives a literal brace, so the output reads "<b>name{yyyy-MM-dd
             // HH:mm}</b><br>message". The name and message are HTML-encoded but the date is not.
-            return $"<b>{WebUtility.HtmlEncode(this.EmployeeName)}{{" + this.date.ToString("yyyy-MM-dd HH:mm", CultureInfo.InvariantCulture)
+            DateTime shownDate = this.date;
+            if (shownDate == DateTime.MinValue)
+            {
+                DateTime.TryParse(this.DateString, out shownDate);
+            }
+
+            return $"<b>{WebUtility.HtmlEncode(this.EmployeeName)}{{" + shownDate.ToString("yyyy-MM-dd HH:mm", CultureInfo.InvariantCulture)
                        + @"}</b><br>" + WebUtility.HtmlEncode(this.Message);
         }
         #endregion
