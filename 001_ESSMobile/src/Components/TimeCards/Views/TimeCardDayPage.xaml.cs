@@ -419,12 +419,12 @@ namespace ESSMobile.Components.TimeCards.Views
         }
 
         /// <summary>
-        /// Only the first answer is saved. If the card was already answered, this just notifies the
-        /// caller and closes.
+        /// Only the first saved answer counts; a pending dispute that was never saved can still be
+        /// approved. If the card was already answered, this just notifies the caller and closes.
         /// </summary>
         private async void AcknowledgeYesClicked(object sender, EventArgs e)
         {
-            if (AcknowledgeAnswer == null)
+            if (AcknowledgeAnswer == null || (AcknowledgeAnswer == false && SaveCancelButtons.IsVisible))
             {
                 // The answer is set before the save is awaited, so a second tap during the save
                 // skips this block.
