@@ -455,8 +455,10 @@ namespace ESSMobile.Components.TimeCards.Views
         private async void Dialog_Saved(object sender, AcknowledgementEventArgs e)
         {
             // The dispute is saved with status Denied and the comment entered in the dialog.
-            // Unlike AcceptDecision, this call has no BadSessionException handler.
-            Boolean success = await TimeCardManager.Instance.SaveEmployeeDecision(e.TimeCard.TAReconciliationID, TimeCardStatus.Denied, e.Comment, null);
+            // As in AcceptDecision, a bad session is handed to HandleBadSession.
+            Boolean success = false;
+
+            try { success = await TimeCardManager.Instance.SaveEmployeeDecision(e.TimeCard.TAReconciliationID, TimeCardStatus.Denied, e.Comment, null); } catch (BadSessionException eee) { HelperMethods.HandleBadSession(eee); return; }
             if (!success)
             {
                 HelperMethods.DisplayAlert("", LanguageStrings.ESS_UnknownError, null);
