@@ -212,6 +212,7 @@ namespace ESSMobile.Components.TimeCards.Views
                     "");
                 if (res == false)
                 {
+                    item.IsAcknowledged = null;
                     HelperMethods.DisplayAlert("", LanguageStrings.ESS_UnknownError);
                     AcknowledgeLabel.Text = LanguageStrings.ESS_Acknowledge;
                     YesButton.IsVisible = true;
