@@ -183,6 +183,11 @@ namespace ESSMobile.Components.TimeOffRequests.Views
                     newDay.End = 1440;
                 }
 
+                if(newDay.EndTwo == 0)
+                {
+                    newDay.EndTwo = 1440;
+                }
+
                 // The day name used here is the raw DayOfWeek enum, not the localized name used in
                 // the overlap messages.
                 if (newDay.Start > newDay.End)
