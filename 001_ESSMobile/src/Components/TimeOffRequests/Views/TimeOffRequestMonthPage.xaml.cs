@@ -225,6 +225,10 @@ namespace ESSMobile.Components.TimeOffRequests.Views
             {
                 HelperMethods.HandleBadSession(ex);
             }
+            catch (Exception)
+            {
+                HelperMethods.HideBusyIndicator();
+            }
         }
 
         private Color GetBackgroundColor(TimeOffRequestItem request)
