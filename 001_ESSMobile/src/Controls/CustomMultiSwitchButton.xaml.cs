@@ -81,9 +81,17 @@ namespace ESSMobile.Controls
             set => SetValue(TagProperty, value);
         }
 
-        public string TextOn { get; set; }
+        public string TextOn
+        {
+            get => (string)GetValue(TextOnProperty);
+            set => SetValue(TextOnProperty, value);
+        }
 
-        public string TextOff { get; set; }
+        public string TextOff
+        {
+            get => (string)GetValue(TextOffProperty);
+            set => SetValue(TextOffProperty, value);
+        }
 
         public event StateChangedEventHandler StateChanged;
 
