@@ -58,6 +58,13 @@ namespace ESSMobile.Controls
             };
         }
 
+        protected override bool OnBackButtonPressed()
+        {
+            // The hardware back button dismisses the overlay too, so release the waiting task.
+            accepted = true;
+            return base.OnBackButtonPressed();
+        }
+
         /// <summary>
         /// Single-line form that hides the second label. A null caption falls back to the localized
         /// OK string.
@@ -94,8 +101,8 @@ namespace ESSMobile.Controls
         }
 
         /// <summary>
-        /// Checks the flag every 10 ms and completes only after the button has been tapped. No
-        /// other code sets the flag.
+        /// Checks the flag every 10 ms and completes only after the button has been tapped or the
+        /// back button pressed.
         /// </summary>
         internal async Task WaitForOK()
         {
