@@ -193,7 +193,10 @@ namespace ESSMobile.Controls.ImageEditor
         {
             if (!ignoreUnfocus && currentImageObject != null)
             {
-                imageObjects.Add(currentImageObject);
+                if (!imageObjects.Contains(currentImageObject))
+                {
+                    imageObjects.Add(currentImageObject);
+                }
                 currentImageObject = null;
             }
             // This flag is cleared on every unfocus, so setting it suppresses exactly one commit.
@@ -241,9 +244,8 @@ namespace ESSMobile.Controls.ImageEditor
                                     if (currentImageObject.Object is ImageText)
                                     {
                                         // The entry will lose focus after this tap. Its Unfocused
-                                        // handler would then add the newly selected object, which
-                                        // is already in the list, a second time, so this flag
-                                        // makes that handler skip once.
+                                        // handler would then clear the newly selected object, so
+                                        // this flag makes that handler skip once.
                                         ignoreUnfocus = imageTextEntry.IsFocused;
                                     }
                                     imageObjects.Add(currentImageObject);
@@ -292,8 +294,8 @@ namespace ESSMobile.Controls.ImageEditor
                                     if (currentImageObject.Object is ImageText)
                                     {
                                         // This is the same guard as in the None case. It stops the
-                                        // coming Unfocused event from adding the newly selected
-                                        // text twice.
+                                        // coming Unfocused event from clearing the newly selected
+                                        // text.
                                         ignoreUnfocus = imageTextEntry.IsFocused;
                                     }
                                     imageObjects.Add(currentImageObject);
@@ -489,13 +491,14 @@ namespace ESSMobile.Controls.ImageEditor
             for (int i = imageObjects.Count - 1; i >= 0; i--)
             {
                 var imageObject = imageObjects[i];
-                if (x >= imageObject.Bounds.Left)
+                var hitBounds = imageObject.Bounds.Standardized;
+                if (x >= hitBounds.Left)
                 {
-                    if (x <= imageObject.Bounds.Left + imageObject.Bounds.Width)
+                    if (x <= hitBounds.Right)
                     {
-                        if (y >= imageObject.Bounds.Top)
+                        if (y >= hitBounds.Top)
                         {
-                            if (y <= imageObject.Bounds.Top + imageObject.Bounds.Height)
+                            if (y <= hitBounds.Bottom)
                             {
                                 returnVal = imageObject;
                                 deltaX = x - imageObject.Bounds.Left;
@@ -571,7 +574,10 @@ namespace ESSMobile.Controls.ImageEditor
 
             // Committed objects are drawn over the picture in list order, so later ones cover
             // earlier ones. The selection is drawn last.
-            skCanvas.DrawBitmap(imageBitmap, 0, 0);
+            if (imageBitmap != null)
+            {
+                skCanvas.DrawBitmap(imageBitmap, 0, 0);
+            }
 
             foreach (var skObject in imageObjects)
             {
@@ -734,8 +740,11 @@ namespace ESSMobile.Controls.ImageEditor
             }
             // Converts back to view units so the canvas is requested at the bitmap's size. An
             // 800-pixel bitmap at scale 2 requests 400.
-            canvas.WidthRequest = imageBitmap.Width / scale;
-            canvas.HeightRequest = imageBitmap.Height / scale;
+            if (imageBitmap != null)
+            {
+                canvas.WidthRequest = imageBitmap.Width / scale;
+                canvas.HeightRequest = imageBitmap.Height / scale;
+            }
         }
 
         public SKPaint GetDrawingPaint(Color color, float strokeWidth = 25)
