@@ -50,6 +50,7 @@ BindableProperty.Create ("ItemsSource", typeof (List<RadioOption>), typeof (Radi
         }
 
         void BuildSelector () {
+            OptionsLayout.Children.Clear ();
             OptionsLayout.RowDefinitions.Clear ();
             for (int i = 0; ItemsSource != null && i < ItemsSource.Count; i++) {
                 OptionsLayout.RowDefinitions.Add (new RowDefinition { Height = 40 });
