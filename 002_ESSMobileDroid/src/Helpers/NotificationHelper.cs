@@ -67,14 +67,14 @@ namespace ESSMobile.Droid.Helpers
                 var alarmManager = (AlarmManager)Android.App.Application.Context.GetSystemService(Context.AlarmService);
 
                 notificationManager.Cancel(1);
-                // The same context, request code and intent yield a PendingIntent that
+                // The same context, request code, intent and flags yield a PendingIntent that
                 // AlarmManager.Cancel matches.
-                PendingIntent pendingIntent1 = PendingIntent.GetBroadcast(Android.App.Application.Context, 1, alarmIntent, PendingIntentFlags.UpdateCurrent);
+                PendingIntent pendingIntent1 = PendingIntent.GetBroadcast(Android.App.Application.Context, 1, alarmIntent, PendingIntentFlags.OneShot);
                 pendingIntent1.Cancel();
                 alarmManager.Cancel(pendingIntent1);
 
                 notificationManager.Cancel(2);
-                PendingIntent pendingIntent2 = PendingIntent.GetBroadcast(Android.App.Application.Context, 2, alarmIntent, PendingIntentFlags.UpdateCurrent);
+                PendingIntent pendingIntent2 = PendingIntent.GetBroadcast(Android.App.Application.Context, 2, alarmIntent, PendingIntentFlags.OneShot);
                 pendingIntent2.Cancel();
                 alarmManager.Cancel(pendingIntent2);
             }
