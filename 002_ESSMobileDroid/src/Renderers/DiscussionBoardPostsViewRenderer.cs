@@ -64,12 +64,12 @@ namespace ESSMobile.Droid.Renderers
             if (e.OldElement != null)
             {
                 Control.RemoveJavascriptInterface("jsBridge");
-                ((DiscussionBoardPostsView) Element).Cleanup();
+                ((DiscussionBoardPostsView) e.OldElement).Cleanup();
             }
 
-            // The client, bridge and settings are set up only on the first attach, since a reused
+            // The client, bridge and settings are set up for each new element, since a reused
             // renderer keeps the same Android WebView.
-            if (e.OldElement == null)
+            if (e.NewElement != null)
             {
                 Control.SetWebViewClient(new JavascriptWebViewClient(this, (DiscussionBoardPostsView)Element, $"javascript: {JavascriptFunction}"));
                 Control.AddJavascriptInterface(new JSBridge(this), "jsBridge");
@@ -147,7 +147,7 @@ namespace ESSMobile.Droid.Renderers
         {
             if (disposing)
             {
-                ((DiscussionBoardPostsView)Element).Cleanup();
+                ((DiscussionBoardPostsView)Element)?.Cleanup();
             }
                 
             base.Dispose(disposing);
