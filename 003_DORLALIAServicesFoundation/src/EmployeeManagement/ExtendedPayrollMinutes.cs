@@ -946,6 +946,7 @@ namespace DORLALIA.Services.Foundation.EmployeeManagement
             else
             {
                 otMinutes = (double)runningBalance;
+                ot2Minutes = 0;
             }
 
             if (otMinutes < 0)
