@@ -212,9 +212,9 @@ namespace DORLALIA.Services.Foundation.Reporting
             this.calendarDay = calendarDay;
             this.calendarInterval = calendarInterval;
             this.startDate = startDate;
-            // The two calls below create the lists themselves. This constructor does not create
-            // scheduleDateInfos, so UpdateTimesOfDay fails on an object built this way until that
-            // list is assigned.
+            // The two calls below create the lists themselves. scheduleDateInfos starts empty and
+            // is filled by UpdateTimesOfDay.
+            scheduleDateInfos = new List<ScheduleDateInfo>();
             AddDaysOfWeek(daysOfWeek);
             AddTimesOfDay(timesOfDay);
             recipients = new List<ReportScheduleRecipient>();
