@@ -68,6 +68,7 @@ namespace ESSMobile.Components.Landing.Views
                             RankWithinMyStoreLabel.Text = currentRank.ToString();
                         }
 
+                        this.RefreshCompleted(this, true);
                     }
 					else
 					{
