@@ -89,6 +89,7 @@ namespace ESSMobile.Tests
         public void ADownloadThatFailsSaysSoAndAsksNoAcknowledgement()
         {
             app.Server.Data.Files.First(f => f.FileID == 9002).FileName = "missing.txt";
+            app.Server.Data.FindCommunication(3).AcknowledgedBy.Add(101);
             try
             {
                 OpenCommunications();
@@ -99,9 +100,14 @@ namespace ESSMobile.Tests
                 Assert.Contains("Unable to download file, please try again.", screen);
                 Assert.DoesNotContain("[sheet]", screen);
                 app.Phone.Run("alert accept");
+
+                // The failed document is not held over to the next one, which is acknowledged.
+                Assert.DoesNotContain("[sheet]", app.Phone.Run("tap Code of conduct"));
+                app.Phone.Run("tap Close");
             }
             finally
             {
+                app.Server.Data.FindCommunication(3).AcknowledgedBy.Remove(101);
                 app.Server.Data.Files.First(f => f.FileID == 9002).FileName = "Fire exits.txt";
             }
         }

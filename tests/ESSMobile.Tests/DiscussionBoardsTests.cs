@@ -91,6 +91,9 @@ namespace ESSMobile.Tests
             string withPhoto = "Photo " + Guid.NewGuid();
             string post = PostMessage(withPhoto);
             Assert.Contains("'[image] " + withPhoto, Line(app.Phone.Run("screen"), "post " + post + ":"));
+            string textOnly = "Text " + Guid.NewGuid();
+            post = PostMessage(textOnly);
+            Assert.DoesNotContain("[image]", Line(app.Phone.Run("screen"), "post " + post + ":"));
 
             string question = "Survey " + Guid.NewGuid();
             app.Phone.Run("tap survey.svg");

@@ -123,7 +123,7 @@ namespace ESSMobile.Tests
         [Fact]
         public void ZaldeViaTiersOvertimeFromTheRunningBalance()
         {
-            var zone = new Zone { ContractTypeID = 1 };
+            var zone = new Zone { ContractTypeID = 1, OvertimeThresholdByWeek = 40 };
             zone.ZoneRules[(byte)DayOfWeek.Saturday] = Rule(0, 1440, 1.5);
             var employee = new PayrollEmployee { EmployeeStatusID = 5 };
             var payroll = Week(employee, zone, (0, ActivityWorkTypes.Regular, 540, 1080), (1, ActivityWorkTypes.Regular, 540, 1080), (2, ActivityWorkTypes.Regular, 540, 1080),
@@ -136,6 +136,10 @@ namespace ESSMobile.Tests
             Assert.Equal((0, 240), (weekday, saturday));
             Assert.Equal((480, 2940 - 2400 - 480), (ot, ot2));
             Assert.Equal(456, annualLeave);
+
+            // A balance under the threshold is all first-tier overtime.
+            payroll.GetZaldeViaPayrollExportValues(employee, 600, out _, out _, out _, out _, out _, out ot, out ot2, out _, out _, out _, out _, out _, out _, out _, out _, out _, out _, out _, out _, out _, out _, out _);
+            Assert.Equal((2940 - 2400, 0), (ot, ot2));
         }
 
         [Fact]

@@ -75,6 +75,17 @@ namespace ESSMobile.Tests
         }
 
         [Fact]
+        public void NoThenYesOnTheDayPageAcceptsTheCard()
+        {
+            OpenLastWeek();
+
+            app.Phone.Run("tap NoButton");
+            app.Phone.Run("tap AcknowledgeYesButton");
+
+            Assert.Equal(new bool?[] { true, null, null, null, null }, LastWeeksCards.Select(t => t.IsAcknowledged));
+        }
+
+        [Fact]
         public void AcceptAllAcceptsEveryOpenCard()
         {
             OpenLastWeek();
