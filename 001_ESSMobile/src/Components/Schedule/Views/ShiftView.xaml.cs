@@ -280,7 +280,7 @@ namespace ESSMobile.Components.Schedule.Views
         public ShiftView()
         {
             InitializeComponent();
-            // The item templates are built in code (ShiftView.2).
+            // The item templates are built in code (ShiftView.ItemTemplates.cs).
             BindableLayout.SetItemTemplate(CommentsLayout, CreateDiscussionItemTemplate());
             BindableLayout.SetItemTemplate(AvailableShiftsLayout, CreateAvailableShiftTemplate());
             BindingContext = this;
@@ -290,7 +290,7 @@ namespace ESSMobile.Components.Schedule.Views
         public ShiftView(ShiftData shift)
         {
             InitializeComponent();
-            // The item templates are built in code (ShiftView.2).
+            // The item templates are built in code (ShiftView.ItemTemplates.cs).
             BindableLayout.SetItemTemplate(CommentsLayout, CreateDiscussionItemTemplate());
             BindableLayout.SetItemTemplate(AvailableShiftsLayout, CreateAvailableShiftTemplate());
 
