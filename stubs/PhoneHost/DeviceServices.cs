@@ -1,5 +1,5 @@
 // Phone stand-in (plays the phone platform for the app's shared code): the device services the app
-// asks DependencyService for, as the phone platform registers them (see 002_ESSMobileDroid/src).
+// asks DependencyService for, as the phone platform registers them (see ESSMobile.Droid).
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,5 +1,5 @@
 // Phone stand-in (plays the phone platform for the app's shared code): the discussion board posts'
-// web view as 002_ESSMobileDroid's DiscussionBoardPostsViewRenderer gives it. The page is the HTML
+// web view as ESSMobile.Droid's DiscussionBoardPostsViewRenderer gives it. The page is the HTML
 // the view builds (Html), kept as a document; the view's scripts (jQuery calls) change it; the
 // `board` command does what a tap in the page does: the page's JavaScript bridge calls the view's
 // public method of the same name.
