@@ -27,39 +27,38 @@ namespace ESSMobile.Components.Schedule.Views
         {
             // First and last day of the displayed month. Example: calendarDate in February 2024
             // gives 2024-02-01 and 2024-02-29.
-            DateTime dateTime = new DateTime(this.calendarDate.Date.Year, this.calendarDate.Date.Month, 1);
-            DateTime dateTime2 = dateTime.AddMonths(1).AddDays(-1.0);
+            DateTime firstOfMonth = new DateTime(this.calendarDate.Date.Year, this.calendarDate.Date.Month, 1);
+            DateTime lastOfMonth = firstOfMonth.AddMonths(1).AddDays(-1.0);
             // Steps back to the Sunday on or before the first of the month, because DayOfWeek
             // counts Sunday as 0. Example: 2024-02-01 is a Thursday (4), so this gives 2024-01-28.
-            DateTime dateTime3 = dateTime.AddDays((double)(-(int)dateTime.DayOfWeek));
+            DateTime gridStart = firstOfMonth.AddDays(-(int)firstOfMonth.DayOfWeek);
             // Shifts the grid start by the configured first day of the week. When that shift lands
             // after the first of the month, the first cell of row 0 moves it back a week.
-            DateTime dateTime4 = dateTime3.AddDays((double)(int)App.Singleton.SystemOptions.FirstDayOfWeek);
+            DateTime cellDate = gridStart.AddDays((int)App.Singleton.SystemOptions.FirstDayOfWeek);
             // Day-of-month number shown in the current cell. It is refreshed after every date
             // advance.
-            int num = dateTime4.Day;
-            List<ShiftData> list = shifts;
+            int dayNumber = cellDate.Day;
             this.CustomMonthView.Children.Clear();
             // Font sizes for detail text and for the day number. The tablet values are the
             // defaults, and phones get the smaller ones.
-            int num2 = 12;
-            int num3 = 18;
+            int detailFontSize = 12;
+            int dayNumberFontSize = 18;
             LineBreakMode lineBreakMode = LineBreakMode.TailTruncation;
-            Xamarin.Forms.Color tEXTCOLOR;
+            Xamarin.Forms.Color detailTextColor;
             // This colour carries over between cells. A day with shifts sets it to the calendar or
             // activity text colour, and later cells keep that value, not the theme colour.
             if (Xamarin.Forms.Application.Current.RequestedTheme == OSAppTheme.Dark)
             {
-                tEXTCOLOR = Xamarin.Forms.Color.White;
+                detailTextColor = Xamarin.Forms.Color.White;
             }
             else
             {
-                tEXTCOLOR = Xamarin.Forms.Color.Black;
+                detailTextColor = Xamarin.Forms.Color.Black;
             }
             if (!this.IsTablet)
             {
-                num2 = 9;
-                num3 = 14;
+                detailFontSize = 9;
+                dayNumberFontSize = 14;
             }
             // Six rows are enough for any month. A 31-day month that starts on the last column
             // needs 1 + 7·4 + 2 days, which spans six rows.
@@ -69,7 +68,7 @@ namespace ESSMobile.Components.Schedule.Views
                 {
                     // A continue here skips the rest of the grid. No cell is created after the
                     // last day of the month.
-                    if (dateTime4 > dateTime2)
+                    if (cellDate > lastOfMonth)
                     {
                         continue;
                     }
@@ -81,9 +80,9 @@ namespace ESSMobile.Components.Schedule.Views
                         // of the month. The date goes back 7 days and this cell stays blank. After
                         // the +1, the next column continues from six days before the original
                         // start, which is still before the first.
-                        if (dateTime4 > dateTime && j == 0)
+                        if (cellDate > firstOfMonth && j == 0)
                         {
-                            dateTime4 = dateTime4.AddDays(-7.0);
+                            cellDate = cellDate.AddDays(-7.0);
                             ContentView emptyDay = new ContentView
                             {
                                 Margin = 0,
@@ -100,45 +99,43 @@ namespace ESSMobile.Components.Schedule.Views
                             Grid.SetRow(emptyDay, i);
                             Grid.SetColumn(emptyDay, j);
                             this.CustomMonthView.Children.Add(emptyDay);
-                            dateTime4 = dateTime4.AddDays(1.0);
-                            num = dateTime4.Day;
+                            cellDate = cellDate.AddDays(1.0);
+                            dayNumber = cellDate.Day;
                         }
-                        else if (dateTime4 >= dateTime)
+                        else if (cellDate >= firstOfMonth)
                         {
-                            j.ToString();
-                            i.ToString();
-                            DateTime dateToPass = dateTime4;
-                            Xamarin.Forms.Color oPPOSITE_ACTIVITY_COLOR;
+                            DateTime firstRowTappedDate = cellDate;
+                            Xamarin.Forms.Color firstRowDayNumberColor;
                             if (Xamarin.Forms.Application.Current.RequestedTheme == OSAppTheme.Dark)
                             {
-                                oPPOSITE_ACTIVITY_COLOR = Xamarin.Forms.Color.White;
+                                firstRowDayNumberColor = Xamarin.Forms.Color.White;
                             }
                             else
                             {
-                                oPPOSITE_ACTIVITY_COLOR = Xamarin.Forms.Color.Black;
+                                firstRowDayNumberColor = Xamarin.Forms.Color.Black;
                             }
                             // All shifts on this date in start order. The first and last entries
                             // give the displayed start and end times.
-                            List<ShiftData> list2 = list.Where((ShiftData d) => d.Date == dateToPass).OrderBy((ShiftData s) => s.Start).ToList();
-                            ContentView contentView = new ContentView
+                            List<ShiftData> firstRowDayShifts = shifts.Where((ShiftData d) => d.Date == firstRowTappedDate).OrderBy((ShiftData s) => s.Start).ToList();
+                            ContentView firstRowDayCell = new ContentView
                             {
                                 Margin = 0,
                                 BackgroundColor = Xamarin.Forms.Color.FromHex("#E9ECED"),
                                 Padding = new Thickness(0, 0, 0, 1),
                                 VerticalOptions = LayoutOptions.FillAndExpand
                             };
-                            ContentView contentView2 = new ContentView
+                            ContentView firstRowDayCellInner = new ContentView
                             {
                                 BackgroundColor = ((Xamarin.Forms.Application.Current.RequestedTheme == OSAppTheme.Dark) ? Xamarin.Forms.Color.FromHex("#0C0C0C") : Xamarin.Forms.Color.White),
                                 Margin = 0,
                                 Padding = 2
                             };
-                            contentView.Content = contentView2;
-                            string text = "";
-                            string text2 = "";
-                            string text3 = "";
-                            string text4 = "";
-                            StackLayout stackLayout = new StackLayout
+                            firstRowDayCell.Content = firstRowDayCellInner;
+                            string firstRowStoreCodesText = "";
+                            string firstRowStartTimeText = "";
+                            string firstRowEndTimeText = "";
+                            string firstRowActivityCodeText = "";
+                            StackLayout firstRowDayLayout = new StackLayout
                             {
                                 HorizontalOptions = LayoutOptions.FillAndExpand,
                                 Orientation = StackOrientation.Vertical,
@@ -147,147 +144,147 @@ namespace ESSMobile.Components.Schedule.Views
                             // Only the first shift's first activity decides the cell colour.
                             // FindActivity's result is used without a null check, and
                             // Activities[0] must exist.
-                            if (list2.Count > 0)
+                            if (firstRowDayShifts.Count > 0)
                             {
-                                oPPOSITE_ACTIVITY_COLOR = Xamarin.Forms.Color.White;
-                                Activity activity = App.Singleton.FindActivity(list2[0].Activities[0].ActivityID);
-                                tEXTCOLOR = HelperMethods.CALENDAR_TEXTCOLOR;
+                                firstRowDayNumberColor = Xamarin.Forms.Color.White;
+                                Activity firstRowFirstActivity = App.Singleton.FindActivity(firstRowDayShifts[0].Activities[0].ActivityID);
+                                detailTextColor = HelperMethods.CALENDAR_TEXTCOLOR;
                                 // An activity marked present, or with no Present value, uses the
                                 // standard block colour. An activity marked not present uses its
                                 // own fill colour with black text.
-                                if (activity.Present.HasValue)
+                                if (firstRowFirstActivity.Present.HasValue)
                                 {
-                                    if (activity.Present.Value)
+                                    if (firstRowFirstActivity.Present.Value)
                                     {
-                                        contentView2.BackgroundColor = HelperMethods.CALENDAR_BLOCKCOLOR;
+                                        firstRowDayCellInner.BackgroundColor = HelperMethods.CALENDAR_BLOCKCOLOR;
                                     }
                                     else
                                     {
-                                        oPPOSITE_ACTIVITY_COLOR = Xamarin.Forms.Color.Black;
-                                        tEXTCOLOR = Xamarin.Forms.Color.Black;
+                                        firstRowDayNumberColor = Xamarin.Forms.Color.Black;
+                                        detailTextColor = Xamarin.Forms.Color.Black;
                                         // Two hex digits are appended to FillColour here. The
                                         // matching branch for later rows uses FillColour without
                                         // them, so row 0 and later rows can render the same
                                         // activity differently.
-                                        contentView2.BackgroundColor = Xamarin.Forms.Color.FromHex("#" + activity.FillColour + "75");
+                                        firstRowDayCellInner.BackgroundColor = Xamarin.Forms.Color.FromHex("#" + firstRowFirstActivity.FillColour + "75");
                                     }
                                 }
                                 else
                                 {
-                                    contentView2.BackgroundColor = HelperMethods.CALENDAR_BLOCKCOLOR;
+                                    firstRowDayCellInner.BackgroundColor = HelperMethods.CALENDAR_BLOCKCOLOR;
                                 }
                                 // Start and End are minutes after midnight, formatted as a 12-hour
                                 // clock. Example: 510 gives "08:30 AM". The span runs from the
                                 // first shift's start to the last shift's end, so gaps between
                                 // shifts do not show.
-                                text2 = (DateTime.Today.Add(System.TimeSpan.FromMinutes(list2[0].Start)).ToString("hh:mm tt") + " - ");
-                                text3 = DateTime.Today.Add(System.TimeSpan.FromMinutes(list2[list2.Count - 1].End)).ToString("hh:mm tt");
+                                firstRowStartTimeText = (DateTime.Today.Add(System.TimeSpan.FromMinutes(firstRowDayShifts[0].Start)).ToString("hh:mm tt") + " - ");
+                                firstRowEndTimeText = DateTime.Today.Add(System.TimeSpan.FromMinutes(firstRowDayShifts[firstRowDayShifts.Count - 1].End)).ToString("hh:mm tt");
                                 // Only the first shift's first activity code is shown. An empty
                                 // code list gives an empty label.
-                                text4 = ((list2[0].ActivityCodes.Length != 0) ? list2[0].ActivityCodes[0] : "");
-                                if (list2.Count == 1)
+                                firstRowActivityCodeText = ((firstRowDayShifts[0].ActivityCodes.Length != 0) ? firstRowDayShifts[0].ActivityCodes[0] : "");
+                                if (firstRowDayShifts.Count == 1)
                                 {
-                                    text = list2[0].StoreCode;
+                                    firstRowStoreCodesText = firstRowDayShifts[0].StoreCode;
                                 }
-                                else if (list2.Count > 1)
+                                else if (firstRowDayShifts.Count > 1)
                                 {
                                     // Several shifts on one day show their store codes once each,
                                     // in shift order, separated by commas.
-                                    List<string> list3 = new List<string>();
-                                    for (int k = 0; k < list2.Count; k++)
+                                    List<string> firstRowStoreCodes = new List<string>();
+                                    for (int k = 0; k < firstRowDayShifts.Count; k++)
                                     {
-                                        list3.Add(list2[k].StoreCode);
+                                        firstRowStoreCodes.Add(firstRowDayShifts[k].StoreCode);
                                     }
-                                    string[] array = list3.Distinct().ToArray();
-                                    text = string.Join(",", array);
+                                    string[] firstRowDistinctStoreCodes = firstRowStoreCodes.Distinct().ToArray();
+                                    firstRowStoreCodesText = string.Join(",", firstRowDistinctStoreCodes);
                                 }
-                                stackLayout.Children.Add(new Label
+                                firstRowDayLayout.Children.Add(new Label
                                 {
-                                    Text = num.ToString(),
-                                    FontSize = num3,
+                                    Text = dayNumber.ToString(),
+                                    FontSize = dayNumberFontSize,
                                     FontAttributes = FontAttributes.Bold,
                                     HorizontalOptions = LayoutOptions.StartAndExpand,
-                                    TextColor = oPPOSITE_ACTIVITY_COLOR
+                                    TextColor = firstRowDayNumberColor
                                 });
-                                stackLayout.Children.Add(new Label
+                                firstRowDayLayout.Children.Add(new Label
                                 {
-                                    Text = text,
-                                    FontSize = num2,
+                                    Text = firstRowStoreCodesText,
+                                    FontSize = detailFontSize,
                                     HorizontalOptions = LayoutOptions.StartAndExpand,
                                     LineBreakMode = lineBreakMode,
-                                    TextColor = tEXTCOLOR
+                                    TextColor = detailTextColor
                                 });
-                                stackLayout.Children.Add(new Label
+                                firstRowDayLayout.Children.Add(new Label
                                 {
-                                    Text = text2,
-                                    FontSize = num2,
+                                    Text = firstRowStartTimeText,
+                                    FontSize = detailFontSize,
                                     HorizontalOptions = LayoutOptions.Start,
                                     LineBreakMode = LineBreakMode.WordWrap,
-                                    TextColor = tEXTCOLOR
+                                    TextColor = detailTextColor
                                 });
-                                stackLayout.Children.Add(new Label
+                                firstRowDayLayout.Children.Add(new Label
                                 {
-                                    Text = text3,
-                                    FontSize = num2,
+                                    Text = firstRowEndTimeText,
+                                    FontSize = detailFontSize,
                                     HorizontalOptions = LayoutOptions.Start,
                                     LineBreakMode = LineBreakMode.WordWrap,
-                                    TextColor = tEXTCOLOR
+                                    TextColor = detailTextColor
                                 });
-                                stackLayout.Children.Add(new Label
+                                firstRowDayLayout.Children.Add(new Label
                                 {
-                                    Text = text4,
-                                    FontSize = num2,
+                                    Text = firstRowActivityCodeText,
+                                    FontSize = detailFontSize,
                                     HorizontalOptions = LayoutOptions.End,
                                     LineBreakMode = lineBreakMode,
-                                    TextColor = tEXTCOLOR
+                                    TextColor = detailTextColor
                                 });
                             }
                             else
                             {
-                                stackLayout.Children.Add(new Label
+                                firstRowDayLayout.Children.Add(new Label
                                 {
-                                    Text = num.ToString(),
-                                    FontSize = num3,
+                                    Text = dayNumber.ToString(),
+                                    FontSize = dayNumberFontSize,
                                     FontAttributes = FontAttributes.Bold,
                                     HorizontalOptions = LayoutOptions.StartAndExpand
                                 });
                             }
-                            contentView2.Content = stackLayout;
-                            // The tapped date is captured per cell in dateToPass, so each handler
+                            firstRowDayCellInner.Content = firstRowDayLayout;
+                            // The tapped date is captured per cell in firstRowTappedDate, so each handler
                             // reports its own day and not the date the loop ends on.
-                            contentView.GestureRecognizers.Add(new TapGestureRecognizer
+                            firstRowDayCell.GestureRecognizers.Add(new TapGestureRecognizer
                             {
                                 Command = new Command(delegate ()
                                 {
-                                    DateTapped(dateToPass);
+                                    DateTapped(firstRowTappedDate);
                                 })
                             });
-                            Grid.SetRow(contentView, i);
-                            Grid.SetColumn(contentView, j);
-                            this.CustomMonthView.Children.Add(contentView);
-                            dateTime4 = dateTime4.AddDays(1.0);
-                            num = dateTime4.Day;
+                            Grid.SetRow(firstRowDayCell, i);
+                            Grid.SetColumn(firstRowDayCell, j);
+                            this.CustomMonthView.Children.Add(firstRowDayCell);
+                            cellDate = cellDate.AddDays(1.0);
+                            dayNumber = cellDate.Day;
                         }
                         else
                         {
-                            ContentView day = new ContentView
+                            ContentView emptyDay = new ContentView
                             {
                                 Margin = 0,
                                 BackgroundColor = Xamarin.Forms.Color.FromHex("#E9ECED"),
                                 Padding = new Thickness(0, 0, 0, 1),
                                 VerticalOptions = LayoutOptions.FillAndExpand
                             };
-                            ContentView contentView5 = new ContentView
+                            ContentView emptyDayInner = new ContentView
                             {
                                 BackgroundColor = ((Xamarin.Forms.Application.Current.RequestedTheme == OSAppTheme.Dark) ? Xamarin.Forms.Color.FromHex("#0C0C0C") : Xamarin.Forms.Color.White),
                                 Margin = 0
                             };
-                            day.Content = contentView5;
-                            Grid.SetRow(day, i);
-                            Grid.SetColumn(day, j);
-                            this.CustomMonthView.Children.Add(day);
-                            dateTime4 = dateTime4.AddDays(1.0);
-                            num = dateTime4.Day;
+                            emptyDay.Content = emptyDayInner;
+                            Grid.SetRow(emptyDay, i);
+                            Grid.SetColumn(emptyDay, j);
+                            this.CustomMonthView.Children.Add(emptyDay);
+                            cellDate = cellDate.AddDays(1.0);
+                            dayNumber = cellDate.Day;
                         }
                         // Skips the shared path below, which handles rows 1 and later.
                         continue;
@@ -295,149 +292,147 @@ namespace ESSMobile.Components.Schedule.Views
                     // Rows 1 to 5 follow the same layout as row 0. The differences are the fill
                     // colour without extra digits and a tap handler added only for days that have
                     // shifts.
-                    j.ToString();
-                    i.ToString();
-                    DateTime dateToPass3 = dateTime4;
-                    Xamarin.Forms.Color oPPOSITE_ACTIVITY_COLOR3;
+                    DateTime tappedDate = cellDate;
+                    Xamarin.Forms.Color dayNumberColor;
                     if (Xamarin.Forms.Application.Current.RequestedTheme == OSAppTheme.Dark)
                     {
-                        oPPOSITE_ACTIVITY_COLOR3 = Xamarin.Forms.Color.White;
+                        dayNumberColor = Xamarin.Forms.Color.White;
                     }
                     else
                     {
-                        oPPOSITE_ACTIVITY_COLOR3 = Xamarin.Forms.Color.Black;
+                        dayNumberColor = Xamarin.Forms.Color.Black;
                     }
-                    List<ShiftData> list6 = list.Where((ShiftData d) => d.Date == dateToPass3).OrderBy((ShiftData s) => s.Start).ToList();
-                    ContentView contentView6 = new ContentView
+                    List<ShiftData> dayShifts = shifts.Where((ShiftData d) => d.Date == tappedDate).OrderBy((ShiftData s) => s.Start).ToList();
+                    ContentView dayCell = new ContentView
                     {
                         Margin = 0,
                         BackgroundColor = Xamarin.Forms.Color.FromHex("#E9ECED"),
                         Padding = new Thickness(0, 0, 0, 1),
                         VerticalOptions = LayoutOptions.FillAndExpand
                     };
-                    ContentView contentView7 = new ContentView
+                    ContentView dayCellInner = new ContentView
                     {
                         BackgroundColor = ((Xamarin.Forms.Application.Current.RequestedTheme == OSAppTheme.Dark) ? Xamarin.Forms.Color.FromHex("#0C0C0C") : Xamarin.Forms.Color.White),
                         Margin = 0,
                         Padding = 2
                     };
-                    contentView6.Content = contentView7;
-                    string text9 = "";
-                    string text10 = "";
-                    string text11 = "";
-                    string text12 = "";
-                    StackLayout stackLayout3 = new StackLayout
+                    dayCell.Content = dayCellInner;
+                    string storeCodesText = "";
+                    string startTimeText = "";
+                    string endTimeText = "";
+                    string activityCodeText = "";
+                    StackLayout dayLayout = new StackLayout
                     {
                         HorizontalOptions = LayoutOptions.FillAndExpand,
                         Spacing = 0.0
                     };
-                    if (list6.Count > 0)
+                    if (dayShifts.Count > 0)
                     {
-                        oPPOSITE_ACTIVITY_COLOR3 = Xamarin.Forms.Color.White;
-                        Activity activity3 = App.Singleton.FindActivity(list6[0].Activities[0].ActivityID);
-                        tEXTCOLOR = HelperMethods.CALENDAR_TEXTCOLOR;
-                        if (activity3.Present.HasValue)
+                        dayNumberColor = Xamarin.Forms.Color.White;
+                        Activity firstActivity = App.Singleton.FindActivity(dayShifts[0].Activities[0].ActivityID);
+                        detailTextColor = HelperMethods.CALENDAR_TEXTCOLOR;
+                        if (firstActivity.Present.HasValue)
                         {
-                            if (activity3.Present.Value)
+                            if (firstActivity.Present.Value)
                             {
-                                contentView7.BackgroundColor = HelperMethods.CALENDAR_BLOCKCOLOR;
+                                dayCellInner.BackgroundColor = HelperMethods.CALENDAR_BLOCKCOLOR;
                             }
                             else
                             {
-                                oPPOSITE_ACTIVITY_COLOR3 = Xamarin.Forms.Color.Black;
-                                tEXTCOLOR = Xamarin.Forms.Color.Black;
-                                contentView7.BackgroundColor = Xamarin.Forms.Color.FromHex("#" + activity3.FillColour);
+                                dayNumberColor = Xamarin.Forms.Color.Black;
+                                detailTextColor = Xamarin.Forms.Color.Black;
+                                dayCellInner.BackgroundColor = Xamarin.Forms.Color.FromHex("#" + firstActivity.FillColour);
                             }
                         }
                         else
                         {
-                            contentView7.BackgroundColor = HelperMethods.CALENDAR_BLOCKCOLOR;
+                            dayCellInner.BackgroundColor = HelperMethods.CALENDAR_BLOCKCOLOR;
                         }
-                        text10 = (DateTime.Today.Add(System.TimeSpan.FromMinutes(list6[0].Start)).ToString("hh:mm tt") + " - ");
-                        text11 = DateTime.Today.Add(System.TimeSpan.FromMinutes(list6[list6.Count - 1].End)).ToString("hh:mm tt");
-                        text12 = ((list6[0].ActivityCodes.Length != 0) ? list6[0].ActivityCodes[0] : "");
-                        if (list6.Count == 1)
+                        startTimeText = (DateTime.Today.Add(System.TimeSpan.FromMinutes(dayShifts[0].Start)).ToString("hh:mm tt") + " - ");
+                        endTimeText = DateTime.Today.Add(System.TimeSpan.FromMinutes(dayShifts[dayShifts.Count - 1].End)).ToString("hh:mm tt");
+                        activityCodeText = ((dayShifts[0].ActivityCodes.Length != 0) ? dayShifts[0].ActivityCodes[0] : "");
+                        if (dayShifts.Count == 1)
                         {
-                            text9 = list6[0].StoreCode;
+                            storeCodesText = dayShifts[0].StoreCode;
                         }
-                        else if (list6.Count > 1)
+                        else if (dayShifts.Count > 1)
                         {
-                            List<string> list7 = new List<string>();
-                            for (int m = 0; m < list6.Count; m++)
+                            List<string> storeCodes = new List<string>();
+                            for (int m = 0; m < dayShifts.Count; m++)
                             {
-                                list7.Add(list6[m].StoreCode);
+                                storeCodes.Add(dayShifts[m].StoreCode);
                             }
-                            string[] array3 = list7.Distinct().ToArray();
-                            text9 = string.Join(",", array3);
+                            string[] distinctStoreCodes = storeCodes.Distinct().ToArray();
+                            storeCodesText = string.Join(",", distinctStoreCodes);
                         }
-                        stackLayout3.Children.Add(new Label
+                        dayLayout.Children.Add(new Label
                         {
-                            Text = num.ToString(),
-                            FontSize = num3,
+                            Text = dayNumber.ToString(),
+                            FontSize = dayNumberFontSize,
                             FontAttributes = FontAttributes.Bold,
                             HorizontalOptions = LayoutOptions.StartAndExpand,
-                            TextColor = oPPOSITE_ACTIVITY_COLOR3
+                            TextColor = dayNumberColor
                         });
-                        stackLayout3.Children.Add(new Label
+                        dayLayout.Children.Add(new Label
                         {
-                            Text = text9,
-                            FontSize = num2,
+                            Text = storeCodesText,
+                            FontSize = detailFontSize,
                             HorizontalOptions = LayoutOptions.StartAndExpand,
                             LineBreakMode = lineBreakMode,
-                            TextColor = tEXTCOLOR
+                            TextColor = detailTextColor
                         });
-                        stackLayout3.Children.Add(new Label
+                        dayLayout.Children.Add(new Label
                         {
-                            Text = text10,
-                            FontSize = num2,
+                            Text = startTimeText,
+                            FontSize = detailFontSize,
                             HorizontalOptions = LayoutOptions.Start,
                             LineBreakMode = LineBreakMode.WordWrap,
-                            TextColor = tEXTCOLOR
+                            TextColor = detailTextColor
                         });
-                        stackLayout3.Children.Add(new Label
+                        dayLayout.Children.Add(new Label
                         {
-                            Text = text11,
-                            FontSize = num2,
+                            Text = endTimeText,
+                            FontSize = detailFontSize,
                             HorizontalOptions = LayoutOptions.Start,
                             LineBreakMode = LineBreakMode.WordWrap,
-                            TextColor = tEXTCOLOR
+                            TextColor = detailTextColor
                         });
-                        stackLayout3.Children.Add(new Label
+                        dayLayout.Children.Add(new Label
                         {
-                            Text = text12,
-                            FontSize = num2,
+                            Text = activityCodeText,
+                            FontSize = detailFontSize,
                             HorizontalOptions = LayoutOptions.End,
                             LineBreakMode = lineBreakMode,
-                            TextColor = tEXTCOLOR
+                            TextColor = detailTextColor
                         });
                     }
                     else
                     {
-                        stackLayout3.Children.Add(new Label
+                        dayLayout.Children.Add(new Label
                         {
-                            Text = num.ToString(),
-                            FontSize = num3,
+                            Text = dayNumber.ToString(),
+                            FontSize = dayNumberFontSize,
                             FontAttributes = FontAttributes.Bold,
                             HorizontalOptions = LayoutOptions.StartAndExpand
                         });
                     }
-                    contentView7.Content = stackLayout3;
+                    dayCellInner.Content = dayLayout;
                     // Days with no shifts in rows 1 and later cannot be tapped.
-                    if (list6.Count > 0)
+                    if (dayShifts.Count > 0)
                     {
-                        contentView6.GestureRecognizers.Add(new TapGestureRecognizer
+                        dayCell.GestureRecognizers.Add(new TapGestureRecognizer
                         {
                             Command = new Command(delegate ()
                             {
-                                DateTapped(dateToPass3);
+                                DateTapped(tappedDate);
                             })
                         });
                     }
-                    Grid.SetRow(contentView6, i);
-                    Grid.SetColumn(contentView6, j);
-                    this.CustomMonthView.Children.Add(contentView6);
-                    dateTime4 = dateTime4.AddDays(1.0);
-                    num = dateTime4.Day;
+                    Grid.SetRow(dayCell, i);
+                    Grid.SetColumn(dayCell, j);
+                    this.CustomMonthView.Children.Add(dayCell);
+                    cellDate = cellDate.AddDays(1.0);
+                    dayNumber = cellDate.Day;
                 }
             }
         }
@@ -468,41 +463,38 @@ namespace ESSMobile.Components.Schedule.Views
         /// </summary>
         private List<ShiftData> GetEmployeeShift(List<ESSEmployeeActivity> activities)
         {
-            List<ShiftData> array = new List<ShiftData>();
-            // This ordered list is not used afterwards. The per-date lists below are sorted
-            // separately.
-            List<ESSEmployeeActivity> list = activities.OrderBy((ESSEmployeeActivity ea) => ea.LocalDate).ThenBy((ESSEmployeeActivity ea) => ea.Start).ToList();
+            List<ShiftData> shifts = new List<ShiftData>();
             // One representative per LocalDate, used only to list the distinct dates in first-seen
             // order.
-            List<ESSEmployeeActivity> list2 = (from d in activities
-                                               group d by new
-                                               {
-                                                   d.LocalDate
-                                               } into o
-                                               select o.FirstOrDefault()).ToList();
-            for (int i = 0; i < list2.Count; i++)
+            List<ESSEmployeeActivity> oneActivityPerDate = (from d in activities
+                                                            group d by new
+                                                            {
+                                                                d.LocalDate
+                                                            } into o
+                                                            select o.FirstOrDefault()).ToList();
+            for (int i = 0; i < oneActivityPerDate.Count; i++)
             {
                 // Activities for one date ordered by Start. FindAllConnectedActivities relies on
                 // this ordering to find neighbours.
-                List<ESSEmployeeActivity> list3 = (from x in activities
-                                                   where x.LocalDate == list2[i].LocalDate
-                                                   select x into ea
-                                                   orderby ea.Start
-                                                   select ea).ToList();
-                for (int j = 0; j < list3.Count; j++)
+                List<ESSEmployeeActivity> activitiesOnDate = (from x in activities
+                                                              where x.LocalDate == oneActivityPerDate[i].LocalDate
+                                                              select x into ea
+                                                              orderby ea.Start
+                                                              select ea).ToList();
+                for (int j = 0; j < activitiesOnDate.Count; j++)
                 {
                     // Every activity in a run rebuilds the same run, so a run of three gives three
                     // equal candidates.
-                    ShiftData item = new ShiftData(this.FindAllConnectedActivities(list3[j], list3));
+                    ShiftData item = new ShiftData(this.FindAllConnectedActivities(activitiesOnDate[j], activitiesOnDate));
                     // Duplicates are detected by date, start, end and store, which collapses the
                     // repeated candidates into one shift.
-                    if (!array.Any((ShiftData ea) => ea.Date == item.Date && ea.Start == item.Start && ea.End == item.End && ea.StoreID == item.StoreID))
+                    if (!shifts.Any((ShiftData ea) => ea.Date == item.Date && ea.Start == item.Start && ea.End == item.End && ea.StoreID == item.StoreID))
                     {
-                        array.Add(item);
+                        shifts.Add(item);
                     }
                 }
             }
-            return array;
+            return shifts;
         }
 
         /// <summary>
@@ -510,32 +502,32 @@ namespace ESSMobile.Components.Schedule.Views
         /// End equals the next one's Start and the StoreID matches. The run is sorted by Start. It
         /// returns null when the activity is not in the list.
         /// </summary>
-        private List<ESSEmployeeActivity> FindAllConnectedActivities(ESSEmployeeActivity employeeActivity, List<ESSEmployeeActivity> orderedActivitiesArray)
+        private List<ESSEmployeeActivity> FindAllConnectedActivities(ESSEmployeeActivity employeeActivity, List<ESSEmployeeActivity> orderedActivities)
         {
-            List<ESSEmployeeActivity> list = new List<ESSEmployeeActivity>();
-            int num = orderedActivitiesArray.IndexOf(employeeActivity);
-            if (num == -1)
+            List<ESSEmployeeActivity> run = new List<ESSEmployeeActivity>();
+            int index = orderedActivities.IndexOf(employeeActivity);
+            if (index == -1)
             {
                 return null;
             }
             // Walks forward while each activity ends exactly where the next one starts at the same
             // store. Any gap, overlap or store change stops the walk.
-            for (int i = num; i < orderedActivitiesArray.Count - 1; i++)
+            for (int i = index; i < orderedActivities.Count - 1; i++)
             {
-                if (orderedActivitiesArray[i].End != orderedActivitiesArray[i + 1].Start || orderedActivitiesArray[i].StoreID != orderedActivitiesArray[i + 1].StoreID)
+                if (orderedActivities[i].End != orderedActivities[i + 1].Start || orderedActivities[i].StoreID != orderedActivities[i + 1].StoreID)
                 {
                     break;
                 }
-                list.Add(orderedActivitiesArray[i + 1]);
+                run.Add(orderedActivities[i + 1]);
             }
             // Walks backward under the same rule. The activity itself is added once, after both
             // walks.
-            for (int j = num; j > 0 && orderedActivitiesArray[j].Start == orderedActivitiesArray[j - 1].End && orderedActivitiesArray[j].StoreID == orderedActivitiesArray[j - 1].StoreID; j--)
+            for (int j = index; j > 0 && orderedActivities[j].Start == orderedActivities[j - 1].End && orderedActivities[j].StoreID == orderedActivities[j - 1].StoreID; j--)
             {
-                list.Add(orderedActivitiesArray[j - 1]);
+                run.Add(orderedActivities[j - 1]);
             }
-            list.Add(employeeActivity);
-            return list.OrderBy((ESSEmployeeActivity ea) => ea.Start).ToList();
+            run.Add(employeeActivity);
+            return run.OrderBy((ESSEmployeeActivity ea) => ea.Start).ToList();
         }
 
         /// <summary>
