@@ -18,8 +18,8 @@ namespace ESSMobile.Managers
         {
             // The anonymous object's property names become the JSON keys, so renaming a parameter
             // here changes what the service receives.
-            string str0 = JsonConvert.SerializeObject(new { session = session });
-            return await ServiceManager.PostAsync<List<SoftClockStore>>(Service.SoftClock, "GetStoresForSoftClock", str0);
+            string strParams = JsonConvert.SerializeObject(new { session = session });
+            return await ServiceManager.PostAsync<List<SoftClockStore>>(Service.SoftClock, "GetStoresForSoftClock", strParams);
         }
 
         public static async Task<string> GetIPAddress()
@@ -30,14 +30,14 @@ namespace ESSMobile.Managers
 
         public static async Task<List<ScheduleEvent>> GetSchedule(Session session, Int32 employeeID, String culture, String startDate, String endDate)
         {
-            string str0 = JsonConvert.SerializeObject(new { session = session, employeeID = employeeID, culture = culture, startDate = startDate, endDate = endDate });
-            return await ServiceManager.PostAsync<List<ScheduleEvent>>(Service.SoftClock, "GetSchedule", str0);
+            string strParams = JsonConvert.SerializeObject(new { session = session, employeeID = employeeID, culture = culture, startDate = startDate, endDate = endDate });
+            return await ServiceManager.PostAsync<List<ScheduleEvent>>(Service.SoftClock, "GetSchedule", strParams);
         }
 
         public static async Task<List<ClockHistory>> GetPastClockIn(Session session, Int32 employeeID, String fromDate, String culture)
         {
-            string str0 = JsonConvert.SerializeObject(new { session = session, employeeID = employeeID, fromDate = fromDate, culture = culture });
-            return await ServiceManager.PostAsync<List<ClockHistory>>(Service.SoftClock, "GetPastClockIn", str0);
+            string strParams = JsonConvert.SerializeObject(new { session = session, employeeID = employeeID, fromDate = fromDate, culture = culture });
+            return await ServiceManager.PostAsync<List<ClockHistory>>(Service.SoftClock, "GetPastClockIn", strParams);
         }
 
         /// <summary>
@@ -46,8 +46,8 @@ namespace ESSMobile.Managers
         /// </summary>
         public static async Task<string> SaveClockIn(Session session, Int32 storeID, string storeCode, Int32 employeeID, string longitude, string latitude, int geoMessage, Boolean noSchedule, string culture)
         {
-            string str0 = JsonConvert.SerializeObject(new { session = session, storeID = storeID, storeCode = storeCode, employeeID = employeeID, longitude = longitude, latitude = latitude, geoMessage = geoMessage, noSchedule = noSchedule, culture = culture });
-            return await ServiceManager.PostAsync<string>(Service.SoftClock, "SaveClockIn", str0);
+            string strParams = JsonConvert.SerializeObject(new { session = session, storeID = storeID, storeCode = storeCode, employeeID = employeeID, longitude = longitude, latitude = latitude, geoMessage = geoMessage, noSchedule = noSchedule, culture = culture });
+            return await ServiceManager.PostAsync<string>(Service.SoftClock, "SaveClockIn", strParams);
         }
 
         /// <summary>
@@ -56,14 +56,14 @@ namespace ESSMobile.Managers
         /// </summary>
         public static async Task<string> SaveClockInWithWaiver(Session session, Int32 storeID, string storeCode, Int32 employeeID, Int32 shiftID, string longitude, string latitude, int geoMessage, Boolean hasTwoMeals, bool meal1, bool meal2, Boolean noSchedule, string culture)
         {
-            string str0 = JsonConvert.SerializeObject(new { session = session, storeID = storeID, storeCode = storeCode, employeeID = employeeID, shiftID = shiftID, longitude = longitude, latitude = latitude, geoMessage = geoMessage, hasTwoMeals = hasTwoMeals, meal1 = meal1, meal2 = meal2, noSchedule = noSchedule, culture = culture });
-            return await ServiceManager.PostAsync<string>(Service.SoftClock, "SaveClockInWithWaiver", str0);
+            string strParams = JsonConvert.SerializeObject(new { session = session, storeID = storeID, storeCode = storeCode, employeeID = employeeID, shiftID = shiftID, longitude = longitude, latitude = latitude, geoMessage = geoMessage, hasTwoMeals = hasTwoMeals, meal1 = meal1, meal2 = meal2, noSchedule = noSchedule, culture = culture });
+            return await ServiceManager.PostAsync<string>(Service.SoftClock, "SaveClockInWithWaiver", strParams);
         }
 
         public static async Task<Int32> GetBreakMinutes(Session session, Int32 storeID, Int32 employeeID)
         {
-            string str0 = JsonConvert.SerializeObject(new { session = session, storeID = storeID, employeeID = employeeID });
-            return await ServiceManager.PostAsync<Int32>(Service.SoftClock, "GetBreakMinutes", str0);
+            string strParams = JsonConvert.SerializeObject(new { session = session, storeID = storeID, employeeID = employeeID });
+            return await ServiceManager.PostAsync<Int32>(Service.SoftClock, "GetBreakMinutes", strParams);
         }
     }
 }

@@ -15,14 +15,14 @@ namespace ESSMobile.Managers
     {
         public static async Task<List<ESSSurvey>> GetEmployeeSurveyForESS(Session session, int storeID, string date)
         {
-            string str0 = JsonConvert.SerializeObject(new { session = session, storeID = storeID, date = date});
-            return await ServiceManager.PostAsync<List<ESSSurvey>>(Service.Surveys, "GetEmployeeSurveyForESS", str0);
+            string strParams = JsonConvert.SerializeObject(new { session = session, storeID = storeID, date = date});
+            return await ServiceManager.PostAsync<List<ESSSurvey>>(Service.Surveys, "GetEmployeeSurveyForESS", strParams);
         }
 
         public static async Task<List<ESSSurveyQuestion>> GetEmployeeSurveyQuestionsForESS(Session session, int surveyID)
         {
-            string str0 = JsonConvert.SerializeObject(new { session = session, surveyID = surveyID });
-            return await ServiceManager.PostAsync<List<ESSSurveyQuestion>>(Service.Surveys, "GetEmployeeSurveyQuestionsForESS", str0);
+            string strParams = JsonConvert.SerializeObject(new { session = session, surveyID = surveyID });
+            return await ServiceManager.PostAsync<List<ESSSurveyQuestion>>(Service.Surveys, "GetEmployeeSurveyQuestionsForESS", strParams);
         }
 
         /// <summary>
@@ -31,9 +31,9 @@ namespace ESSMobile.Managers
         /// </summary>
         public static async Task SaveEmployeeSurvey(Session session, int surveyID, List<ESSSurveyQuestion> questions)
         {
-            string str0 = JsonConvert.SerializeObject(new { session = session, surveyID = surveyID , questions = questions });
+            string strParams = JsonConvert.SerializeObject(new { session = session, surveyID = surveyID , questions = questions });
             // Uses the untyped post, so any reply body is ignored.
-            await ServiceManager.PostAsync(Service.Surveys, "SaveEmployeeSurvey", str0);
+            await ServiceManager.PostAsync(Service.Surveys, "SaveEmployeeSurvey", strParams);
         }
     }
 }

@@ -20,20 +20,20 @@ namespace ESSMobile.Managers
         /// </summary>
         public static async Task<List<TimeCardItem>> GetTimeCardItems(Session session, Int32 employeeID, Int16 year, Byte week, long? taReconciliationID)
         {
-            string str0 = JsonConvert.SerializeObject(new { session = session, employeeID = employeeID, year = year, week = week, taReconciliationID = taReconciliationID });
-            return await ServiceManager.PostAsync<List<TimeCardItem>>(Service.TimeCards, "GetTimeCardItems", str0);
+            string strParams = JsonConvert.SerializeObject(new { session = session, employeeID = employeeID, year = year, week = week, taReconciliationID = taReconciliationID });
+            return await ServiceManager.PostAsync<List<TimeCardItem>>(Service.TimeCards, "GetTimeCardItems", strParams);
         }
 
         public static async Task<long> GetTAReconciliationID(Session session, Int32 storeID, Int32 employeeID, String date, Int16 shiftStart)
         {
-            string str0 = JsonConvert.SerializeObject(new { session = session, storeID = storeID, employeeID = employeeID, date = date, shiftStart = shiftStart });
-            return await ServiceManager.PostAsync<long>(Service.TimeCards, "GetTAReconciliationID", str0);
+            string strParams = JsonConvert.SerializeObject(new { session = session, storeID = storeID, employeeID = employeeID, date = date, shiftStart = shiftStart });
+            return await ServiceManager.PostAsync<long>(Service.TimeCards, "GetTAReconciliationID", strParams);
         }
 
         public static async Task<bool> SaveEmployeeDecision(Session session, long taReconciliationID, TimeCardStatus timeCardStatus, String comment)
         {
-            string str0 = JsonConvert.SerializeObject(new { session = session, taReconciliationID = taReconciliationID, timeCardStatus = timeCardStatus, comment = comment });
-            return await ServiceManager.PostAsync<bool>(Service.TimeCards, "SaveEmployeeDecision", str0);
+            string strParams = JsonConvert.SerializeObject(new { session = session, taReconciliationID = taReconciliationID, timeCardStatus = timeCardStatus, comment = comment });
+            return await ServiceManager.PostAsync<bool>(Service.TimeCards, "SaveEmployeeDecision", strParams);
         }
 
         /// <summary>
@@ -42,8 +42,8 @@ namespace ESSMobile.Managers
         /// </summary>
         public static async Task<bool> SaveAcceptAllTAEmployeeDecisions(Session session, string employeeDecisions)
         {
-            string str0 = JsonConvert.SerializeObject(new { session = session, employeeDecisions = employeeDecisions });
-            return await ServiceManager.PostAsync<bool>(Service.TimeCards, "SaveAcceptAllTAEmployeeDecisions", str0);
+            string strParams = JsonConvert.SerializeObject(new { session = session, employeeDecisions = employeeDecisions });
+            return await ServiceManager.PostAsync<bool>(Service.TimeCards, "SaveAcceptAllTAEmployeeDecisions", strParams);
         }
 
         /// <summary>
@@ -52,8 +52,8 @@ namespace ESSMobile.Managers
         /// </summary>
         public static async Task<bool> SaveMealWaivers(Session session, int storeID, int employeeID, String date, byte? shiftID, bool? meal1Waived, bool? meal2Waived, bool wasPrevented)
         {
-            string str0 = JsonConvert.SerializeObject(new { session = session, storeID = storeID, employeeID = employeeID, date = date, shiftID = shiftID, meal1Waived = meal1Waived, meal2Waived = meal2Waived, wasPrevented = wasPrevented });
-            return await ServiceManager.PostAsync<bool>(Service.TimeCards, "SaveMealWaivers", str0);
+            string strParams = JsonConvert.SerializeObject(new { session = session, storeID = storeID, employeeID = employeeID, date = date, shiftID = shiftID, meal1Waived = meal1Waived, meal2Waived = meal2Waived, wasPrevented = wasPrevented });
+            return await ServiceManager.PostAsync<bool>(Service.TimeCards, "SaveMealWaivers", strParams);
         }
 
         /// <summary>
@@ -61,8 +61,8 @@ namespace ESSMobile.Managers
         /// </summary>
         public static async Task<int> GetESSTimeCardsNotifications(Session session, int storeID, string date)
         {
-            string str0 = JsonConvert.SerializeObject(new { session = session, storeID = storeID, date = date});
-            return await ServiceManager.PostAsync<int>(Service.TimeCards, "GetESSTimeCardsNotifications", str0);
+            string strParams = JsonConvert.SerializeObject(new { session = session, storeID = storeID, date = date});
+            return await ServiceManager.PostAsync<int>(Service.TimeCards, "GetESSTimeCardsNotifications", strParams);
         }
     }
 }

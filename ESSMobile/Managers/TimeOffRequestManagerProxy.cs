@@ -16,20 +16,20 @@ namespace ESSMobile.Managers
     {
         public static async Task<List<TimeOffRequest>> GetTimeOffRequests(Session session, int employeeID, int storeID, String startDate, String endDate)
         {
-            string str0 = JsonConvert.SerializeObject(new { session = session, employeeID = employeeID, storeID = storeID, startDate = startDate, endDate = endDate });
-            return await ServiceManager.PostAsync<List<TimeOffRequest>>(Service.TimeOffRequests, "GetTimeOffRequests", str0);
+            string strParams = JsonConvert.SerializeObject(new { session = session, employeeID = employeeID, storeID = storeID, startDate = startDate, endDate = endDate });
+            return await ServiceManager.PostAsync<List<TimeOffRequest>>(Service.TimeOffRequests, "GetTimeOffRequests", strParams);
         }
 
         public static async Task<List<TimeOffRequest>> GetAllTimeOffRequests(Session session, int employeeID, int storeID, String todayDate)
         {
-            string str0 = JsonConvert.SerializeObject(new { session = session, employeeID = employeeID, storeID = storeID, todayDate = todayDate });
-            return await ServiceManager.PostAsync<List<TimeOffRequest>>(Service.TimeOffRequests, "GetAllTimeOffRequests", str0);
+            string strParams = JsonConvert.SerializeObject(new { session = session, employeeID = employeeID, storeID = storeID, todayDate = todayDate });
+            return await ServiceManager.PostAsync<List<TimeOffRequest>>(Service.TimeOffRequests, "GetAllTimeOffRequests", strParams);
         }
 
         public static async Task<List<BlackoutPeriod>> GetBlackoutPeriods(Session session, int storeID)
         {
-            string str0 = JsonConvert.SerializeObject(new { session = session, storeID = storeID });
-            return await ServiceManager.PostAsync<List<BlackoutPeriod>>(Service.TimeOffRequests, "GetBlackoutPeriods", str0);
+            string strParams = JsonConvert.SerializeObject(new { session = session, storeID = storeID });
+            return await ServiceManager.PostAsync<List<BlackoutPeriod>>(Service.TimeOffRequests, "GetBlackoutPeriods", strParams);
         }
 
         /// <summary>
@@ -38,8 +38,8 @@ namespace ESSMobile.Managers
         /// </summary>
         public static async Task<bool> CheckTimeOffRequest(Session session, int employeeID, int storeID, string dateFrom, string dateTo)
         {
-            string str0 = JsonConvert.SerializeObject(new { session = session, employeeID = employeeID, storeID = storeID, dateFrom = dateFrom, dateTo = dateTo });
-            return await ServiceManager.PostAsync<bool>(Service.TimeOffRequests, "CheckTimeOffRequest", str0);
+            string strParams = JsonConvert.SerializeObject(new { session = session, employeeID = employeeID, storeID = storeID, dateFrom = dateFrom, dateTo = dateTo });
+            return await ServiceManager.PostAsync<bool>(Service.TimeOffRequests, "CheckTimeOffRequest", strParams);
         }
 
         /// <summary>
@@ -50,8 +50,8 @@ namespace ESSMobile.Managers
         {
             // dayRequestTypes is a List of byte, so it serializes as a JSON array of numbers, not
             // as base64.
-            string str0 = JsonConvert.SerializeObject(new { session = session, employeeID = employeeID, storeID = storeID, dateFrom = dateFrom, dateTo = dateTo, startTime = startTime, endTime = endTime, notes = notes, dayRequestTypes = dayRequestTypes, unitsType });
-            return await ServiceManager.PostAsync<bool>(Service.TimeOffRequests, "SendTimeOffRequest", str0);
+            string strParams = JsonConvert.SerializeObject(new { session = session, employeeID = employeeID, storeID = storeID, dateFrom = dateFrom, dateTo = dateTo, startTime = startTime, endTime = endTime, notes = notes, dayRequestTypes = dayRequestTypes, unitsType });
+            return await ServiceManager.PostAsync<bool>(Service.TimeOffRequests, "SendTimeOffRequest", strParams);
         }
 
         /// <summary>
@@ -59,20 +59,20 @@ namespace ESSMobile.Managers
         /// </summary>
         public static async Task<bool> DeleteTimeOffRequest(Session session, int employeeID, int storeID, int timeOffRequestID)
         {
-            string str0 = JsonConvert.SerializeObject(new { session = session, employeeID = employeeID, storeID = storeID, timeOffRequestID = timeOffRequestID });
-            return await ServiceManager.PostAsync<bool>(Service.TimeOffRequests, "DeleteTimeOffRequest", str0);
+            string strParams = JsonConvert.SerializeObject(new { session = session, employeeID = employeeID, storeID = storeID, timeOffRequestID = timeOffRequestID });
+            return await ServiceManager.PostAsync<bool>(Service.TimeOffRequests, "DeleteTimeOffRequest", strParams);
         }
 
         public static async Task<bool> DeleteApprovedTimeOffRequest(Session session, int employeeID, int storeID, int timeOffRequestID)
         {
-            string str0 = JsonConvert.SerializeObject(new { session = session, employeeID = employeeID, storeID = storeID, timeOffRequestID = timeOffRequestID });
-            return await ServiceManager.PostAsync<bool>(Service.TimeOffRequests, "DeleteApprovedTimeOffRequest", str0);
+            string strParams = JsonConvert.SerializeObject(new { session = session, employeeID = employeeID, storeID = storeID, timeOffRequestID = timeOffRequestID });
+            return await ServiceManager.PostAsync<bool>(Service.TimeOffRequests, "DeleteApprovedTimeOffRequest", strParams);
         }
 
         public static async Task<DefaultEmployeeAvailability> GetEmployeeAvailabilityForRequests(Session session, int employeeID)
         {
-            string str0 = JsonConvert.SerializeObject(new { session = session, employeeID = employeeID });
-            return await ServiceManager.PostAsync<DefaultEmployeeAvailability>(Service.TimeOffRequests, "GetEmployeeAvailabilityForRequests", str0);
+            string strParams = JsonConvert.SerializeObject(new { session = session, employeeID = employeeID });
+            return await ServiceManager.PostAsync<DefaultEmployeeAvailability>(Service.TimeOffRequests, "GetEmployeeAvailabilityForRequests", strParams);
         }
 
         /// <summary>
@@ -80,8 +80,8 @@ namespace ESSMobile.Managers
         /// </summary>
         public static async Task AddEmployeeAvailabilityRequests(Session session, int employeeID, int storeID, string notes, string effectiveDate, List<EmployeeAvailabilityRequestDay> days)
         {
-            string str0 = JsonConvert.SerializeObject(new { session = session, employeeID = employeeID, storeID = storeID, notes = notes, effectiveDate = effectiveDate, days = days });
-            await ServiceManager.PostAsync(Service.TimeOffRequests, "AddEmployeeAvailabilityRequests", str0);
+            string strParams = JsonConvert.SerializeObject(new { session = session, employeeID = employeeID, storeID = storeID, notes = notes, effectiveDate = effectiveDate, days = days });
+            await ServiceManager.PostAsync(Service.TimeOffRequests, "AddEmployeeAvailabilityRequests", strParams);
         }
 
         /// <summary>
@@ -90,8 +90,8 @@ namespace ESSMobile.Managers
         /// </summary>
         public static async Task<ESSRequestNotification> GetESSRequestsNotifications(Session session, string date)
         {
-            string str0 = JsonConvert.SerializeObject(new { session = session, date = date });
-            return await ServiceManager.PostAsync<ESSRequestNotification>(Service.TimeOffRequests, "GetESSRequestsNotifications", str0);                
+            string strParams = JsonConvert.SerializeObject(new { session = session, date = date });
+            return await ServiceManager.PostAsync<ESSRequestNotification>(Service.TimeOffRequests, "GetESSRequestsNotifications", strParams);                
         }
     }
 }
