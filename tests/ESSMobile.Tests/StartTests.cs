@@ -40,9 +40,9 @@ namespace ESSMobile.Tests
             app.Phone.Run("tap Scan QR Code");
             app.Phone.Run("tap InitializeButton");
 
-            string list = app.Phone.Run("screen");
-            Assert.Contains("Test ESS", list);
-            Assert.Contains("Other ESS", list);
+            string screen = app.Phone.Run("screen");
+            Assert.Contains("Test ESS", screen);
+            Assert.Contains("Other ESS", screen);
 
             string login = app.Phone.Run("row 1");
             Assert.Contains("== LoginPage", login);

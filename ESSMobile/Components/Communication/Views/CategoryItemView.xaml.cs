@@ -19,12 +19,12 @@ namespace ESSMobile.Components.Communication.Views
         protected override void OnBindingContextChanged()
         {
             base.OnBindingContextChanged();
-            var temp = BindingContext as CategoryCarouselItem;
+            var item = BindingContext as CategoryCarouselItem;
             // A null or other-typed context keeps the previous item, so taps still report the last
             // bound category.
-            if (temp != null)
+            if (item != null)
             {
-                Bindable = temp;
+                Bindable = item;
             }
         }
         private void ItemTapped(object sender, EventArgs e)

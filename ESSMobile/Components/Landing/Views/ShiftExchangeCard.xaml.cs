@@ -41,9 +41,9 @@ namespace ESSMobile.Components.Landing.Views
                     // When there are no available shifts the labels keep their previous text.
                     if (esn.AvailableShifts.Count > 0)
                     {
-                        string tas = esn.AvailableShifts.Count.ToString();
-                        TotalAvailableShiftsLabel.Text = tas;
-                        AvailableShiftsLabel.Text = string.Format(LanguageStrings.ESS_YouHaveAvailableShiftExchanges, tas);
+                        string availableShiftCount = esn.AvailableShifts.Count.ToString();
+                        TotalAvailableShiftsLabel.Text = availableShiftCount;
+                        AvailableShiftsLabel.Text = string.Format(LanguageStrings.ESS_YouHaveAvailableShiftExchanges, availableShiftCount);
                     }
 
                     if (esn.ApprovedDeniedExchanged.Count > 0)

@@ -21,12 +21,12 @@ namespace ESSMobile.Components.Messages.Views
 		{
 			base.OnBindingContextChanged();
 
-			var list = BindingContext as EmployeeMessageList;
+			var message = BindingContext as EmployeeMessageList;
 
 			// A null or non-message binding context leaves the previously bound message in place.
-			if (list != null)
+			if (message != null)
 			{
-				this.bindable = list;
+				this.bindable = message;
 			}
 		}
 

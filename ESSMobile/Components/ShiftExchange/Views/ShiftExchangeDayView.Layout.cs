@@ -5,7 +5,7 @@ namespace ESSMobile.Components.ShiftExchange.Views
 	public partial class ShiftExchangeDayView : BaseContentView
 	{
 		private StackLayout ShiftExchangeTabletView;
-		private StackLayout ShiftExchangeMoBileView;
+		private StackLayout ShiftExchangeMobileView;
 		private Label Header1, Header2, Header3, Header4, Header5, Header6, Header7;
 
 		/// <summary>
@@ -376,16 +376,16 @@ namespace ESSMobile.Components.ShiftExchange.Views
 			ShiftExchangeTabletView.Children.Add(dayData);
 			page.Children.Add(ShiftExchangeTabletView);
 
-			ShiftExchangeMoBileView = new StackLayout();
+			ShiftExchangeMobileView = new StackLayout();
 			ListView cell1 = new ListView { HasUnevenRows = true, SeparatorVisibility = SeparatorVisibility.None };
 			cell1.SetBinding(ListView.ItemsSourceProperty, "MobileViewData");
 
 			cell1.ItemTemplate = CreateMobileTemplate();
-			ShiftExchangeMoBileView.Children.Add(cell1);
-			ShiftExchangeMoBileView.VerticalOptions = LayoutOptions.FillAndExpand;
-			ShiftExchangeMoBileView.HorizontalOptions = LayoutOptions.FillAndExpand;
-			ShiftExchangeMoBileView.IsVisible = false;
-			page.Children.Add(ShiftExchangeMoBileView);
+			ShiftExchangeMobileView.Children.Add(cell1);
+			ShiftExchangeMobileView.VerticalOptions = LayoutOptions.FillAndExpand;
+			ShiftExchangeMobileView.HorizontalOptions = LayoutOptions.FillAndExpand;
+			ShiftExchangeMobileView.IsVisible = false;
+			page.Children.Add(ShiftExchangeMobileView);
 			Body = page;
 		}
 

@@ -38,12 +38,12 @@ namespace ESSMobile.Components.ShiftExchange.Views
                 date.BackgroundColor = Color.FromRgba(234, 236, 237, 255);
                 date.Padding = new Thickness(1);
 
-                ContentView di = new ContentView { Margin = new Thickness(0), BackgroundColor = Color.White };
+                ContentView dateInner = new ContentView { Margin = new Thickness(0), BackgroundColor = Color.White };
                 Label dateText = new Label { VerticalOptions = LayoutOptions.Center, HorizontalOptions = LayoutOptions.Start, TextColor = Color.Black };
                 dateText.SetBinding(Label.TextProperty, "WeekDate");
-                di.Content = dateText;
+                dateInner.Content = dateText;
 
-                date.Content = di;
+                date.Content = dateInner;
                 g.Children.Add(date);
 
                 ContentView dayName = new ContentView { VerticalOptions = LayoutOptions.FillAndExpand, HorizontalOptions = LayoutOptions.FillAndExpand };
@@ -52,12 +52,12 @@ namespace ESSMobile.Components.ShiftExchange.Views
                 dayName.BackgroundColor = Color.FromRgba(234, 236, 237, 255);
                 dayName.Padding = new Thickness(1);
 
-                ContentView dni = new ContentView { Margin = new Thickness(0), BackgroundColor = Color.White };
+                ContentView dayNameInner = new ContentView { Margin = new Thickness(0), BackgroundColor = Color.White };
                 Label dayNameText = new Label { VerticalOptions = LayoutOptions.Center, HorizontalOptions = LayoutOptions.Center, TextColor = Color.Black };
                 dayNameText.SetBinding(Label.TextProperty, "Text");
-                dni.Content = dayNameText;
+                dayNameInner.Content = dayNameText;
 
-                dayName.Content = dni;
+                dayName.Content = dayNameInner;
                 g.Children.Add(dayName);
 
                 ContentView accept = new ContentView { VerticalOptions = LayoutOptions.FillAndExpand, HorizontalOptions = LayoutOptions.FillAndExpand };
@@ -66,7 +66,7 @@ namespace ESSMobile.Components.ShiftExchange.Views
                 accept.BackgroundColor = Color.FromRgba(234, 236, 237, 255);
                 accept.Padding = new Thickness(1);
 
-                ContentView ai = new ContentView { Margin = new Thickness(0), BackgroundColor = Color.White };
+                ContentView acceptInner = new ContentView { Margin = new Thickness(0), BackgroundColor = Color.White };
 
                 Button acceptButton = new Button
                 {
@@ -86,9 +86,9 @@ namespace ESSMobile.Components.ShiftExchange.Views
                 // so the date and day text stay aligned across rows.
                 acceptButton.SetBinding(Button.IsVisibleProperty, "AcceptButtonVisible");
 
-                ai.Content = acceptButton;
+                acceptInner.Content = acceptButton;
 
-                accept.Content = ai;
+                accept.Content = acceptInner;
                 g.Children.Add(accept);
 
 

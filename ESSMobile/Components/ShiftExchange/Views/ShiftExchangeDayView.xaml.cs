@@ -160,13 +160,13 @@ namespace ESSMobile.Components.ShiftExchange.Views
 			if (Device.Idiom == TargetIdiom.Tablet)
 			{
 				ShiftExchangeTabletView.IsVisible = true;
-				ShiftExchangeMoBileView.IsVisible = false;
+				ShiftExchangeMobileView.IsVisible = false;
 				SetupDayHeaders(businessDate);
 				SetupWeek(shifts);
 			}
 			else
 			{
-				ShiftExchangeMoBileView.IsVisible = true;
+				ShiftExchangeMobileView.IsVisible = true;
 				ShiftExchangeTabletView.IsVisible = false;
 				SetupDayMobileView(shifts);
 			}
