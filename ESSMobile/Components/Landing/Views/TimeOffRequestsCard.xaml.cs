@@ -2,6 +2,7 @@ namespace ESSMobile.Components.Landing.Views {
     using System;
     using System.Linq;
     using DORLALIA.Services.Foundation.EmployeeManagement;
+    using DORLALIA.Services.Foundation.Common;
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
     
@@ -50,14 +51,14 @@ namespace ESSMobile.Components.Landing.Views {
                     }
                     // Approved and denied counts only include notification types 3 and 4. Other
                     // types in the list are not counted as approved or denied.
-                    int ApprovedRequests = this.notifications.ApprovedDeniedRequests.Count(x => ((x.NotificationType == 3) || (x.NotificationType == 4)) && (x.Approved == true));
-                    int DeniedRequests = this.notifications.ApprovedDeniedRequests.Count(x => ((x.NotificationType == 3) || (x.NotificationType == 4)) && (x.Approved == false));
+                    int ApprovedRequests = this.notifications.ApprovedDeniedRequests.Count(x => ((x.NotificationType == (short)NotificationTypes.PTORequest) || (x.NotificationType == (short)NotificationTypes.TimeoffRequest)) && (x.Approved == true));
+                    int DeniedRequests = this.notifications.ApprovedDeniedRequests.Count(x => ((x.NotificationType == (short)NotificationTypes.PTORequest) || (x.NotificationType == (short)NotificationTypes.TimeoffRequest)) && (x.Approved == false));
                     // Modified is counted across all notification types, so one request can be
                     // counted both here and as approved or denied.
                     int ModifiedRequests = this.notifications.ApprovedDeniedRequests.Count(x => x.Modified);
                     // Only the first availability notification (type 22 or 23) is shown. If there
                     // are several, the rest have no effect on the label.
-                    ESSApprovedDeniedRequest Availability = this.notifications.ApprovedDeniedRequests.FirstOrDefault(x => ((x.NotificationType == 22) || (x.NotificationType == 23)));
+                    ESSApprovedDeniedRequest Availability = this.notifications.ApprovedDeniedRequests.FirstOrDefault(x => ((x.NotificationType == (short)NotificationTypes.DefaultAvailablilityApproved) || (x.NotificationType == (short)NotificationTypes.DefaultAvailabilityDenied)));
                     if ((ApprovedRequests > 0)) {
                         this.TotalApprovedRequestsLabel.Text = ApprovedRequests.ToString();
                         this.ApprovedRequestsLabel.Text = string.Format(LanguageStrings.ESS_YouHaveApprovedRequests, ApprovedRequests.ToString());
@@ -91,7 +92,7 @@ namespace ESSMobile.Components.Landing.Views {
                     if ((Availability != null)) {
                         // Type 22 shows the approved text, and every other match (type 23) shows
                         // the denied text.
-                        if ((Availability.NotificationType == 22)) {
+                        if ((Availability.NotificationType == (short)NotificationTypes.DefaultAvailablilityApproved)) {
                             this.AvailabilityRequestLabel.Text = LanguageStrings.ESS_AvailabilityRequestApproved;
                         }
                         else {

@@ -114,7 +114,7 @@ namespace ESSMobile.Components.Login.Views
                             AzureButton.IsVisible = true;
                             App.InitializeAzureAD(LoginSystemOptions.AuthenticationTenantID, LoginSystemOptions.AuthenticationApplicationID);
                             break;
-                        case 2:
+                        case (int)LoginMode.OKTA:
                             OktaButton.IsVisible = true;
                             OktaButton.Text = loginLanguageStrings.Login_LoginWithOkta;
                             OktaConfigurations.Load(LoginSystemOptions);
@@ -509,7 +509,7 @@ namespace ESSMobile.Components.Login.Views
 
         void LoginWithOKtaClicked(object sender, EventArgs e)
         {
-            if (LoginSystemOptions.AuthenticationType == 2)
+            if (LoginSystemOptions.AuthenticationType == (int)LoginMode.OKTA)
             {
                 LoginWithOkta();
             }
