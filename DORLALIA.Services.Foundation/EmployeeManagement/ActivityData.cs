@@ -49,17 +49,17 @@ namespace DORLALIA.Services.Foundation.EmployeeManagement
             this.localDate = System.DateTime.MinValue;
 			this.uTCDate = DateTime.MinValue;
             this.slot = -1;
-            this.minutes = (short)0;
-            this.wages = (double)0;
-            this.overtimeMinutes = (short)0;
-            this.overtimeWages = (double)0;
+            this.minutes = 0;
+            this.wages = 0;
+            this.overtimeMinutes = 0;
+            this.overtimeWages = 0;
             this.isWithinOpenHours = true;
-            this.overtimeMinutes = (short)0;
-            this.overtimeWages = (double)0;
-            this.premiumMinutes = (short)0;
-            this.premiumWages = (double)0;
-            this.holidayMinutes = (short)0;
-            this.holidayWages = (double)0;
+            this.overtimeMinutes = 0;
+            this.overtimeWages = 0;
+            this.premiumMinutes = 0;
+            this.premiumWages = 0;
+            this.holidayMinutes = 0;
+            this.holidayWages = 0;
             this.departmentID = null;
             this.employeeID = null;
 		}

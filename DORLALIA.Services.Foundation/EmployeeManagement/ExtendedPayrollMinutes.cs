@@ -112,7 +112,7 @@ namespace DORLALIA.Services.Foundation.EmployeeManagement
                 // wd.
                 foreach (DailyMinutes cat in dailyMinute.Value)
                 {
-                    if (cat.ActivityTypeID == (int)DailyMinuteActivityType.Regular || cat.ActivityTypeID == (int)DailyMinuteActivityType.Overtime)
+                    if (cat.ActivityTypeID == DailyMinuteActivityType.Regular || cat.ActivityTypeID == DailyMinuteActivityType.Overtime)
                     {
                         if (cat.IsReconciled && cat.IsPresent)
                         {
@@ -846,7 +846,7 @@ namespace DORLALIA.Services.Foundation.EmployeeManagement
 
             // This assigns the class's RegularMinutes property, using the last week's status. The
             // fractional part is dropped by the int cast.
-            regularMinutes = (byte)employeeStatus == (int)SelvevoEmployeeStatus.OnSalary ? (int)(minutesWorked) : 0;
+            regularMinutes = employeeStatus == (int)SelvevoEmployeeStatus.OnSalary ? (int)(minutesWorked) : 0;
         }
 
         public void CalculateZaldeViaTotalValues(short businessDayStart)

@@ -32,8 +32,8 @@ namespace ESSMobile.Controls
                 Text = CultureInfo.CurrentUICulture.DateTimeFormat.GetAbbreviatedDayName(data.Date.DayOfWeek);
                 // Actual and Target are rounded to the KPI's dashboard precision before colouring,
                 // so band checks use rounded values; a null value or target counts as 0.
-                Actual = Math.Round(data.Value.GetValueOrDefault(), (int)salesKPI.DashboardPrecision);
-                Target = Math.Round(data.Target.GetValueOrDefault(), (int)salesKPI.DashboardPrecision);
+                Actual = Math.Round(data.Value.GetValueOrDefault(), salesKPI.DashboardPrecision);
+                Target = Math.Round(data.Target.GetValueOrDefault(), salesKPI.DashboardPrecision);
                 // Tolerances are stored as percentages and divided by 100 here, e.g. 10 becomes
                 // 0.1, so a target of 200 gives a lower bound of 180.
                 BackgroundColor = GetColor(salesKPI.NegativeTolerance / 100, salesKPI.PositiveTolerance / 100,

@@ -700,7 +700,7 @@ namespace ESSMobile.Controls.ImageEditor
                                 finalWidth = (int)(finalHeight * (imageWidth / imageHeight));
                             }
 
-                            imageBitmap = image.Resize(new SKImageInfo((int)finalWidth, (int)finalHeight), SKFilterQuality.High);
+                            imageBitmap = image.Resize(new SKImageInfo(finalWidth, finalHeight), SKFilterQuality.High);
                         }
                         else
                         {
@@ -713,7 +713,7 @@ namespace ESSMobile.Controls.ImageEditor
                                 finalHeight = (int)(finalWidth * (imageHeight / imageWidth));
                             }
 
-                            imageBitmap = image.Resize(new SKImageInfo((int)finalWidth, (int)finalHeight), SKFilterQuality.High);
+                            imageBitmap = image.Resize(new SKImageInfo(finalWidth, finalHeight), SKFilterQuality.High);
                         }
                     }
                     // Wide imageGroup

@@ -99,9 +99,8 @@ namespace ESSMobile.Controls.ImageEditor
             set
             {
                 imageEditorControl = value;
-                // Cast to object forces a reference null check, bypassing any overloaded == on the
-                // control type. Assigning null keeps the old control's bindings in place.
-                if ((object)imageEditorControl != null)
+                // Assigning null keeps the old control's bindings in place.
+                if (imageEditorControl != null)
                 {
                     // Bindings flow one way from toolbar to control, so mode, colour and shape
                     // changes reach the editor only after a control has been assigned.

@@ -118,7 +118,7 @@ namespace ESSMobile.Components.DiscussionBoards.Views
             // Only one section stays open: opening another collapses the previous one. Tapping the
             // open header again toggles it itself and keeps it as openTab.
             if (openTab != null && tab != openTab)
-                (openTab as AccordionHeader).Collapse();
+                openTab.Collapse();
 
             openTab = tab;
         }

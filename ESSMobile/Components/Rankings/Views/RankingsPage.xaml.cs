@@ -173,9 +173,9 @@ namespace ESSMobile.Components.Rankings.Views
             {
                 // EmployeeRanking.Value is the KPI number, 1 to 5, that GetRankForKPI uses to pick
                 // the KPI1 to KPI5 fields.
-                var store = GetRankForKPI(ranks, kpi.EmployeeRanking.Value, RankTypes.Store) as EmployeeRank;
-                var location = GetRankForKPI(ranks, kpi.EmployeeRanking.Value, RankTypes.Location) as EmployeeRank;
-                var company = GetRankForKPI(ranks, kpi.EmployeeRanking.Value, RankTypes.Company) as EmployeeRank;
+                var store = GetRankForKPI(ranks, kpi.EmployeeRanking.Value, RankTypes.Store);
+                var location = GetRankForKPI(ranks, kpi.EmployeeRanking.Value, RankTypes.Location);
+                var company = GetRankForKPI(ranks, kpi.EmployeeRanking.Value, RankTypes.Company);
 
                 rows.Add(new EmployeeRankingRow(kpi, store, location, company));
             }
@@ -198,9 +198,9 @@ namespace ESSMobile.Components.Rankings.Views
 
             foreach (var kpi in rankingKPIs)
             {
-                var store = GetRankForKPI(ranks, kpi.EmployeeRanking.Value, RankTypes.Store) as EmployeeRank;
-                var location = GetRankForKPI(ranks, kpi.EmployeeRanking.Value, RankTypes.Location) as EmployeeRank;
-                var company = GetRankForKPI(ranks, kpi.EmployeeRanking.Value, RankTypes.Company) as EmployeeRank;
+                var store = GetRankForKPI(ranks, kpi.EmployeeRanking.Value, RankTypes.Store);
+                var location = GetRankForKPI(ranks, kpi.EmployeeRanking.Value, RankTypes.Location);
+                var company = GetRankForKPI(ranks, kpi.EmployeeRanking.Value, RankTypes.Company);
 
                 rows.Add(new EmployeeRankingRow(kpi, store, location, company));
             }
@@ -220,9 +220,9 @@ namespace ESSMobile.Components.Rankings.Views
 
             foreach (var kpi in rankingKPIs)
             {
-                var store = GetRankForKPI(ranks, kpi.EmployeeRanking.Value, RankTypes.Store) as EmployeeRank;
-                var location = GetRankForKPI(ranks, kpi.EmployeeRanking.Value, RankTypes.Location) as EmployeeRank;
-                var company = GetRankForKPI(ranks, kpi.EmployeeRanking.Value, RankTypes.Company) as EmployeeRank;
+                var store = GetRankForKPI(ranks, kpi.EmployeeRanking.Value, RankTypes.Store);
+                var location = GetRankForKPI(ranks, kpi.EmployeeRanking.Value, RankTypes.Location);
+                var company = GetRankForKPI(ranks, kpi.EmployeeRanking.Value, RankTypes.Company);
 
                 rows.Add(new EmployeeRankingRow(kpi, store, location, company));
             }

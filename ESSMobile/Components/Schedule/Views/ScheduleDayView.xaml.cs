@@ -146,8 +146,8 @@ namespace ESSMobile.Components.Schedule.Views
 				// Start and End are minutes from midnight. For example, 540 gives "09:00 AM". The
 				// result is added to DateTime.Today for formatting only, so a value of 1440 or
 				// more rolls into the next day and still shows only the clock time.
-				shift.StartTime = DateTime.Today.Add(TimeSpan.FromMinutes((Double)shifts[i].Start)).ToString("hh:mm tt");
-				shift.EndTime = DateTime.Today.Add(TimeSpan.FromMinutes((Double)shifts[i].End)).ToString("hh:mm tt");
+				shift.StartTime = DateTime.Today.Add(TimeSpan.FromMinutes(shifts[i].Start)).ToString("hh:mm tt");
+				shift.EndTime = DateTime.Today.Add(TimeSpan.FromMinutes(shifts[i].End)).ToString("hh:mm tt");
 
 				// Activities whose looked-up code is "UB" count as unpaid breaks and are
 				// subtracted from the worked total.

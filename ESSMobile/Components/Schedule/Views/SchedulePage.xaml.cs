@@ -302,11 +302,11 @@ namespace ESSMobile.Components.Schedule.Views
                             // 12-hour form. For example, Start 540 and End 1020 show as 9:00
                             // AM-5:00 PM. A value of 1440 or more shows as the clock time on the
                             // following day.
-                            daysList[i].Shift = $"{daysList[i].Shift}, {DateTime.Today.Add(TimeSpan.FromMinutes((double)shifts[j].Start)).ToString("h:mm tt")}-{DateTime.Today.Add(TimeSpan.FromMinutes((double)shifts[j].End)).ToString("h:mm tt")} ({shifts[j].StoreCode})";
+                            daysList[i].Shift = $"{daysList[i].Shift}, {DateTime.Today.Add(TimeSpan.FromMinutes(shifts[j].Start)).ToString("h:mm tt")}-{DateTime.Today.Add(TimeSpan.FromMinutes(shifts[j].End)).ToString("h:mm tt")} ({shifts[j].StoreCode})";
                         }
                         else
                         {
-                            daysList[i].Shift = $"{DateTime.Today.Add(TimeSpan.FromMinutes((double)shifts[j].Start)).ToString("h:mm tt")}-{DateTime.Today.Add(TimeSpan.FromMinutes((double)shifts[j].End)).ToString("h:mm tt")} ({shifts[j].StoreCode})";
+                            daysList[i].Shift = $"{DateTime.Today.Add(TimeSpan.FromMinutes(shifts[j].Start)).ToString("h:mm tt")}-{DateTime.Today.Add(TimeSpan.FromMinutes(shifts[j].End)).ToString("h:mm tt")} ({shifts[j].StoreCode})";
                             daysList[i].ShiftTime = $"{"• "}{daysList[i].Shift}";
                             daysList[i].ShiftDuration = $"{"• "}{daysList[i].TotalHours} {LanguageStrings.All_Hours}";
                             daysList[i].DoesShiftExists = true;

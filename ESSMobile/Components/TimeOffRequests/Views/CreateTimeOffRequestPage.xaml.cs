@@ -272,13 +272,13 @@ namespace ESSMobile.Components.TimeOffRequests.Views
 
             for (int i = 0; i < 7; i++)
             {
-                weekDays.Children.Add(new Label { Text = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.GetDayName((DayOfWeek)(((byte)day + i) % 7)).Substring(0, 3).ToUpper(), TextColor = Color.Gray, HorizontalOptions = LayoutOptions.FillAndExpand, HorizontalTextAlignment = TextAlignment.Center });
+                weekDays.Children.Add(new Label { Text = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.GetDayName((DayOfWeek)((day + i) % 7)).Substring(0, 3).ToUpper(), TextColor = Color.Gray, HorizontalOptions = LayoutOptions.FillAndExpand, HorizontalTextAlignment = TextAlignment.Center });
             }
 
             TimeOffCalendar.Children.Add(weekDays);
 
             //Fill days before start of month
-            int daysBefore = (7 + (byte)date.DayOfWeek - (byte)day) % 7;
+            int daysBefore = (7 + (byte)date.DayOfWeek - day) % 7;
 
             while (daysBefore > 0)
             {
