@@ -162,9 +162,8 @@ namespace ESSMobile.Components.Schedule.Views
             GetMonthlySchedule();
             Initilialize();
             // Day colours are fixed when the calendar is built, so a theme change rebuilds the
-            // month by fetching it again. The handler is attached to Application.Current and is
-            // detached while this page has no parent.
-            Application.Current.RequestedThemeChanged += OnRequestedThemeChanged;
+            // month by fetching it again. OnParentSet attaches the handler to Application.Current
+            // only while this page has a parent.
         }
 
         private void OnRequestedThemeChanged(object sender, AppThemeChangedEventArgs e)
