@@ -111,7 +111,11 @@ namespace ESSMobile.Tests
             OpenPerformance();
             // A day far below target puts the employee last in the company.
             var slump = new FigureRecord { EmployeeID = 101, LocalDate = DateTime.Today.AddDays(-1), KPI = "Sales", Value = 0, Target = 1000000 };
+            // The others work that day too, on target, so all are ranked in the week whatever its weekday.
+            var others = app.Server.Data.Figures.Select(f => f.EmployeeID).Distinct().Where(id => id != 101)
+                .Select(id => new FigureRecord { EmployeeID = id, LocalDate = slump.LocalDate, KPI = "Sales", Value = 1000, Target = 1000 }).ToList();
             app.Server.Data.Figures.Add(slump);
+            app.Server.Data.Figures.AddRange(others);
             try
             {
                 var ranks = await Post<EmployeeRanks>("GetEmployeeRanks");
@@ -129,6 +133,7 @@ namespace ESSMobile.Tests
             finally
             {
                 app.Server.Data.Figures.Remove(slump);
+                app.Server.Data.Figures.RemoveAll(others.Contains);
             }
         }
     }
