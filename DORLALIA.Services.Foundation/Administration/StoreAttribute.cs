@@ -232,10 +232,8 @@ namespace DORLALIA.Services.Foundation.Administration
             isClosedStore = isClosed;
             this.isSystemDefined = isSystemDefined;
 
-            // Store IDs are kept only when the attribute has a parent, so a root node always
-            // starts with an empty list even if IDs were supplied; a null list also gives an empty
-            // one.
-            if (this.parentID != null && storeIDs != null)
+            // Store IDs are kept at every level; a null list gives an empty one.
+            if (storeIDs != null)
                 this.storeIDs = new List<int>(storeIDs.ToArray());
             else
                 this.storeIDs = new List<int>();

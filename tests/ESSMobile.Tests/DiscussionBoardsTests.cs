@@ -114,6 +114,8 @@ namespace ESSMobile.Tests
 
             app.Phone.Run("board reply " + post);
             Assert.Contains("'Well said'", app.Phone.Run("board reply " + post + " Well said"));
+            app.Phone.Run("board like " + post + ".0");
+            Assert.True(app.Server.Data.BoardReplies.Last().Reactions.ContainsKey(101));
             Assert.Contains("like 1*", Line(app.Phone.Run("board like " + post), "post " + post + ":"));
             Assert.Contains("like 0 interesting 0 celebrate 1*", Line(app.Phone.Run("board celebrate " + post), "post " + post + ":"));
             Assert.Contains("Celebrate  / • Alex Martin", app.Phone.Run("board who " + post));

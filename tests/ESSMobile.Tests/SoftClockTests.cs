@@ -87,8 +87,7 @@ namespace ESSMobile.Tests
             Assert.Contains("[alert] 'Early clock in'", screen);
             // The punch is kept in whole minutes, so the break reads 10 or, past the next minute, 11.
             Assert.Matches("Break 1[01] Minutes", screen);
-            app.Phone.Run("alert accept");
-            app.Phone.Run("wait 300");
+            Assert.Contains("Time clock punch confirmed", app.Phone.Run("alert accept") + app.Phone.Run("wait 300"));
 
             Assert.Equal(new[] { PunchTypes.In, PunchTypes.Out }, app.Server.Data.Punches.Where(p => p.EmployeeID == 101).Select(p => p.Type));
         }

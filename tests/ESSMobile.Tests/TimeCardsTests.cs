@@ -113,6 +113,19 @@ namespace ESSMobile.Tests
 
             Assert.False(LastWeeksCards[2].Meal1Waived);
             Assert.True(LastWeeksCards[2].WasPrevented);
+
+            // A save the server can't make, as when the shift is gone, is reported.
+            var thursday = app.Server.Data.ShiftOf(LastWeeksCards[2]);
+            app.Server.Data.Shifts.Remove(thursday);
+            try
+            {
+                Assert.Contains("'Something went wrong.'", app.Phone.Run("tap MWYesButton") + app.Phone.Run("wait 300"));
+                app.Phone.Run("alert accept");
+            }
+            finally
+            {
+                app.Server.Data.Shifts.Add(thursday);
+            }
         }
 
         [Fact]

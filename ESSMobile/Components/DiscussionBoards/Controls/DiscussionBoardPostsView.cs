@@ -1224,7 +1224,7 @@ namespace ESSMobile.Components.DiscussionBoards.Controls
                             Date = DateTime.Now.ToShortDateString(),
                             Content = reply,
                             DiscussionBoardID = DiscussionBoard.DiscussionBoardID,
-                            PostID = post.PostID,
+                            PostID = (await DiscussionBoardManagerProxy.GetDiscussionBoardReplies(App.Singleton.Employee.Session, null, post.PostID, App.Singleton.Employee.EmployeeID)).Max(x => x.DiscussionBoardReplyID),
                             LikeCount = 0,
                             InterestingCount = 0,
                             CelebrateCount = 0,

@@ -99,8 +99,8 @@ namespace ESSMobile.Components.Foundation.Views
             var deviceToken = notHelper.GetDeviceID();
 
             // Registers only when the token differs from the one stored in Properties, so an
-            // unchanged device sends no request. The stored value is updated before the request,
-            // so a failed post is not retried for the same token.
+            // unchanged device sends no request. The stored value is updated before the request
+            // and removed again when the post fails, so the next start retries it.
             if (!Application.Current.Properties.ContainsKey("DeviceID") || (String)Application.Current.Properties["DeviceID"] != deviceToken)
             {
                 if (Application.Current.Properties.ContainsKey("DeviceID"))
@@ -122,8 +122,15 @@ namespace ESSMobile.Components.Foundation.Views
                 HttpRequestMessage httpRequestMessage = new HttpRequestMessage(HttpMethod.Post, url) { Content = httpContent };
                 httpRequestMessage.Headers.Add("Authorization", "Basic " + "<BASIC_AUTH_CREDENTIALS>");
                 httpRequestMessage.Headers.Add("Ocp-Apim-Subscription-Key", "<SUBSCRIPTION_KEY>");
-                // The response body is read but not inspected.
-                var response = await (await ServiceManager.Client.SendAsync(httpRequestMessage)).Content.ReadAsStringAsync();
+                // A refused post fails like a network error; the response body is read but not inspected.
+                try
+                {
+                    var response = await (await ServiceManager.Client.SendAsync(httpRequestMessage)).EnsureSuccessStatusCode().Content.ReadAsStringAsync();
+                }
+                catch (Exception)
+                {
+                    Application.Current.Properties.Remove("DeviceID");
+                }
             }
         }
 

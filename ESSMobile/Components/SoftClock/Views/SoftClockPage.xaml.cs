@@ -479,8 +479,7 @@ namespace ESSMobile.Components.SoftClock.Views
 
 				if (await App.Singleton.Confirm(LanguageStrings.ESS_EarlyClockIn, App.Singleton.Employee.EmployeeNumber + " " + App.Singleton.Employee.Name + Environment.NewLine + currentTime + Environment.NewLine + clockTimeMessage + Environment.NewLine + String.Format("{0} {1} {2}{3}{4}", LanguageStrings.All_Break, breakMinutes, LanguageStrings.All_Minutes, Environment.NewLine, Environment.NewLine) + LanguageStrings.ESS_ClockBackIn, null, null))
 				{
-					// This path saves through the proxy directly with no SaveClockInCompleted, so
-					// no punch-confirmed alert is shown from here.
+					// ClockIn reports the result through SaveClockInCompleted, like the other paths.
 					ClockIn();
 				}
 			}
@@ -532,17 +531,17 @@ namespace ESSMobile.Components.SoftClock.Views
 				if (isNoSchedule)
 				{
 
-					await ESSMobile.Managers.SoftClockManagerProxy.SaveClockIn(App.Singleton.Employee.Session, storeIDNoSchedule, EnteredStoreCode, App.Singleton.Employee.EmployeeID, Longitude, Latitude, geoErrorCode, isNoSchedule, App.Singleton.Culture);
+					SaveClockInCompleted(await ESSMobile.Managers.SoftClockManagerProxy.SaveClockIn(App.Singleton.Employee.Session, storeIDNoSchedule, EnteredStoreCode, App.Singleton.Employee.EmployeeID, Longitude, Latitude, geoErrorCode, isNoSchedule, App.Singleton.Culture));
 				}
 				else
 				{
 					if (employeeSchedule.Count == 1)
 					{
-						await ESSMobile.Managers.SoftClockManagerProxy.SaveClockIn(App.Singleton.Employee.Session, employeeSchedule[0].StoreID, employeeSchedule[0].StoreCode, App.Singleton.Employee.EmployeeID, Longitude, Latitude, geoErrorCode, isNoSchedule, App.Singleton.Culture);
+						SaveClockInCompleted(await ESSMobile.Managers.SoftClockManagerProxy.SaveClockIn(App.Singleton.Employee.Session, employeeSchedule[0].StoreID, employeeSchedule[0].StoreCode, App.Singleton.Employee.EmployeeID, Longitude, Latitude, geoErrorCode, isNoSchedule, App.Singleton.Culture));
 					}
 					else
 					{
-						await ESSMobile.Managers.SoftClockManagerProxy.SaveClockIn(App.Singleton.Employee.Session, storeIDNoSchedule, EnteredStoreCode, App.Singleton.Employee.EmployeeID, Longitude, Latitude, geoErrorCode, isNoSchedule, App.Singleton.Culture);
+						SaveClockInCompleted(await ESSMobile.Managers.SoftClockManagerProxy.SaveClockIn(App.Singleton.Employee.Session, storeIDNoSchedule, EnteredStoreCode, App.Singleton.Employee.EmployeeID, Longitude, Latitude, geoErrorCode, isNoSchedule, App.Singleton.Culture));
 					}
 				}
 			}

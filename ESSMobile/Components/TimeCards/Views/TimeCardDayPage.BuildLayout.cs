@@ -22,6 +22,7 @@ namespace ESSMobile.Components.TimeCards.Views
 
             var timeCardsList = new ListView { HasUnevenRows = true };
             timeCardsList.SetBinding(ListView.ItemsSourceProperty, new Binding(nameof(TimeCards), source: this));
+            timeCardsList.ItemTemplate = new DataTemplate(() => new ViewCell { View = (View)CreateTimeCardTemplate().CreateContent() });
 
             var summaryLabel = new Label { FontAttributes = FontAttributes.Bold };
             summaryLabel.SetBinding(Label.TextProperty, new Binding("LanguageStrings.ESS_HoursSummary", source: this));

@@ -329,11 +329,11 @@ namespace ESSMobile.Components.TimeCards.Views
                     penalty1 = null;
                     penalty2 = null;
                 }
-                // The save result is not checked, so the buttons already recolored by the click
-                // handlers stay as they are whatever the server returns.
-                await TimeCardManagerProxy.SaveMealWaivers(App.Singleton.Employee.Session,
+                // A save the server refuses is reported; the buttons keep the answer just tapped.
+                if (!await TimeCardManagerProxy.SaveMealWaivers(App.Singleton.Employee.Session,
                     item.StoreID, item.EmployeeID, item.ActualDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture), item.ShiftID,
-                    penalty1, penalty2, wasPrevented);
+                    penalty1, penalty2, wasPrevented))
+                    HelperMethods.DisplayAlert("", LanguageStrings.ESS_UnknownError);
             }
         }
     }
