@@ -531,17 +531,17 @@ namespace ESSMobile.Components.SoftClock.Views
 				if (isNoSchedule)
 				{
 
-					SaveClockInCompleted(await ESSMobile.Managers.SoftClockManagerProxy.SaveClockIn(App.Singleton.Employee.Session, storeIDNoSchedule, EnteredStoreCode, App.Singleton.Employee.EmployeeID, Longitude, Latitude, geoErrorCode, isNoSchedule, App.Singleton.Culture));
+					await softClockManager.SaveClockIn(storeIDNoSchedule, EnteredStoreCode, Longitude, Latitude, geoErrorCode, isNoSchedule, SaveClockInCompleted);
 				}
 				else
 				{
 					if (employeeSchedule.Count == 1)
 					{
-						SaveClockInCompleted(await ESSMobile.Managers.SoftClockManagerProxy.SaveClockIn(App.Singleton.Employee.Session, employeeSchedule[0].StoreID, employeeSchedule[0].StoreCode, App.Singleton.Employee.EmployeeID, Longitude, Latitude, geoErrorCode, isNoSchedule, App.Singleton.Culture));
+						await softClockManager.SaveClockIn(employeeSchedule[0].StoreID, employeeSchedule[0].StoreCode, Longitude, Latitude, geoErrorCode, isNoSchedule, SaveClockInCompleted);
 					}
 					else
 					{
-						SaveClockInCompleted(await ESSMobile.Managers.SoftClockManagerProxy.SaveClockIn(App.Singleton.Employee.Session, storeIDNoSchedule, EnteredStoreCode, App.Singleton.Employee.EmployeeID, Longitude, Latitude, geoErrorCode, isNoSchedule, App.Singleton.Culture));
+						await softClockManager.SaveClockIn(storeIDNoSchedule, EnteredStoreCode, Longitude, Latitude, geoErrorCode, isNoSchedule, SaveClockInCompleted);
 					}
 				}
 			}
